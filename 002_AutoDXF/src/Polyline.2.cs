@@ -170,7 +170,7 @@ public class Polyline: AutoDXF.Geometry
     public override void Draw(Graphics g, Pen pen, Brush brush, Font font, Convertor convertor)
     {
         // Color comes from this.color, which is int.MaxValue when the file had no 62 code.
-        Pen ppen = new Pen(AutoDXF.Geometry.Color(this.color)); 
+        Pen ppen = new Pen(Color(this.color)); 
         System.Drawing.Point[] points = Grid2Screen(convertor);
 
 

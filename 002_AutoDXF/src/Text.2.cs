@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Graphic;
 
 namespace AutoDXF
 {
@@ -12,6 +13,7 @@ namespace AutoDXF
         public double x;
         public double y;
         public double z;
+        public double TextHeight;
         /// <summary>
         /// The static extents are shared by all Text objects and persist across files until init is
         /// called.
@@ -40,6 +42,10 @@ namespace AutoDXF
             this.color = color;
             this.layer = layer;
             this.strLine = str;
+        }
+        public Text(double x, double y, double z, double h, int color, Layer layer, string str) : this(x, y, z, color, layer, str)
+        {
+            this.TextHeight = h;
         }
         /**
             * 返回边界

@@ -1,5 +1,4 @@
 using System;
-using CoordLib;
 using System.Drawing;
 
 namespace Graphic

@@ -1,4 +1,4 @@
-namespace DXF.Properties {
+namespace AutoDXF.Properties {
 	/// <summary>
 	///   Resources fortement typées pour la localisation de texte, etc.
 	/// </summary>

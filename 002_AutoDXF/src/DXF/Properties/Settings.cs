@@ -1,4 +1,4 @@
-namespace DXF.Properties {
+namespace AutoDXF.Properties {
 	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "9.0.0.0")]
 	internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {

@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using AutoDXF;
+using Graphic;
+using Xunit;
+
+namespace Tests
+{
+    public class AutoDXFTests
+    {
+        static string Sample => Path.Combine(Path.GetDirectoryName(typeof(AutoDXFTests).Assembly.Location), "data", "sample.dxf");
+
+        static DXF ReadSample()
+        {
+            DXF dxf = new DXF();
+            dxf.Read(Sample);
+            return dxf;
+        }
+
+        [Fact]
+        public void ReadGivesTheEntitiesAndTheExtent()
+        {
+            DXF dxf = ReadSample();
+            string[] kinds = dxf.entities.geometrys.Select(g => g.GetType().Name).ToArray();
+            Assert.Equal(new[] { "Line", "Circle", "Arc", "Polyline", "LwPolyline", "Text", "Point" }, kinds);
+            Assert.Contains(dxf.ListLayer(), l => l.name == "Survey" && l.color == 5);
+            Text text = (Text)dxf.entities.geometrys[5];
+            Assert.Equal("BM1", text.strLine);
+            // group 10 is east (y), group 20 north (x)
+            Assert.Equal(45.0, text.x);
+            Assert.Equal(40.0, text.y);
+            // the extent takes in the entities and the block's line
+            Assert.Equal(2.0, dxf.envelope.MinX);
+            Assert.Equal(60.0, dxf.envelope.MaxX);
+            Assert.Equal(1.0, dxf.envelope.MinY);
+            Assert.Equal(90.0, dxf.envelope.MaxY);
+        }
+
+        [Fact]
+        public void SaveWritesWhatReadReadsBack()
+        {
+            DXF dxf = ReadSample();
+            string path = Path.Combine(Path.GetTempPath(), "autodxf-roundtrip.dxf");
+            dxf.Save(path);
+            DXF again = new DXF();
+            again.Read(path);
+            Assert.Equal(dxf.entities.geometrys.Select(g => g.GetType().Name), again.entities.geometrys.Select(g => g.GetType().Name));
+            for (int i = 0; i < dxf.entities.geometrys.Count; i++)
+            {
+                Envelope a = dxf.entities.geometrys[i].envelope, b = again.entities.geometrys[i].envelope;
+                Assert.Equal(new[] { a.MinX, a.MaxX, a.MinY, a.MaxY }, new[] { b.MinX, b.MaxX, b.MinY, b.MaxY });
+            }
+        }
+
+        [Fact]
+        public void EntitiesDrawWhereTheConvertorPutsThem()
+        {
+            DXF dxf = ReadSample();
+            Convertor convertor = new Convertor(200, 200, 30, 40) { k = 2.0 };
+            using (Bitmap bmp = new Bitmap(200, 200))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    dxf.entities.Draw(g, Pens.Black, Brushes.Black, new Font(FontFamily.GenericSansSerif, 8), convertor);
+                }
+                // halfway along the polyline's first edge, north 2 from east 1 to 11
+                System.Drawing.Point p = convertor.Grid2Screen(2.0, 6.0);
+                Assert.Equal(new System.Drawing.Point(32, 156), p);
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(p.X, p.Y).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(p.X, p.Y - 3).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void ExampleDrawsAndSavesADrawing()
+        {
+            string png = Path.Combine(Path.GetTempPath(), "autodxf-example.png");
+            string dxf = Path.Combine(Path.GetTempPath(), "autodxf-example.dxf");
+            File.Delete(png);
+            File.Delete(dxf);
+            Assert.Equal(0, AutoDXFExample.Program.Main(new[] { Sample, png, dxf }));
+            using (Bitmap bmp = new Bitmap(png))
+                Assert.Equal(800, bmp.Width);
+            DXF again = new DXF();
+            again.Read(dxf);
+            Assert.Equal(7, again.entities.geometrys.Count);
+        }
+    }
+}
