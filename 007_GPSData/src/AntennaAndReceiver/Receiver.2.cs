@@ -43,6 +43,19 @@ namespace AntennaAndReceiver
         }
 
         /// <summary>
+        /// 返回ARP至天线底面高度(Slant Height)
+        /// </summary>
+        /// <param name="iType">0-L1,1-L2</param>
+        /// <param name="dAntHighReaded"></param>
+        /// <returns></returns>
+        public bool GetBottomHeight(int iType, double dAntHighReaded, out double dTrueHigh)
+        {
+            // The slant height is passed through unchanged and true is always returned.
+            dTrueHigh = dAntHighReaded;
+            return true;
+        }
+
+        /// <summary>
         /// 计算相位中心高
         /// 首先将天线高换成两种形式，斜高和垂直高。
         /// </summary>
@@ -56,9 +69,9 @@ namespace AntennaAndReceiver
 
             double l = 0, h = 0;
             bool isFind = false;
-            if (File.Exists(path + "/HitAnt.ini"))
+            if (File.Exists(path + "HitAnt.ini"))
             {
-                StreamReader sr = new StreamReader(path + "/HitAnt.ini");
+                StreamReader sr = new StreamReader(path + "HitAnt.ini");
                 // Matching uses Contains, so the first line holding the type as a substring wins;
                 // the next two lines must hold the horizontal offset l and vertical offset h.
                 do

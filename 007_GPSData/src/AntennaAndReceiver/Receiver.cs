@@ -35,19 +35,6 @@ namespace AntennaAndReceiver
         }
      
       
-        /// <summary>
-        /// 返回ARP至天线底面高度(Slant Height)
-        /// </summary>
-        /// <param name="iType">0-L1,1-L2</param>
-        /// <param name="dAntHighReaded"></param>
-        /// <returns></returns>
-        public bool GetBottomHeight(int iType, double dAntHighReaded, out double dTrueHigh)
-        {
-            // As in GetTruePRPHeight, the slant height is passed through unchanged and true is
-            // always returned.
-            dTrueHigh = dAntHighReaded;
-            return true;
-        }
         #region ISerializable 成员
 
         public Receiver(SerializationInfo info, StreamingContext context)

@@ -63,7 +63,7 @@ namespace GPSData
             double minTT = double.MaxValue;
             for (int i = 0; i < broadcastEphemeris.Count; i++)
             {
-                if (broadcastEphemeris[i].ulPRN == prn)
+                if ((int)broadcastEphemeris[i].ulPRN == prn)
                 {
                     GPStime TimeOfEph = broadcastEphemeris[i].referenceTime.Clone();
                     double tt = time - TimeOfEph;

@@ -7,7 +7,7 @@ namespace GPSData
     /// <summary>
     /// 常量类
     /// </summary>
-    public class Constant
+    public partial class Constant
     {
         #region 常量
 
@@ -660,16 +660,15 @@ namespace GPSData
             else
             { // Cooke, Craven & Clarke [A3.3] formulae
                 // The start value is the normal quantile scaled by sqrt(n/(n-2)), the t standard
-                // deviation. Here p is reused as the Newton step, and the loop stops once that
-                // step is under 0.001.
+                // deviation. The loop stops once the Newton step is under 0.001.
                 u = re_norm(p) * Math.Sqrt(n / (n - 2.0));
                 while (true)
                 {
                     f = 0;
                     t = Constant.t(n, u, ref f);
-                    p = (t - p) / f;
-                    u = u - p;
-                    if (Math.Abs(p) < 0.001) break;
+                    double step = (t - p) / f;
+                    u = u - step;
+                    if (Math.Abs(step) < 0.001) break;
                 }
             }
             return u;
@@ -726,5 +725,7 @@ namespace GPSData
         /// 塞瑟文件格式
         /// </summary>
         SERCEL_FORMAT,
+        RNEX_GLONASS,
+        StaticType,
     }
 }

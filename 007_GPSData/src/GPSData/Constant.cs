@@ -11,10 +11,6 @@ namespace GPSData
     public partial class Constant
     {
         /// <summary>
-        /// Standard GPS Procss
-        /// </summary>
-        public const int Standard = 7;
-        /// <summary>
         /// 光速
         /// </summary>
         public const double C = 299792458.0;
@@ -131,14 +127,6 @@ namespace GPSData
         /// 相对论效应的改正系数
         /// </summary>
         public const double FR = -4.442807633e-10;
-        /// <summary>
-        /// 北斗坐标系--地球的引力常数
-        /// </summary>
-        public const double GM_BD = 3.986004418e+14;	//GM=地球质量*万有引力常数
-        /// <summary>
-        /// 北斗坐标系--地球自转角速度
-        /// </summary>
-        public const double we_BD = 7.292115e-5;
 
         /// <summary>
         /// PZ-90坐标系--格洛纳斯--地球的引力常数
@@ -199,30 +187,6 @@ namespace GPSData
               new leapseconds( 2020, 1,  1,  0, 0, 0.00000000, 2458849.500000000f, 18),
             };
 
-        /// <summary>
-        /// 得到卫星系统
-        /// </summary>
-        /// <param name="Prn"></param>
-        /// <returns></returns>
-        public static int GetSatSys(int Prn)
-        {
-            // PRN 1–32 map to GPS, 33–63 to BD and 64–96 to GLO. Any other PRN returns 1.
-            if (Prn >= 1 && Prn <= 32)
-            {
-                return GPS;
-            }
-            if (Prn >= 33 && Prn <= 63)
-            {
-                return BD;
-            }
-            if (Prn >= 64 && Prn <= 96)
-            {
-                return GLO;
-            }
-            return 1;
-
-
-        }
 
 
         public static double GetGloL1Fre(int chel)
@@ -598,9 +562,5 @@ namespace GPSData
             return 0;
         }
 
-        public static double GetUTMSacleFactor(GeoPosition point, double e, double L0)
-        {
-            return 0;
-        }
     }
 }

@@ -54,7 +54,7 @@ namespace GPSData
             int index = 0; double minTT = double.MaxValue; bool isFind = false;
             for (int i = 0; i < broadcastEphemeris.Count; i++)
             {
-                if (broadcastEphemeris[i].ulPRN == prn)
+                if ((int)broadcastEphemeris[i].ulPRN == prn)
                 {
                     GPStime TimeOfEph = broadcastEphemeris[i].referenceTime.Clone();
                     // The closest ephemeris is chosen by absolute time difference, whether before

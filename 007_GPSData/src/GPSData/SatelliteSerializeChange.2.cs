@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization.Formatters.Binary;   //序列化的接口
 using System.IO;
-using RinexFile;
 using System.Windows.Forms;
 
 namespace GPSData

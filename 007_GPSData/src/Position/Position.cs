@@ -81,65 +81,6 @@ namespace Position
     }
 
     /// <summary>
-    /// 地平坐标系的平面点
-    /// </summary>
-    [Serializable]
-    public class PlanePosition : ISerializable
-    {
-        public double North, East, Up;
-
-        public PlanePosition(double N, double E, double U)
-        {
-            North = N;
-            East = E;
-            Up = U;
-        }
-
-        public PlanePosition()
-        {
-        }
-
-        public PlanePosition(PlanePosition pos)
-        {
-            North = pos.North;
-            East = pos.East;
-            Up = pos.Up;
-        }
-
-        public PlanePosition Clone()
-        {
-            return new PlanePosition(North, East, Up);
-        }
-
-        public static double Distance(PlanePosition pos1, PlanePosition pos2)
-        {
-            // This is the straight-line distance over all three axes, so a difference in Up counts
-            // as much as a horizontal one.
-            return Math.Sqrt((pos1.North - pos2.North) * (pos1.North - pos2.North) + (pos1.East - pos2.East) * (pos1.East - pos2.East) + (pos1.Up - pos2.Up) * (pos1.Up - pos2.Up));
-        }
-
-        #region ISerializable 成员
-
-        public PlanePosition(SerializationInfo info, StreamingContext context)
-        {
-            North = info.GetDouble("n");
-            East = info.GetDouble("e");
-            Up = info.GetDouble("u");
-        }
-
-        public void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            // The keys "n", "e" and "u" must stay paired with the deserializing constructor above.
-            info.AddValue("n", North);
-            info.AddValue("e", East);
-            info.AddValue("u", Up);
-        }
-
-        #endregion
-
-    }
-
-    /// <summary>
     /// 坐标变换工具类
     /// </summary>
     public class PositionTransform

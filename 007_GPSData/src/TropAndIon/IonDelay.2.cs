@@ -83,20 +83,19 @@ namespace TropAndIon
             else
             {
                 double E = Ele, A = Azi;
-                // Angles are turned into semicircle-like fractions of a full turn; the clamp of
-                // ±0.416 and the 1.617 term operate on these fractions.
-                double ET = E / (2 * Math.PI);
+                // Angles are in semicircles, as the broadcast coefficients expect.
+                double ET = E / Math.PI;
                 double AT = A / (2 * Math.PI);
-                double BT = StationPosToGeo.b / (2 * Math.PI);
-                double LT = StationPosToGeo.l / (2 * Math.PI);
+                double BT = StationPosToGeo.b / Math.PI;
+                double LT = StationPosToGeo.l / Math.PI;
                 double c = 0.0137 / (ET + 0.11) - 0.022;
                 double B_TO = BT + c * Math.Cos(AT * 2 * Math.PI);
                 if (B_TO > 0.416)
                     B_TO = 0.416;
                 if (B_TO < -0.416)
                     B_TO = -0.416;
-                double L_TO = LT + c * Math.Sin(AT * 2 * Math.PI) / Math.Cos(B_TO * 2 * Math.PI);
-                double B_M = B_TO + 0.064 * Math.Cos((L_TO - 1.617) * 2 * Math.PI);
+                double L_TO = LT + c * Math.Sin(AT * 2 * Math.PI) / Math.Cos(B_TO * Math.PI);
+                double B_M = B_TO + 0.064 * Math.Cos((L_TO - 1.617) * Math.PI);
                 double A1 = 0;
                 double P = 0;
                 for (int i = 0; i < 4; i++)
@@ -108,8 +107,8 @@ namespace TropAndIon
                 // Period floor of 72000 s; the amplitude is never negative.
                 if (P < 0.72 * 1E5) P = 0.72 * 1E5;
                 double tt = 43200 * L_TO + t;
-                // One wrap only, so tt must lie within a day of the range 0 to 86400.
-                if (tt >= 86400) tt = tt - 86400;
+                // Local time of day, from seconds of the week.
+                tt = tt % 86400;
                 if (tt < 0) tt = tt + 86400;
                 double X = 2 * Math.PI * (tt - 50400) / P;
                 double F = 1 + 16 * Math.Pow((0.53 - ET), 3);
