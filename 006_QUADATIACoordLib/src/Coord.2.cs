@@ -1,8 +1,8 @@
 namespace QUADATIA.CoordLib
 {
-    using CMathAligorithm;
     using System;
     using System.IO;
+    using QUADATIA.CoordLib.Properties;
     using System.Windows.Forms;
 
     public partial class Coord

@@ -58,8 +58,8 @@ namespace QUADATIA.CoordLib
 
             int[] ipr;
             ipr = new int[3];
-            // When SolveEquations reports failure the coordinates are left unchanged.
-            if (SolveEquations(A, 3, B, ipr))
+            // When SolveLinearEquations reports failure the coordinates are left unchanged.
+            if (SolveLinearEquations(A, 3, B, ipr))
             {
                 X = B[0] + x;
                 Y = B[1] + y;
@@ -222,7 +222,7 @@ namespace QUADATIA.CoordLib
 
             int[] ipr;
             ipr = new int[2];
-            bool f = SolveEquations(A, 2, B, ipr);
+            bool f = SolveLinearEquations(A, 2, B, ipr);
             if (f)
             {
                 x = B[0];
@@ -279,7 +279,7 @@ namespace QUADATIA.CoordLib
 
             int[] ipr;
             ipr = new int[2];
-            bool f = SolveEquations(A, 2, B, ipr);
+            bool f = SolveLinearEquations(A, 2, B, ipr);
             if (f)
             {
                 x = B[0];
@@ -328,7 +328,7 @@ namespace QUADATIA.CoordLib
 
             int[] ipr;
             ipr = new int[2];
-            bool f = SolveEquations(A, 2, B, ipr);
+            bool f = SolveLinearEquations(A, 2, B, ipr);
             if (f)
             {
                 x = B[0];
@@ -381,7 +381,7 @@ namespace QUADATIA.CoordLib
                 case HFixEnum.CurveLine:
                     // CurveLine is evaluated on the distance from (X0, Y0), matching
                     // GetHFixParPolyCurve, which fits against distance from the centroid.
-                    x = SquareRoot(
+                    x = Math.Sqrt(
                             (wx - par.X0) * (wx - par.X0) + (wy - par.Y0) * (wy - par.Y0));
                     results = (par.A + par.B * x + par.C * x * x);
                     break;
@@ -1041,7 +1041,7 @@ namespace QUADATIA.CoordLib
                         }
                         // Only a nonzero result updates par.A. Otherwise par keeps its previous
                         // constant.
-                        result = SolveLeastSquares(X, row, column, VBuffer, a);
+                        result = LeastSquaresSolve(X, row, column, VBuffer, a);
                         if (result != 0)
                         {
                             par.A = VBuffer[0];
@@ -1122,7 +1122,7 @@ namespace QUADATIA.CoordLib
                 // processingmode 0 in GetHFixPar.
                 VBuffer[i] = pCornerPoint[i].H - pCornerPoint[i].Z;
             }
-            result = SolveLeastSquares(X, row, column, VBuffer, a);
+            result = LeastSquaresSolve(X, row, column, VBuffer, a);
             if (result != 0)
             {
                 fPar.H0 = VBuffer[0];

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using CMathAligorithm;
 namespace QUADATIA.CoordLib
 {
     //自由设站坐标转换参数

@@ -275,7 +275,7 @@ namespace QUADATIA.CoordLib
             f1 = (x - C) / X;
             // 10^(f1·log10 e) is exp(f1).
             f1 = Math.Pow(10, f1 * Math.Log10(2.71828182845904));
-            Fc2FgpAS7(e, f1, 0, Math.PI / 2, 0.2, 1e-12, f4, 1);
+            FindRoots(e, f1, 0, Math.PI / 2, 0.2, 1e-12, f4, 1);
             m_B = f4[0];
 
         }
@@ -393,7 +393,7 @@ namespace QUADATIA.CoordLib
             r = Math.Abs(r) * n0 / Math.Abs(n0);
             // Inverts r = a·C·k0·n^n0 to recover n for the latitude solve.
             double n1 = Math.Pow(r / (a * C * k0), 1 / n0);
-            VSF0GaI8n(ref m_B, 1e-8, 20, n1, e);
+            IterateLatitude(ref m_B, 1e-8, 20, n1, e);
 
      
         }
@@ -424,7 +424,7 @@ namespace QUADATIA.CoordLib
             r = Math.Abs(r) * m1 / Math.Abs(m1);
             // Same inversion as the one-parallel form, but without k0.
             double n = Math.Pow(r / (a * C), 1 / m1);
-            VSF0GaI8n(ref m_B, 1e-8, 20, n, e);
+            IterateLatitude(ref m_B, 1e-8, 20, n, e);
 
         }
         public static void Stereo_Oblique_xtoB(double a, double f, double B0, double L0, double k0, double m_x, double m_y, ref double m_B, ref double m_L)

@@ -414,50 +414,6 @@ namespace QUADATIA.CoordLib
     }
 
     /// <summary>
-    /// pEllipser stays null until a caller assigns it.
-    /// </summary>
-    public class QUADATIATempPar
-    {
-        public QUADATIAEllipser[] pEllipser;
-        public QUADATIATempPar()
-        {
-            pEllipser = null;
-        }
-    }
-    /// <summary>
-    /// A named ellipsoid given by A and F. ToString returns Name, which is what Windows Forms list
-    /// controls show for an item, and it is null until Name is set.
-    /// </summary>
-    public class QUADATIAEllipser
-    {
-        string name;
-        double a;
-        double f;
-
-        public string Name
-        {
-            get { return name; }
-            set { name = value; }
-        }
-        public double A
-        {
-            get { return a; }
-            set { a = value; }
-        }
-        public double F
-        {
-            get { return f; }
-            set { f = value; }
-        }
-
-        public override string ToString()
-        {
-            return name;
-        }
-
-    }
-
-    /// <summary>
     /// Bicubic interpolation of one value per node from a binary grid. The file holds a six-double
     /// header, then node values row by row starting at minLat with A values per row, then a 16-byte
     /// trailer. Unlike Interpolation_2D, the constructor takes latitude cphi first.

@@ -858,24 +858,6 @@ namespace QUADATIA.CoordLib
             }
         }
 
-
-        public static string GetAppPath()
-        {
-
-            string p = "";
-            //得到运行文件所在的目录
-
-            Match match = Regex.Match(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("/", @"\"), @"(?<=file:\\\\\\|^)(?:[^\\]+)?(\\[^\\]+)+(?=\\[^\\]+)");
-            // Without at least one directory before the file name there is no match, and the
-            // method throws instead of returning an empty path.
-            if (match.Success)
-                p = match.Value + @"\";
-            else
-                throw new Exception("Get execute path error.Can not run on this system.");
-            return p;
-
-        }
-
         #endregion
     }
 }

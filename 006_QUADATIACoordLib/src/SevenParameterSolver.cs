@@ -244,12 +244,12 @@ namespace QUADATIA.CoordLib
             parameters[3] = 0.1; parameters[4] = 0.1; parameters[5] = 0.1;
             parameters[6] = 1;
 
-            CSharpAlgorithm.Algorithm.Matrix e1 = new CSharpAlgorithm.Algorithm.Matrix();
-            CSharpAlgorithm.Algorithm.Matrix e2 = new CSharpAlgorithm.Algorithm.Matrix();
-            CSharpAlgorithm.Algorithm.Matrix e3 = new CSharpAlgorithm.Algorithm.Matrix();
-            CSharpAlgorithm.Algorithm.Matrix e4 = new CSharpAlgorithm.Algorithm.Matrix();
-            CSharpAlgorithm.Algorithm.Matrix e5 = new CSharpAlgorithm.Algorithm.Matrix();
-            CSharpAlgorithm.Algorithm.Matrix e6 = new CSharpAlgorithm.Algorithm.Matrix();
+            Algorithm.Matrix e1 = new Algorithm.Matrix();
+            Algorithm.Matrix e2 = new Algorithm.Matrix();
+            Algorithm.Matrix e3 = new Algorithm.Matrix();
+            Algorithm.Matrix e4 = new Algorithm.Matrix();
+            Algorithm.Matrix e5 = new Algorithm.Matrix();
+            Algorithm.Matrix e6 = new Algorithm.Matrix();
             int ri = 0;
 
             do
@@ -270,9 +270,9 @@ namespace QUADATIA.CoordLib
                     residuals[3 * zj + 2] = tempPt.Z - transformed[3 * zj + 2];
                 }
 
-                e1 = new CSharpAlgorithm.Algorithm.Matrix(coefficients);
-                e2 = new CSharpAlgorithm.Algorithm.Matrix(equationCount, 1, residuals);
-                CSharpAlgorithm.Algorithm.LEquations leq = new CSharpAlgorithm.Algorithm.LEquations(e1, e2);
+                e1 = new Algorithm.Matrix(coefficients);
+                e2 = new Algorithm.Matrix(equationCount, 1, residuals);
+                Algorithm.LEquations leq = new Algorithm.LEquations(e1, e2);
                 // A generalised inverse still gives a solution when the normal matrix is singular,
                 // for example with collinear points.
                 leq.GetRootsetGinv(e3, e4, e5, e6, 1e-13);//广义逆求解

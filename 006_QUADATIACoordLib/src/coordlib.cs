@@ -328,8 +328,8 @@ namespace QUADATIA.CoordLib
 		public static bool GetSevenPar(ZHDPT[] pXYZSArray, ZHDPT[] pXYZDArray, ref QUADATIASevenPar sevenPar)
 		{
 			bool bRtn = true;
-			LeastSquares sevenPar1 = new LeastSquares(pXYZSArray, pXYZDArray);
-			sevenPar = sevenPar1.Transformation();
+			SevenParameterSolver sevenPar1 = new SevenParameterSolver(pXYZSArray, pXYZDArray);
+			sevenPar = sevenPar1.Solve();
 			if ( double.IsNaN(sevenPar.DX) || double.IsNaN(sevenPar.DY) || double.IsNaN(sevenPar.DZ) ||
 				double.IsNaN(sevenPar.WX) || double.IsNaN(sevenPar.WY) || double.IsNaN(sevenPar.WZ) || double.IsNaN(sevenPar.K) )
 			{
@@ -379,12 +379,12 @@ namespace QUADATIA.CoordLib
 						fPtDArray[i].Y = Y2;
 						fPtDArray[i].Z = Z2;
 					}
-					// helmertformula chooses between the LeastSquares solver (1) and the Bursa
+					// helmertformula chooses between the SevenParameterSolver (1) and the Bursa
 					// design in GetSevenPar_Bursa.
 					if ( helmertformula == 1 )//1-七参数法
 					{
-						LeastSquares sevenPar2 = new LeastSquares(fPtSArray, fPtDArray);
-						sevenPar = sevenPar2.Transformation();
+						SevenParameterSolver sevenPar2 = new SevenParameterSolver(fPtSArray, fPtDArray);
+						sevenPar = sevenPar2.Solve();
 						bFlag = true;
 					}
 					else
@@ -416,7 +416,7 @@ namespace QUADATIA.CoordLib
 						fPtSArray[i].Z = Z1;
 						// Unlike the Bursa branch, the target height is passed by ref here, so
 						// xtoB can write into the caller's array.
-						xtoB(nModel, da, df, par, pSevenArray[i].x, pSevenArray[i].y, pSevenArray[i].h, ref X1, ref Y1, ref pSevenArray[i].h, true, true);
+						xtoB(nModel, da, df, par, pSevenArray[i].x, pSevenArray[i].y, pSevenArray[i].h, ref X1, ref Y1, ref pSevenArray[i].dDH, true, true);
 
 						BtoX(da, df, X1, Y1, pSevenArray[i].h, ref X2, ref Y2, ref Z2);
 						fPtDArray[i].X = X2;
@@ -765,38 +765,6 @@ namespace QUADATIA.CoordLib
 				}
 			}
 			return true;
-		}
-
-		/// <summary>
-		/// Fixed-point iteration of LatitudeStep with Aitken acceleration. Each pass takes two
-		/// steps and extrapolates from x, xi and xj. It stops once two successive steps differ by
-		/// less than e2. Returns the unused passes, so 0 means the limit was reached, whether or
-		/// not the last pass converged.
-		/// </summary>
-		static int IterateLatitude(ref double x0, double e2, int maxN, double fa, double fe2)
-		{
-			int n = 0;
-			int flag;
-			double xi;
-			double xj;
-			double x = x0;
-			flag = 0;
-			while ( flag == 0 && n != maxN )
-			{
-				n++;
-				xi = LatitudeStep(fa, fe2, x);
-				xj = LatitudeStep(fa, fe2, xi);
-				if ( Math.Abs(xi - xj) < e2 )
-				{
-					x = xj;
-					flag = 1;
-				}
-				else
-					x = xj - (xj - xi) * (xj - xi) / (xj - 2.0 * xi + x);
-			}
-			x0 = x;
-			n = maxN - n;
-			return n;
 		}
 
 		/// <summary>

@@ -48,6 +48,43 @@ namespace Algorithm
             set { data[row * Columns + column] = value; }
         }
 
+        /// <summary>The precision the decompositions are asked for.</summary>
+        public double Eps { get; set; } = 1e-15;
+
+        internal MathNet.Numerics.LinearAlgebra.Matrix<double> ToMathNet()
+        {
+            return MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.Dense(Rows, Columns, (i, j) => this[i, j]);
+        }
+
+        /// <summary>Takes the size and values of <paramref name="m"/> in place.</summary>
+        internal void SetFrom(MathNet.Numerics.LinearAlgebra.Matrix<double> m)
+        {
+            Rows = m.RowCount;
+            Columns = m.ColumnCount;
+            data = new double[Rows * Columns];
+            for (int i = 0; i < Rows; i++)
+                for (int j = 0; j < Columns; j++)
+                    this[i, j] = m[i, j];
+        }
+
+        /// <summary>
+        /// The generalised (Moore-Penrose) inverse by singular value decomposition: the inverse comes
+        /// back in <paramref name="inverse"/>, the factors in <paramref name="u"/> and <paramref name="v"/>.
+        /// Singular values under <paramref name="eps"/> times the largest count as zero.
+        /// </summary>
+        public bool InvertUV(Matrix inverse, Matrix u, Matrix v, double eps)
+        {
+            var svd = ToMathNet().Svd(true);
+            double limit = Math.Max(eps, 1e-15) * (svd.S.Count > 0 ? svd.S[0] : 0);
+            var sPlus = MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.Dense(Columns, Rows);
+            for (int i = 0; i < svd.S.Count; i++)
+                if (svd.S[i] > limit) sPlus[i, i] = 1 / svd.S[i];
+            inverse.SetFrom(svd.VT.Transpose() * sPlus * svd.U.Transpose());
+            u.SetFrom(svd.U);
+            v.SetFrom(svd.VT);
+            return true;
+        }
+
         /// <summary>The elements row after row (the matrix's own array).</summary>
         public double[] GetData()
         {

@@ -170,5 +170,20 @@ namespace QUADATIA.CoordLib.Properties
         {
             get { return ResourceManager.GetString("txtY0", resourceCulture); }
         }
+
+        internal static string GridDir
+        {
+            get { return ResourceManager.GetString("GridDir", resourceCulture); }
+        }
+
+        internal static string CoordDir
+        {
+            get { return ResourceManager.GetString("CoordDir", resourceCulture); }
+        }
+
+        internal static string DataIsExpired
+        {
+            get { return ResourceManager.GetString("DataIsExpired", resourceCulture); }
+        }
     }
 }
