@@ -8,7 +8,7 @@ namespace QUADATIA.CoordLib
     /// 七参数编辑器
     /// ctl7ParaEditor 的摘要说明。
     /// </summary>
-    public class ctl7ParaEditor : System.Windows.Forms.UserControl
+    public partial class ctl7ParaEditor : System.Windows.Forms.UserControl
     {
         #region//七参数成员变量
         /// <summary>
@@ -65,6 +65,12 @@ namespace QUADATIA.CoordLib
                 // K is kept in the ppm the label shows, so typing 2 stores 2, not a factor such as
                 // 1.000002.
                 SPs.K = ADouble(tbk.Text);
+                if (showCentre)
+                {
+                    SPs.X0 = ADouble(tbx0.Text);
+                    SPs.Y0 = ADouble(tby0.Text);
+                    SPs.Z0 = ADouble(tbz0.Text);
+                }
             }
             catch
             {

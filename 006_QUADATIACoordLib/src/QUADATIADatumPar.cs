@@ -304,17 +304,17 @@ namespace QUADATIA.CoordLib
                     IsEncrypted = int.Parse(sr.ReadLine());
                     try
                     {
-                        EncryptionPWD = double.Parse(rand.Decrypt(sr.ReadLine(), 3.1415926));
+                        EncryptionPWD = double.Parse(rand.Decrypt(sr.ReadLine(), 3.1415926).Replace("!@#", ""));
                     }
                     catch
                     { }
                     Coord.IsEncrypted = IsEncrypted;
                     if (File_Version >= 8)
                     {      
-                        expirDateYear = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD));
-                        expirDateMonth = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD));
-                        expirDateDay = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD));
-                        UserType = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD));
+                        expirDateYear = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD).Replace("!@#", ""));
+                        expirDateMonth = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD).Replace("!@#", ""));
+                        expirDateDay = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD).Replace("!@#", ""));
+                        UserType = int.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD).Replace("!@#", ""));
                         IsLimitDevice = bool.Parse(rand.Decrypt(sr.ReadLine(), EncryptionPWD));
                         LimitedDeviceID = rand.Decrypt(sr.ReadLine(), EncryptionPWD);
                     }

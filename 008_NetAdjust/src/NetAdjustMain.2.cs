@@ -731,21 +731,21 @@ namespace NetAdjust
             }
             Coord.HFixEnum eMode = (Coord.HFixEnum)this.AjustConfig.HeightFitMod;
             bool canFitHeight = true;
-            if (eMode == Coord.HFixEnum.UseOneDm)
+            if (eMode == Coord.HFixEnum.Constant)
             {
                 if (ControlPoints.Count < 1)
                 {
                     canFitHeight = false;
                 }
             }
-            else if (eMode == Coord.HFixEnum.UseTWoDmDa)
+            else if (eMode == Coord.HFixEnum.Pane)
             {
                 if (ControlPoints.Count < 3)
                 {
                     canFitHeight = false;
                 }
             }
-            else if ((eMode == Coord.HFixEnum.UseHorDm) && (ControlPoints.Count < 6))
+            else if ((eMode == Coord.HFixEnum.Curve) && (ControlPoints.Count < 6))
             {
                 canFitHeight = false;
             }
