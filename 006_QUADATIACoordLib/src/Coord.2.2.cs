@@ -169,6 +169,9 @@ namespace QUADATIA.CoordLib
                     Mecator_HotineOblique_xtoB(ea, ef, par.Bo, par.Lo, par.Ko, par.B1, par.B2, dx, dy, ref dB, ref dL);
 
                     break;
+                case ProjectionEnum.Web_Mecator:
+                    Web_Mecator_xtoB(par.Bo, par.Lo, 0, 0, ea, dx, dy, ref dB, ref dL);
+                    break;
                 case ProjectionEnum.CassiniSoldner:
                     // A new CassiniSoldner instance is built for every point.
                     CassiniSoldner cs = new CassiniSoldner(par.Bo, par.Lo, ef, ea);

@@ -84,6 +84,9 @@ namespace QUADATIA.CoordLib
                 case ProjectionEnum.Mecator_Hotine_Oblique:
                     Mecator_HotineOblique_Btox(ea, ef, par.Bo, par.Lo, par.Ko, par.B1, par.B2, dB, dL, ref dx, ref dy);
                     break;
+                case ProjectionEnum.Web_Mecator:
+                    Web_Mecator_Btox(par.Bo, par.Lo, 0, 0, ea, dB, dL, ref dx, ref dy);
+                    break;
                 case ProjectionEnum.CassiniSoldner:
                     new CassiniSoldner(par.Bo, par.Lo, ef, ea).ForwardValue(dB, dL, ref dx, ref dy);
                     break;

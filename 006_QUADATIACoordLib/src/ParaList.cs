@@ -26,6 +26,7 @@ namespace QUADATIA.CoordLib
             Modensky,//莫兰登斯基
             Onetouch, //一步法七参数
             PolynomialRegression, //地震面拟合
+            Modenskyten, //莫洛金斯基十参数
         };
         public enum PaneEnum
         {
@@ -70,7 +71,8 @@ namespace QUADATIA.CoordLib
             Mecator_Oblique = 9,
             Mecator_Hotine_Oblique = 10,
             Double_Stereographic = 11,
-            CassiniSoldner = 12
+            CassiniSoldner = 12,
+            Web_Mecator = 13
         };
 
         public struct XY

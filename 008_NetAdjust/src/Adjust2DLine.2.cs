@@ -67,6 +67,32 @@ namespace NetAdjust
         /// 基线向量dy的残差的中误差
         /// </summary>
         public double Dy_VV_STD;
+
+        /// <summary>
+        /// 南方向上的线值残差对观测值的导数。
+        /// </summary>
+        public double dVdN;
+
+        /// <summary>
+        /// 东方向上的线值残差对观测值的导数。
+        /// </summary>
+        public double dVdE;
+
+        /// <summary>
+        /// Pope限差。
+        /// </summary>
+        public double taulimit;
+        /// <summary>
+        /// 平差好的边长值。
+        /// </summary>
+        public double AdjustedLineLength
+        { get { return Math.Sqrt(Math.Pow(this.Dx_Adjusted, 2) + Math.Pow(this.Dy_Adjusted, 2)); } }
+
+        /// <summary>
+        /// 相对误差。
+        /// </summary>
+        public double RalativeError
+        { get { return (this.AdjustedLineLength - this.LineLength) / this.AdjustedLineLength; } } //相对误差
         /// <summary>
         /// 基线的长度
         /// </summary>

@@ -83,20 +83,6 @@ namespace NetAdjust
         /// </summary>
         public double Dy_VV_STD;
 
-        /// <summary>
-        /// 南方向上的线值残差对观测值的导数。
-        /// </summary>
-        public double dVdN;
-
-        /// <summary>
-        /// 东方向上的线值残差对观测值的导数。
-        /// </summary>
-        public double dVdE;
-
-        /// <summary>
-        /// Pope限差。
-        /// </summary>
-        public double taulimit;
 
         /// <summary>
         /// 是否是联结边。
@@ -114,17 +100,6 @@ namespace NetAdjust
         public double LineLength
         { get { return Math.Sqrt(Math.Pow(this.Dx, 2) + Math.Pow(this.Dy, 2)); } }
 
-        /// <summary>
-        /// 平差好的边长值。
-        /// </summary>
-        public double AdjustedLineLength
-        { get { return Math.Sqrt(Math.Pow(this.Dx_Adjusted, 2) + Math.Pow(this.Dy_Adjusted, 2)); } }
-
-        /// <summary>
-        /// 相对误差。
-        /// </summary>
-        public double RalativeError
-        { get { return (this.AdjustedLineLength - this.LineLength) / this.AdjustedLineLength; } } //相对误差
 
         /// <summary>
         /// 构造函数，生成一个二维平差的线元素。

@@ -142,6 +142,18 @@ namespace NetAdjust
         #region 初步检核
         //tau检核用到的东西
         public bool IsTauEigible = false;
+        //Pope限差
+        public double taulimit;
+        /// <summary>
+        /// 平差好的边长值。
+        /// </summary>
+        public double AdjustedLineLength
+        { get { return Math.Sqrt(Math.Pow(this.DX_Adjusted, 2) + Math.Pow(this.DY_Adjusted, 2) + Math.Pow(this.DZ_Adjusted, 2)); } }
+        /// <summary>
+        /// 相对误差。
+        /// </summary>
+        public double RalativeError
+        { get { return (this.AdjustedLineLength - this.LineLength) / this.AdjustedLineLength; } }
         #endregion
 
     }

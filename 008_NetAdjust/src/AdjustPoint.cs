@@ -1,8 +1,8 @@
 using System;
-using QUADATIA.Position;
+using Position;
 using System.Runtime.Serialization;
 using QUADATIA.CoordLib;
-using QUADATIA.Algorithm;
+using Algorithm;
 
 namespace NetAdjust
 {

@@ -5,7 +5,7 @@ using System.Text;
 using System.Xml;
 using System.IO;
 using QUADATIA.CoordLib;
-using QUADATIA.Position;
+using Position;
 
 namespace NetAdjust
 {

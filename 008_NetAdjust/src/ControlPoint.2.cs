@@ -84,6 +84,33 @@ namespace NetAdjust
         /// </summary>
         public static double NZ = 0.000001;
 
+        /// <summary>
+        /// 当地平面坐标N、E、U
+        /// </summary>
+        public double ux { get { return LocalPos.n; } }
+        public double uy { get { return LocalPos.e; } }
+        public double uz { get { return LocalPos.u; } }
+        /// <summary>
+        /// 控制的WGS84空间直角坐标
+        /// </summary>
+        public SpatialPosition ClampPos { get { return WGS84SpaPos; } }
+        /// <summary>
+        /// 当地平面控制（二维平差）
+        /// </summary>
+        public bool IsTwoDimControl { get { return IsLocalControled && LocalControlItems[0] && LocalControlItems[1]; } }
+        /// <summary>
+        /// WGS84三维控制
+        /// </summary>
+        public bool IsThreeDimControl { get { return IsWGS84Controled && WGS84ControlItems[0] && WGS84ControlItems[1] && WGS84ControlItems[2]; } }
+        /// <summary>
+        /// WGS84平面控制
+        /// </summary>
+        public bool IsPlaneControl { get { return IsWGS84Controled && WGS84ControlItems[0] && WGS84ControlItems[1]; } }
+        /// <summary>
+        /// 高程控制
+        /// </summary>
+        public bool IsElevationControl { get { return (IsWGS84Controled && WGS84ControlItems[2]) || (IsLocalControled && LocalControlItems[2]); } }
+
         public ControlPoint()
         { }
 

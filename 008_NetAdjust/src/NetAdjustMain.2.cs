@@ -16,7 +16,7 @@ namespace NetAdjust
     {
         public QUADATIADatumPar myDatumPar = new QUADATIADatumPar();
         public QUADATIATempPar myTempPar = new QUADATIATempPar();
-        public string ProjectPath = @"C:\";
+        public string ProjectPath = Path.GetPathRoot(System.Environment.CurrentDirectory);
         public double CurrentVersion = 1f;
         public double projectVersion = 1f;
         public List<ControlPoint> ControlPoints = new List<ControlPoint>();
@@ -67,7 +67,7 @@ namespace NetAdjust
                 if ((this.AdjustResultMa.AdjustResultLocalCont != null) && this.AdjustResultMa.AdjustResultLocalCont.isCalcuedSevenParm)
                 {
                     bool IsOpenSuccess = false;
-                    this.AdjustResultMa.AdjustResultLocalCont.newDatumPar = DatumReader.ReadDatumPar(this.ProjectPath + "Adjust3D.dam", ref IsOpenSuccess, Path.GetDirectoryName(Application.ExecutablePath) + @"\GeoPath\");
+                    this.AdjustResultMa.AdjustResultLocalCont.newDatumPar = QUADATIA.CoordSetCE.DatumReader.ReadDatumPar(this.ProjectPath + "Adjust3D.dam", ref IsOpenSuccess, Path.GetDirectoryName(Application.ExecutablePath) + @"\GeoPath\");
                     if (!IsOpenSuccess)
                     {
                         this.AdjustResultMa.AdjustResultLocalCont = null;
@@ -76,7 +76,7 @@ namespace NetAdjust
                 if (this.AdjustResultMa.AdjustResult2D != null)
                 {
                     bool flag2 = false;
-                    this.AdjustResultMa.AdjustResult2D.newDatumPar = DatumReader.ReadDatumPar(this.ProjectPath + "Adjust2D.dam", ref flag2, Path.GetDirectoryName(Application.ExecutablePath) + @"\GeoPath\");
+                    this.AdjustResultMa.AdjustResult2D.newDatumPar = QUADATIA.CoordSetCE.DatumReader.ReadDatumPar(this.ProjectPath + "Adjust2D.dam", ref flag2, Path.GetDirectoryName(Application.ExecutablePath) + @"\GeoPath\");
                     if (!flag2)
                     {
                         this.AdjustResultMa.AdjustResult2D = null;
@@ -806,7 +806,7 @@ namespace NetAdjust
                 datumPar.ConvertModel = 0;
             }
             datumPar.PaneModel = 1;
-            datumPar.FPs = new QUADATIAFourPar();
+            datumPar.FPs = new QUADATIAFourPar { K = 1 };
             List<QUADATIACalusFour> fourPoints = new List<QUADATIACalusFour>();
             for (int j = 0; j < this.AdjustResultMa.AdjustResultFree.UsedPoints.Count; j++)
             {
@@ -1183,6 +1183,7 @@ namespace NetAdjust
             {
                 double d = result.Ajust2DLines[k].LineLength;
                 double tolerance = Math.Sqrt(Math.Pow(this.AjustConfig.FixedTolerance, 2.0) + Math.Pow((d * this.AjustConfig.ScaledTolerance) * 1E-06, 2.0));
+                result.Ajust2DLines[k].taulimit = 3.0 * tolerance;
                 if ((Math.Abs((double)(result.Ajust2DLines[k].Dx_Adjusted - result.Ajust2DLines[k].Dx)) > (3.0 * tolerance)) || (Math.Abs((double)(result.Ajust2DLines[k].Dy_Adjusted - result.Ajust2DLines[k].Dy)) > (3.0 * tolerance)))
                 {
                     result.Ajust2DLines[k].IsTauEigible = false;
@@ -1208,7 +1209,7 @@ namespace NetAdjust
             {
                 lowerLimit = GPSData.Constant.re_chi2(dof, (this.AjustConfig.SignificaceLevel / 100.0) / 2.0);
                 upperLimit = GPSData.Constant.re_chi2(dof, 1.0 - (this.AjustConfig.SignificaceLevel / 100.0) / 2.0);
-                GPSData.Constant.ChiSquare(dof, ref df, ref chiValue);
+                GPSData.Constant.ChiSquare(dof, out df, out chiValue);
                 AdjustResult.X2CheckLimit[0] = lowerLimit;
                 AdjustResult.X2CheckLimit[1] = upperLimit;
                 AdjustResult.X2CheckValue = AdjustResult.FCB * dof;
@@ -1640,6 +1641,7 @@ namespace NetAdjust
                         used3dLines[k].dVdX = (used3dLines[k].DX_Adjusted - used3dLines[k].DX) - (this.AdjustResultMa.AdjustResultFree.Used3dLines[index].DX_Adjusted - this.AdjustResultMa.AdjustResultFree.Used3dLines[index].DX);
                         used3dLines[k].dVdY = (used3dLines[k].DY_Adjusted - used3dLines[k].DY) - (this.AdjustResultMa.AdjustResultFree.Used3dLines[index].DY_Adjusted - this.AdjustResultMa.AdjustResultFree.Used3dLines[index].DY);
                         used3dLines[k].dVdZ = (used3dLines[k].DZ_Adjusted - used3dLines[k].DZ) - (this.AdjustResultMa.AdjustResultFree.Used3dLines[index].DZ_Adjusted - this.AdjustResultMa.AdjustResultFree.Used3dLines[index].DZ);
+                        used3dLines[k].taulimit = 2.0 * tolerance;
                         if (((Math.Abs(used3dLines[k].dVdX) > (2.0 * tolerance)) || (Math.Abs(used3dLines[k].dVdY) > (2.0 * tolerance))) || (Math.Abs(used3dLines[k].dVdZ) > (2.0 * tolerance)))
                         {
                             used3dLines[k].IsTauEigible = false;
@@ -2091,6 +2093,7 @@ namespace NetAdjust
             {
                 double d = used3dLines[i].LineLength;
                 double tolerance = Math.Sqrt(Math.Pow(this.AjustConfig.FixedTolerance, 2.0) + Math.Pow((d * this.AjustConfig.ScaledTolerance) * 1E-06, 2.0));
+                used3dLines[i].taulimit = (IsFreeAdjust ? 3.0 : 2.0) * tolerance;
                 if (IsFreeAdjust)
                 {
                     if (((Math.Abs((double)(used3dLines[i].DX_Adjusted - used3dLines[i].DX)) > (3.0 * tolerance)) || (Math.Abs((double)(used3dLines[i].DY_Adjusted - used3dLines[i].DY)) > (3.0 * tolerance))) || (Math.Abs((double)(used3dLines[i].DZ_Adjusted - used3dLines[i].DZ)) > (3.0 * tolerance)))

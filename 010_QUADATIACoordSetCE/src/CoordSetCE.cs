@@ -543,19 +543,19 @@ namespace QUADATIA.CoordSetCE
 
             // Checking a radio fires the CheckedChanged handlers, which write the same method back
             // into datumPar. A value outside these four leaves the radios unchanged.
-            if (datumPar.expandmethod == ExpandMethod.expandCorrectionMethod)
+            if (datumPar.expandmethod == ExpandMethod.expand)
             {
                 rbexpand.Checked = true;
             }
-            else if (datumPar.expandmethod == ExpandMethod.translateCorrectionMethod)
+            else if (datumPar.expandmethod == ExpandMethod.translation)
             {
                 rbtranslation.Checked = true;
             }
-            else if (datumPar.expandmethod == ExpandMethod.distortCorrectionMethod)
+            else if (datumPar.expandmethod == ExpandMethod.morph)
             {
                 rbmorph.Checked = true;
             }
-            else if (datumPar.expandmethod == ExpandMethod.unknown)
+            else if (datumPar.expandmethod == ExpandMethod.unknow)
             {
                 rbunknow.Checked = true;
             }
@@ -945,7 +945,7 @@ namespace QUADATIA.CoordSetCE
 			// only the three flag rows.
 			switch(cBProjection.SelectedIndex)
 			{
-				case (int)Coord.ProjectionEnum.Gauss3:
+				case (int)Coord.ProjectionEnum.Guas3:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
@@ -953,7 +953,7 @@ namespace QUADATIA.CoordSetCE
 					listProjection.Items.Add(itmBC);
 					listProjection.Items.Add(itmKO);
 					break;
-				case (int)Coord.ProjectionEnum.Gauss6:
+				case (int)Coord.ProjectionEnum.Guass6:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
@@ -961,7 +961,7 @@ namespace QUADATIA.CoordSetCE
 					listProjection.Items.Add(itmBC);
 					listProjection.Items.Add(itmKO);
 					break;
-				case (int)Coord.ProjectionEnum.GaussUser:
+				case (int)Coord.ProjectionEnum.Guass_Userdefine:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
@@ -985,21 +985,21 @@ namespace QUADATIA.CoordSetCE
 					listProjection.Items.Add(itmBC);
 					listProjection.Items.Add(itmKO);
 					break;
-				case (int)Coord.ProjectionEnum.STM:
+				case (int)Coord.ProjectionEnum.TM_South:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
 					listProjection.Items.Add(itmBC);
 					listProjection.Items.Add(itmKO);
 					break;
-				case (int)Coord.ProjectionEnum.NEAZ:
+				case (int)Coord.ProjectionEnum.Lambert_1CCP:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
 					listProjection.Items.Add(itmBO);
 					listProjection.Items.Add(itmKO);
 					break;
-				case	(int)Coord.ProjectionEnum.Albert:
+				case	(int)Coord.ProjectionEnum.Lambert_2CCP:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
@@ -1008,17 +1008,17 @@ namespace QUADATIA.CoordSetCE
 					listProjection.Items.Add(itmB2);
 					listProjection.Items.Add(itmKO);
 					break;
-				case (int)Coord.ProjectionEnum.Stero:
-				case	(int)Coord.ProjectionEnum.OBLQ:
-				case	(int)Coord.ProjectionEnum.TMorc:
+				case (int)Coord.ProjectionEnum.Oblique_Stereo:
+				case	(int)Coord.ProjectionEnum.Double_Stereographic:
+				case	(int)Coord.ProjectionEnum.Web_Mecator:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
 					listProjection.Items.Add(itmBO);
 					listProjection.Items.Add(itmKO);
 					break;
-				case	(int)Coord.ProjectionEnum.Mecator_OB:
-				case	(int)Coord.ProjectionEnum.Mecator_HB:
+				case	(int)Coord.ProjectionEnum.Mecator_Oblique:
+				case	(int)Coord.ProjectionEnum.Mecator_Hotine_Oblique:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmNF);
 					listProjection.Items.Add(itmEF);
@@ -1027,7 +1027,7 @@ namespace QUADATIA.CoordSetCE
 					listProjection.Items.Add(itmOB1);
 					listProjection.Items.Add(itmOB2);
 					break;
-				case (int)Coord.ProjectionEnum.AlberOBEQ:
+				case (int)Coord.ProjectionEnum.CassiniSoldner:
 					listProjection.Items.Add(itmLO);
 					listProjection.Items.Add(itmBO);
                     listProjection.Items.Add(itmNF);
@@ -1060,10 +1060,10 @@ namespace QUADATIA.CoordSetCE
 			
 		    switch(cBConvert.SelectedIndex)
 			{
-				case	(int)Coord.ConvertEnum.NONE:
+				case	(int)Coord.ConvertEnum.None:
 						break;
 				case	(int)Coord.ConvertEnum.Bursa:
-				case	(int)Coord.ConvertEnum.SevenPars:
+				case	(int)Coord.ConvertEnum.Onetouch:
 				case	(int)Coord.ConvertEnum.Modensky:
 					    ctl7ParaEditor1.Visible = true;
                         ctl7ParaEditor1.SPs = datumPar.SPs;
@@ -1074,7 +1074,7 @@ namespace QUADATIA.CoordSetCE
                         ctl7ParaEditor1.SPs = datumPar.SPs;
 				        ctl7ParaEditor1.Show2UI(true);
 					    break;
-				case	(int)Coord.ConvertEnum.PolyRegression:
+				case	(int)Coord.ConvertEnum.PolynomialRegression:
 					    ctlParaPolyRegressionEditor1.Visible = true;
 					    ctlParaPolyRegressionEditor1.PolyRegression = datumPar.PolyRegression;
 					    ctlParaPolyRegressionEditor1.Show2UI();
@@ -1104,7 +1104,7 @@ namespace QUADATIA.CoordSetCE
 
 			switch(cBPane.SelectedIndex)
 			{
-				case	(int)Coord.PaneEnum.NONE:
+				case	(int)Coord.PaneEnum.None:
 						break;
 				case	(int)Coord.PaneEnum.Four:
 						itmDx = new ListViewItem(Resource.IDS_PANEPAR_DX);
@@ -1122,7 +1122,7 @@ namespace QUADATIA.CoordSetCE
 						listXYGrid.Items.Add(itmK);						
 						listXYGrid.Visible=true;
 						break;
-				case	(int)Coord.PaneEnum.TGOFour:
+				case	(int)Coord.PaneEnum.TGO:
 						itmDx = new ListViewItem(Resource.IDS_PANE_TGOPANE_DX);
 						itmDx.SubItems.Add(datumPar.TFPs.DX.ToString());
 						itmDy = new ListViewItem(Resource.IDS_PANE_TGOPANE_DY);
@@ -1188,7 +1188,7 @@ namespace QUADATIA.CoordSetCE
 						labelPane.Visible = true;
 						cBXYGridFile.Visible=true;
 						break;
-				case (int)Coord.PaneEnum.FreePane:
+				case (int)Coord.PaneEnum.FreeSurvey:
 						// FreePane reuses the TGO labels. The flush code tells the two apart by
 						// cBPane's model, not by the label.
 						itmDx = new ListViewItem(Resource.IDS_PANE_TGOPANE_DX);
@@ -1212,7 +1212,7 @@ namespace QUADATIA.CoordSetCE
 						listXYGrid.Items.Add(itmY0);
 						listXYGrid.Visible=true;
 						break; 	
-				case	(int)Coord.PaneEnum.PolyFit:
+				case	(int)Coord.PaneEnum.PolynomialFitting:
                     ctlParaPolyFitEditor1.PolyFit = datumPar.PolyFit;
                     ctlParaPolyFitEditor1.Show2UI();
 					ctlParaPolyFitEditor1.Visible = true;
@@ -1239,12 +1239,12 @@ namespace QUADATIA.CoordSetCE
 			ListViewItem itmA,itmB,itmC,itmD,itmE,itmF,itmX0,itmY0,itmXY2,itmXYKwnb;
 			switch(cBHeightFix.SelectedIndex)
 			{
-				case	(int)Coord.HighEnum.NONE:
+				case	(int)Coord.HighEnum.None:
 						labelHModel.Visible = false;
 						cBHCaluse.Visible = false;
 				        cBHFixFile.Visible=false;
 						break;
-				case	(int)Coord.HighEnum.Pars:
+				case	(int)Coord.HighEnum.HFix:
 						labelHModel.Visible = true;
 						cBHCaluse.Visible = true;
 						// The clause handler fires only on an index change, so it is also called
@@ -1331,7 +1331,7 @@ namespace QUADATIA.CoordSetCE
 							}
 						}	
 						break;
-				case (int)Coord.HighEnum.FreePane:
+				case (int)Coord.HighEnum.FreeSurvey:
 						itmA = new ListViewItem(Resource.IDS_HFIX_FREE_H0);
 						itmA.SubItems.Add(datumPar.FHPs.H0.ToString());
 						itmB = new ListViewItem(Resource.IDS_HFIX_FREE_Kb);
@@ -1366,7 +1366,7 @@ namespace QUADATIA.CoordSetCE
 		/// </summary>
 		private void cBHCaluse_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if(cBHeightFix.SelectedIndex==(int)Coord.HighEnum.Pars)
+			if(cBHeightFix.SelectedIndex==(int)Coord.HighEnum.HFix)
 			{	
 				listHFix.Items.Clear();
 				ListViewItem itmA = new ListViewItem("A");
@@ -1393,12 +1393,12 @@ namespace QUADATIA.CoordSetCE
 				// followed by D, E and F in the Curve model.
 				switch(cBHCaluse.SelectedIndex)
 				{
-					case	(int)Coord.HFixEnum.NONE:
+					case	(int)Coord.HFixEnum.None:
 							break;
 					case	(int)Coord.HFixEnum.Constant:
 							listHFix.Items.Add(itmA);
 							break;
-					case	(int)Coord.HFixEnum.Flat:
+					case	(int)Coord.HFixEnum.Pane:
 							listHFix.Items.Add(itmA);
 							listHFix.Items.Add(itmB);
 							listHFix.Items.Add(itmC);
@@ -1415,7 +1415,7 @@ namespace QUADATIA.CoordSetCE
 							listHFix.Items.Add(itmX0);
 							listHFix.Items.Add(itmY0);
 							break;
-					case	(int)Coord.HFixEnum.ZK:
+					case	(int)Coord.HFixEnum.CurveLine:
 							listHFix.Items.Add(itmA);
 							listHFix.Items.Add(itmB);
 							listHFix.Items.Add(itmC);
@@ -1643,7 +1643,7 @@ namespace QUADATIA.CoordSetCE
 			}
             #endregion
             #region TGOFour
-			else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.TGOFour)
+			else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.TGO)
 			{
 				textPInput.Visible = false;
 				if(nOldSelect_XYGrid >=0 && nOldSelect_XYGrid < listXYGrid.Items.Count)
@@ -1683,7 +1683,7 @@ namespace QUADATIA.CoordSetCE
 			}
             #endregion
             #region FreePane
-			else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.FreePane)
+			else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.FreeSurvey)
 			{
 				textPInput.Visible = false;
 				if(nOldSelect_XYGrid >=0 && nOldSelect_XYGrid < listXYGrid.Items.Count)
@@ -1730,7 +1730,7 @@ namespace QUADATIA.CoordSetCE
 			if(!textHInput.Visible || textHInput.Text == "")
 				return ;
 
-			else if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.Pars && cBHCaluse.SelectedIndex != (int)Coord.HFixEnum.NONE)
+			else if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.HFix && cBHCaluse.SelectedIndex != (int)Coord.HFixEnum.None)
 			{
 				textHInput.Visible = false;
 				if(nOldSelect_HFix >=0 && nOldSelect_HFix < listHFix.Items.Count)
@@ -1799,7 +1799,7 @@ namespace QUADATIA.CoordSetCE
 					IsSaved = false;
 				}
 			}
-			else if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.FreePane)
+			else if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.FreeSurvey)
 			{
 				textHInput.Visible = false;
 				if(nOldSelect_HFix >=0 && nOldSelect_HFix < listHFix.Items.Count)
@@ -2083,7 +2083,7 @@ namespace QUADATIA.CoordSetCE
 						nOldSelect_XYGrid = index;
 					}
 				}
-				else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.TGOFour)
+				else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.TGO)
 				{
 					textPInput.Visible = false;
 					if(nOldSelect >=0 && nOldSelect < listXYGrid.Items.Count && listXYGrid.SelectedIndices.Count==0)
@@ -2137,7 +2137,7 @@ namespace QUADATIA.CoordSetCE
 				{
 					textPInput.Visible = false;
 				}
-				else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.FreePane)
+				else if(cBPane.SelectedIndex == (int)Coord.PaneEnum.FreeSurvey)
 				{
 					textPInput.Visible = false;
 					if(nOldSelect >=0 && nOldSelect < listXYGrid.Items.Count && listXYGrid.SelectedIndices.Count==0)
@@ -2203,7 +2203,7 @@ namespace QUADATIA.CoordSetCE
 			try
 			{
 				
-				if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.Pars && cBHCaluse.SelectedIndex !=	(int)Coord.HFixEnum.NONE)
+				if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.HFix && cBHCaluse.SelectedIndex !=	(int)Coord.HFixEnum.None)
 				{
 					textHInput.Visible = false;
 					if(nOldSelect >=0 && nOldSelect < listHFix.Items.Count && listHFix.SelectedIndices.Count==0)
@@ -2300,7 +2300,7 @@ namespace QUADATIA.CoordSetCE
 						nOldSelect_HFix = index;
 					}
 				}
-			    else if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.FreePane)
+			    else if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.FreeSurvey)
                 {
 					textHInput.Visible = false;
 					if(nOldSelect >=0 && nOldSelect < listHFix.Items.Count && listHFix.SelectedIndices.Count==0)
@@ -2793,13 +2793,13 @@ namespace QUADATIA.CoordSetCE
 		{
 			switch(cBProjection.SelectedIndex)
 			{
-				case	(int)Coord.ProjectionEnum.Gauss3:
+				case	(int)Coord.ProjectionEnum.Guas3:
 					listProjection.Items[0].SubItems[1].Text = datumPar.PPs.szLo;
 							break;
-				case	(int)Coord.ProjectionEnum.Gauss6:
+				case	(int)Coord.ProjectionEnum.Guass6:
 					listProjection.Items[0].SubItems[1].Text = datumPar.PPs.szLo;
 							break;
-				case	(int)Coord.ProjectionEnum.GaussUser:
+				case	(int)Coord.ProjectionEnum.Guass_Userdefine:
 					listProjection.Items[0].SubItems[1].Text = datumPar.PPs.szLo;
 					listProjection.Items[1].SubItems[1].Text = datumPar.PPs.NF.ToString();
 					listProjection.Items[2].SubItems[1].Text = datumPar.PPs.EF.ToString(); 
@@ -2822,21 +2822,21 @@ namespace QUADATIA.CoordSetCE
 					listProjection.Items[3].SubItems[1].Text = datumPar.PPs.szBc;
 					listProjection.Items[4].SubItems[1].Text = datumPar.PPs.Ko.ToString();
 					break;
-				case	(int)Coord.ProjectionEnum.STM:
+				case	(int)Coord.ProjectionEnum.TM_South:
 					listProjection.Items[0].SubItems[1].Text = datumPar.PPs.szLo;
 					listProjection.Items[1].SubItems[1].Text = datumPar.PPs.NF.ToString();
 					listProjection.Items[2].SubItems[1].Text = datumPar.PPs.EF.ToString(); 
 					listProjection.Items[3].SubItems[1].Text = datumPar.PPs.szBc;
 					listProjection.Items[4].SubItems[1].Text = datumPar.PPs.Ko.ToString();
 					break;
-                case (int)Coord.ProjectionEnum.NEAZ:
+                case (int)Coord.ProjectionEnum.Lambert_1CCP:
 					listProjection.Items[0].SubItems[1].Text = datumPar.PPs.szLo;
 					listProjection.Items[1].SubItems[1].Text = datumPar.PPs.NF.ToString();
 					listProjection.Items[2].SubItems[1].Text = datumPar.PPs.EF.ToString(); 
 					listProjection.Items[3].SubItems[1].Text = datumPar.PPs.szBo;
 					listProjection.Items[4].SubItems[1].Text = datumPar.PPs.Ko.ToString();
 					break;
-				case	(int)Coord.ProjectionEnum.Albert:
+				case	(int)Coord.ProjectionEnum.Lambert_2CCP:
 					listProjection.Items[0].SubItems[1].Text = datumPar.PPs.szLo;
 					listProjection.Items[1].SubItems[1].Text = datumPar.PPs.NF.ToString();
 					listProjection.Items[2].SubItems[1].Text = datumPar.PPs.EF.ToString(); 
@@ -2845,7 +2845,7 @@ namespace QUADATIA.CoordSetCE
 					listProjection.Items[5].SubItems[1].Text = datumPar.PPs.szB2;
 					listProjection.Items[6].SubItems[1].Text = datumPar.PPs.Ko.ToString();
 					break;
-				case	(int)Coord.ProjectionEnum.Stero:
+				case	(int)Coord.ProjectionEnum.Oblique_Stereo:
 					listProjection.Items[0].SubItems[1].Text = datumPar.PPs.szLo;
 					listProjection.Items[1].SubItems[1].Text = datumPar.PPs.NF.ToString();
 					listProjection.Items[2].SubItems[1].Text = datumPar.PPs.EF.ToString(); 
@@ -2863,10 +2863,10 @@ namespace QUADATIA.CoordSetCE
 		{
 			switch(cBConvert.SelectedIndex)
 			{
-				case	(int)Coord.ConvertEnum.NONE:
+				case	(int)Coord.ConvertEnum.None:
 						break;
 				case	(int)Coord.ConvertEnum.Bursa:
-				case	(int)Coord.ConvertEnum.SevenPars:
+				case	(int)Coord.ConvertEnum.Onetouch:
 				case	(int)Coord.ConvertEnum.Modensky:
 					    ctl7ParaEditor1.Visible = true;
 					    ctl7ParaEditor1.SPs = datumPar.SPs;
@@ -2877,7 +2877,7 @@ namespace QUADATIA.CoordSetCE
                         ctl7ParaEditor1.SPs = datumPar.SPs;
 				        ctl7ParaEditor1.Show2UI(true);
 					    break;
-				case	(int)Coord.ConvertEnum.PolyRegression:
+				case	(int)Coord.ConvertEnum.PolynomialRegression:
 					    ctlParaPolyRegressionEditor1.PolyRegression = datumPar.PolyRegression;
 					    ctlParaPolyRegressionEditor1.Show2UI();
 					    break;
@@ -2894,7 +2894,7 @@ namespace QUADATIA.CoordSetCE
 
 			switch(cBPane.SelectedIndex)
 			{
-				case	(int)Coord.PaneEnum.NONE:
+				case	(int)Coord.PaneEnum.None:
 						break;
 				case	(int)Coord.PaneEnum.Four:
 						listXYGrid.Items[0].SubItems[1].Text = datumPar.FPs.DX.ToString();
@@ -2903,7 +2903,7 @@ namespace QUADATIA.CoordSetCE
 						listXYGrid.Items[3].SubItems[1].Text = datumPar.FPs.K.ToString();
 						listXYGrid.Visible=true;
 						break;
-				case	(int)Coord.PaneEnum.TGOFour:
+				case	(int)Coord.PaneEnum.TGO:
 						listXYGrid.Items[0].SubItems[1].Text = datumPar.TFPs.DX.ToString();
 						listXYGrid.Items[1].SubItems[1].Text = datumPar.TFPs.DY.ToString();
 						listXYGrid.Items[2].SubItems[1].Text = datumPar.TFPs.szT;
@@ -2917,7 +2917,7 @@ namespace QUADATIA.CoordSetCE
 						labelPane.Visible = true;
 						cBXYGridFile.Visible=true;
 						break;
-				case	(int)Coord.PaneEnum.FreePane:
+				case	(int)Coord.PaneEnum.FreeSurvey:
 						listXYGrid.Items[0].SubItems[1].Text = datumPar.FFPs.DX.ToString();
 						listXYGrid.Items[1].SubItems[1].Text = datumPar.FFPs.DY.ToString();
 						listXYGrid.Items[2].SubItems[1].Text = datumPar.FFPs.szT;
@@ -2926,7 +2926,7 @@ namespace QUADATIA.CoordSetCE
 						listXYGrid.Items[5].SubItems[1].Text = datumPar.FFPs.Y0.ToString();
 						listXYGrid.Visible=true;
 						break;
-				case	(int)Coord.PaneEnum.PolyFit:
+				case	(int)Coord.PaneEnum.PolynomialFitting:
                     ctlParaPolyFitEditor1.PolyFit = datumPar.PolyFit;
                     ctlParaPolyFitEditor1.Show2UI();
 					ctlParaPolyFitEditor1.Visible = true;
@@ -2940,18 +2940,18 @@ namespace QUADATIA.CoordSetCE
 		private void cBHCaluseListUpdate()
 		{
 			try{
-				if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.Pars)
+				if(cBHeightFix.SelectedIndex == (int)Coord.HighEnum.HFix)
 				{
 					switch(cBHCaluse.SelectedIndex)
 					{
-						case	(int)Coord.HFixEnum.NONE:
+						case	(int)Coord.HFixEnum.None:
 								break;
 						case	(int)Coord.HFixEnum.Constant:
 								if(listHFix.Items.Count <= 0)
 									return ;
 								listHFix.Items[0].SubItems[1].Text = datumPar.HPs.A.ToString();
 								break;						
-						case	(int)Coord.HFixEnum.Flat:
+						case	(int)Coord.HFixEnum.Pane:
 								if(listHFix.Items.Count <= 0)
 									return ;
 								listHFix.Items[0].SubItems[1].Text = datumPar.HPs.A.ToString();
@@ -2968,7 +2968,7 @@ namespace QUADATIA.CoordSetCE
 								listHFix.Items[4].SubItems[1].Text = datumPar.HPs.E.ToString();
 								listHFix.Items[5].SubItems[1].Text = datumPar.HPs.F.ToString();
 								break;
-						case	(int)Coord.HFixEnum.ZK:
+						case	(int)Coord.HFixEnum.CurveLine:
 								if(listHFix.Items.Count <= 0)
 									return ;
 								listHFix.Items[0].SubItems[1].Text = datumPar.HPs.A.ToString();
@@ -3061,19 +3061,19 @@ namespace QUADATIA.CoordSetCE
         {
             if (rbexpand.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.expandCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.expand;
             }
             else if (rbtranslation.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.translateCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.translation;
             }
             else if (rbmorph.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.distortCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.morph;
             }
             else if (rbunknow.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.unknown;
+                datumPar.expandmethod = ExpandMethod.unknow;
             }
         }
 
@@ -3081,19 +3081,19 @@ namespace QUADATIA.CoordSetCE
         {
             if (rbexpand.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.expandCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.expand;
             }
             else if (rbtranslation.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.translateCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.translation;
             }
             else if (rbmorph.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.distortCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.morph;
             }
             else if (rbunknow.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.unknown;
+                datumPar.expandmethod = ExpandMethod.unknow;
             }
         }
 
@@ -3101,19 +3101,19 @@ namespace QUADATIA.CoordSetCE
         {
             if (rbexpand.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.expandCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.expand;
             }
             else if (rbtranslation.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.translateCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.translation;
             }
             else if (rbmorph.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.distortCorrectionMethod;
+                datumPar.expandmethod = ExpandMethod.morph;
             }
             else if (rbunknow.Checked == true)
             {
-                datumPar.expandmethod = ExpandMethod.unknown;
+                datumPar.expandmethod = ExpandMethod.unknow;
             }
         }
 
