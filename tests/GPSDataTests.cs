@@ -8,6 +8,9 @@ using Position;
 using TropAndIon;
 using Xunit;
 
+// The libraries keep ephemerides and settings in static state, so the test classes run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class GPSDataTests
@@ -16,7 +19,7 @@ namespace Tests
         static readonly string Dir = Path.GetDirectoryName(typeof(GPSDataTests).Assembly.Location) + Path.DirectorySeparatorChar;
 
         /// <summary>A circular GPS orbit through the unit direction p at the reference time (week 2300, toe).</summary>
-        static NavData Circular(int prn, double px, double py, double pz, double toe)
+        internal static NavData Circular(int prn, double px, double py, double pz, double toe)
         {
             double u = Math.Asin(pz / Math.Sin(Inc));
             double xo = Math.Cos(u), yo = Math.Sin(u) * Math.Cos(Inc);

@@ -9,6 +9,11 @@ namespace IonoMultipath
         /// obsnum and GnssObservN.Length are stored separately and can differ.
         /// </summary>
         public int obsnum;
+        /// <summary>
+        /// GLONASS slots, PRN_GLONASS_START to PRN_GLONASS_END.
+        /// </summary>
+        public const int MAXNUMGNSS = 30;
+        public GPSData.GPStime epochTime;
         public GnssObserv[] GnssObservN;
     }
 }

@@ -248,12 +248,15 @@ namespace IonoMultipath
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool[] TestCompleteOfObsFull(GnssObserv testObs, bool isAt, int frequencyNum) {
-            return null;
+            // Per frequency: phase and code both present (L1 with C1 or P1, L2 with P2, L5 with P5).
+            return new[] { Has(testObs.L1) && (Has(testObs.C1) || Has(testObs.P1)),
+                           frequencyNum >= 2 && Has(testObs.L2) && Has(testObs.P2),
+                           frequencyNum >= 3 && Has(testObs.L5) && Has(testObs.P5) };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TestCompleteOfObsLite(GnssObserv testObs) {
-            return true;
+            return TestCompleteOfObsFull(testObs, true, 1)[0];
         }
         /// <summary>
         /// 统计文件中可能历元数
@@ -275,73 +278,7 @@ namespace IonoMultipath
             List<EpochGnssObserv> withNavObs,
             int frequencyNum,
             int[] satSystems) {
-            // Every out parameter must be assigned before any return, so each gets a value on the
-            // -3 path too. svDataList is null here, not empty.
-            if (meanCoor == null)
-            {
-                svDataList = null;
-                possEpochNum = 0;
-                possObsAboveZero = 0;
-                possObsEM = 0;
-                numOfCompleteObsAboveEM = 0;
-                numOfCompleteObsEpoch = 0;
-                missednum = 0;
-                greaterEMNumT = 0;
-                return -3;
-            }
-            Dictionary<int, int> contingentEpochs = new Dictionary<int, int>();
-            RecSitePosition position = new RecSitePosition();
-            position.Cartersian = meanCoor;
-            // Sites whose geodetic latitude exceeds this threshold take the window from
-            // SatSysParam. Other sites use StartT's Mjd with second values -3000 and 83400 (86400
-            // - 3000).
-            GPStime windowStart = position.SphericalCoord.LatGeodet > 0.7109593611520851 ? SatSysParam.InitGlonassTime() : new GPStime(StartT.Mjd, -3000);
-            GPStime windowEnd = position.SphericalCoord.LatGeodet > 0.7109593611520851 ? SatSysParam.LastComSatTimeForGlonass() : new GPStime(StartT.Mjd, (int)(86400f + -3000f));
-            // Epochs are aligned to windowStart and stepped by dt up to, but excluding, EndT. dt
-            // must be positive or the loop never ends.
-            for (GPStime epochTime = GPSTimeRef.TimeAlign(StartT, windowStart, dt, true); epochTime < EndT; epochTime += dt)
-            {
-                bool isPossible;
-                if (windowStart < epochTime)
-                {
-                    // When LastAllComSatTime is not after EndT, a later epoch counts only if it is
-                    // not past that time or windowEnd is after EndT. Otherwise
-                    // LastComSatTimeForGlonass caps the epochs.
-                    if (SatSysParam.LastAllComSatTime() <= EndT)
-                    {
-                        isPossible = SatSysParam.LastAllComSatTime() >= epochTime || !(windowEnd <= EndT);
-                    }
-                    else
-                    {
-                        isPossible = SatSysParam.LastComSatTimeForGlonass() >= epochTime;
-                    }
-                }
-                else
-                {
-                    // Epochs not after windowStart count when GPStime.Change gives a negative
-                    // value, or always when satSystems[1] is nonzero.
-                    isPossible = GPStime.Change(epochTime, windowStart) < 0.0 || satSystems[1] != 0;
-                }
-                if (!isPossible)
-                {
-                    continue;
-                }
-                // Keyed by Gpst2s seconds, and Dictionary.Add throws if two epochs give the same
-                // key. The value is the good-health satellite count, but only the number of keys
-                // is used below.
-                contingentEpochs.Add(Time.Gpst2s(epochTime), PostProcessFuncs.GetNumberSatellitesOfGoodHealth(position, epochTime));
-            }
-            svDataList = new List<SvData>();
-            // Only possEpochNum comes from the epoch scan. The other counts leave as zero and the
-            // list as empty.
-            possEpochNum = contingentEpochs.Count;
-            possObsAboveZero = 0;
-            numOfCompleteObsAboveEM = 0;
-            numOfCompleteObsEpoch = 0;
-            missednum = 0;
-            possObsEM = 0;
-            greaterEMNumT = 0;
-            return 0;
+            return GetTriPossObs(StartT, EndT, dt, meanCoor, out svDataList, out possObsEM, out possObsAboveZero, out numOfCompleteObsEpoch, out numOfCompleteObsAboveEM, out possEpochNum, out missednum, out greaterEMNumT, withNavObs, frequencyNum, frequencyNum, frequencyNum, satSystems);
         }
         /// <summary>
         /// 北斗三频数据完整性计算初阶整理
@@ -349,57 +286,80 @@ namespace IonoMultipath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetTriPossObs(GPStime StartT, GPStime EndT, double dt, SpatialPosition meanCoor, out List<SvData> svDataList, out int possObsEM, out int possObsAboveZero, out int numOfCompleteObsEpoch, out int numOfCompleteObsAboveEM, out int possEpochNum, out int missednum, out int greaterEMNumT, List<EpochGnssObserv> withNavObs, int gpsFrequencyNum, int cmpFrequencyNum, int gloFrequencyNum, int[] satSystems) {
             // As in GetPossObs, all out parameters are assigned before the -3 return.
-            if (meanCoor == null)
-            {
-                svDataList = null;
-                possEpochNum = 0;
-                possObsAboveZero = 0;
-                possObsEM = 0;
-                numOfCompleteObsAboveEM = 0;
-                numOfCompleteObsEpoch = 0;
-                missednum = 0;
-                greaterEMNumT = 0;
-                return -3;
-            }
-            Dictionary<int, int> contingentEpochs = new Dictionary<int, int>();
-            RecSitePosition position = new RecSitePosition();
-            position.Cartersian = meanCoor;
-            GPStime windowStart = position.SphericalCoord.LatGeodet > 0.7109593611520851 ? SatSysParam.InitGlonassTime() : new GPStime(StartT.Mjd, -3000);
-            GPStime windowEnd = position.SphericalCoord.LatGeodet > 0.7109593611520851 ? SatSysParam.LastComSatTimeForGlonass() : new GPStime(StartT.Mjd, (int)(86400f + -3000f));
-            for (GPStime epochTime = GPSTimeRef.TimeAlign(StartT, windowStart, dt, true); epochTime < EndT; epochTime += dt)
-            {
-                bool isPossible;
-                if (windowStart < epochTime)
-                {
-                    if (SatSysParam.LastAllComSatTime() <= EndT)
-                    {
-                        isPossible = SatSysParam.LastAllComSatTime() >= epochTime || !(windowEnd <= EndT);
-                    }
-                    else
-                    {
-                        isPossible = SatSysParam.LastComSatTimeForGlonass() >= epochTime;
-                    }
-                }
-                else
-                {
-                    // Here, early epochs also count when satSystems[4] and satSystems[5] are both
-                    // nonzero. The GLONASS flag plays no part.
-                    isPossible = GPStime.Change(epochTime, windowStart) < 0.0 || !(satSystems[4] == 0 || satSystems[5] == 0);
-                }
-                if (!isPossible)
-                {
-                    continue;
-                }
-                contingentEpochs.Add(Time.Gpst2s(epochTime), PostProcessFuncs.GetNumberSatellitesOfGoodHealth(position, epochTime));
-            }
-            svDataList = new List<SvData>();
-            possEpochNum = contingentEpochs.Count;
+            svDataList = null;
+            possEpochNum = 0;
             possObsAboveZero = 0;
+            possObsEM = 0;
             numOfCompleteObsAboveEM = 0;
             numOfCompleteObsEpoch = 0;
             missednum = 0;
-            possObsEM = 0;
             greaterEMNumT = 0;
+            if (meanCoor == null || dt <= 0)
+                return -3;
+            double mask = Param.degElevationMask * Math.PI / 180;
+            Dictionary<long, EpochGnssObserv> byTime = new Dictionary<long, EpochGnssObserv>();
+            foreach (EpochGnssObserv epoch in withNavObs)
+                byTime[Key(epoch.epochTime)] = epoch;
+            SortedDictionary<int, SvData> svs = new SortedDictionary<int, SvData>();
+            // Every satellite with an ephemeris, at every epoch of the span: possible where it is
+            // above the mask, complete where it was observed on all its frequencies.
+            possEpochNum = (int)Math.Floor((EndT - StartT) / dt + 0.5) + 1;
+            for (int n = 0; n < possEpochNum; n++)
+            {
+                GPStime t = StartT + n * dt;
+                EpochGnssObserv epoch;
+                byTime.TryGetValue(Key(t), out epoch);
+                bool anyComplete = false;
+                foreach (int prn in BRANOVOCore.SatellitesWithNav(satSystems))
+                {
+                    double ele, azi;
+                    if (!BRANOVOCore.GetElevation(prn, t, meanCoor, out ele, out azi) || ele < 0)
+                        continue;
+                    possObsAboveZero++;
+                    GnssObserv obs = epoch == null ? null : Array.Find(epoch.GnssObservN, o => o != null && o.Prn == prn);
+                    int freqNum = IdentifyGpsSys(prn) ? gpsFrequencyNum : IdentifyGloSys(prn) ? gloFrequencyNum : cmpFrequencyNum;
+                    bool[] full = obs == null ? new bool[3] : TestCompleteOfObsFull(obs, true, freqNum);
+                    bool complete = full[0] && (freqNum < 2 || full[1]) && (freqNum < 3 || full[2]);
+                    anyComplete |= complete;
+                    if (ele < mask)
+                        continue;
+                    SvData sv;
+                    if (!svs.TryGetValue(prn, out sv))
+                        svs[prn] = sv = new SvData { prn = (short)prn, minElev = 90 };
+                    possObsEM++;
+                    sv.numOfPossEM++;
+                    sv.numOfPossL1++;
+                    if (freqNum >= 2) sv.numOfPossL2++;
+                    if (freqNum >= 3) sv.numOfPossL3++;
+                    if (obs == null)
+                    {
+                        missednum++;
+                        continue;
+                    }
+                    float deg = (float)(ele * 180 / Math.PI);
+                    sv.aveElev += deg;
+                    sv.minElev = Math.Min(sv.minElev, deg);
+                    sv.maxElev = Math.Max(sv.maxElev, deg);
+                    sv.greaterEMNum++;
+                    greaterEMNumT++;
+                    if (full[0]) sv.numOfActualL1++;
+                    if (full[1]) sv.numOfActualL2++;
+                    if (full[2]) sv.numOfActualL3++;
+                    if (complete)
+                    {
+                        numOfCompleteObsAboveEM++;
+                        sv.numOfCompleteEM++;
+                    }
+                    else
+                        sv.numOfDeletedEM++;
+                }
+                if (anyComplete)
+                    numOfCompleteObsEpoch++;
+            }
+            svDataList = new List<SvData>(svs.Values);
+            foreach (SvData sv in svDataList)
+                if (sv.greaterEMNum > 0)
+                    sv.aveElev /= sv.greaterEMNum;
             return 0;
         }
         /// <summary>
@@ -407,51 +367,7 @@ namespace IonoMultipath
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetSNR(List<EpochGnssObserv> withNavObs, out SnrInfo snr, int[] satSystems) {
-            // snr is built before the null check, so the caller receives an object even on the -3
-            // return.
-            snr = new SnrInfo();
-            if (withNavObs == null)
-                return -3;
-            int normalFlag = 1;
-            int emptyFound = 0;
-            // Any empty list in snrObE marks the curve abnormal and skips the other two scans.
-            foreach (List<IonoCorrectMark> list in snr.snrObE)
-            {
-                if (list.Count == 0)
-                {
-                    normalFlag = 0;
-                    emptyFound = 1;
-                    break;
-                }
-            }
-            if (emptyFound == 0)
-            {
-                foreach (List<IonoCorrectMark> ogList in snr.snrOgE)
-                {
-                    if (ogList.Count == 0)
-                    {
-                        normalFlag = 0;
-                        break;
-                    }
-                }
-            }
-            // This scan runs even when snrOgE had an empty list. normalFlag is already 0 then, so
-            // the result does not change.
-            if (emptyFound == 0)
-            {
-                foreach (List<IonoCorrectMark> ocList in snr.snrOcE)
-                {
-                    if (ocList.Count == 0)
-                    {
-                        normalFlag = 0;
-                        break;
-                    }
-                }
-            }
-            // Because snr is freshly built above, this flag reflects the lists exactly as
-            // SnrInfo's constructor leaves them.
-            snr.isSnrCurveNormal = normalFlag != 0;
-            return 0;
+            return GetTriSNR(withNavObs, out snr, satSystems);
         }
 
         /// <summary>
@@ -459,44 +375,56 @@ namespace IonoMultipath
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetTriSNR(List<EpochGnssObserv> withNavObs, out SnrInfo snr, int[] satSystems) {
-            // Same checks and return codes as GetSNR.
-            snr = new SnrInfo();
+            // Mean signal-to-noise ratio of each frequency in elevation bins of degThreshold degrees,
+            // and the scatter about the bin means.
+            snr = new SnrInfo { degThreshold = 10 };
             if (withNavObs == null)
                 return -3;
-            int normalFlag = 1;
-            int emptyFound = 0;
-            foreach (List<IonoCorrectMark> list in snr.snrObE)
+            int bins = 90 / snr.degThreshold;
+            snr.snr1 = new double[bins]; snr.snr2 = new double[bins]; snr.snr3 = new double[bins];
+            snr.snrCount1 = new int[bins]; snr.snrCount2 = new int[bins]; snr.snrCount3 = new int[bins];
+            for (int pass = 0; pass < 2; pass++)
             {
-                if (list.Count == 0)
-                {
-                    normalFlag = 0;
-                    emptyFound = 1;
-                    break;
-                }
-            }
-            if (emptyFound == 0)
-            {
-                foreach (List<IonoCorrectMark> ogList in snr.snrOgE)
-                {
-                    if (ogList.Count == 0)
+                double[] sq = new double[3];
+                int[] all = new int[3];
+                foreach (EpochGnssObserv epoch in withNavObs)
+                    for (int i = 0; i < epoch.obsnum; i++)
                     {
-                        normalFlag = 0;
-                        break;
+                        GnssObserv o = epoch.GnssObservN[i];
+                        int bin = Math.Min(bins - 1, Math.Max(0, (int)(o.Ele * 180 / Math.PI / snr.degThreshold)));
+                        double[] values = { o.S1, o.S2, o.S5 };
+                        double[][] means = { snr.snr1, snr.snr2, snr.snr3 };
+                        int[][] counts = { snr.snrCount1, snr.snrCount2, snr.snrCount3 };
+                        for (int k = 0; k < 3; k++)
+                        {
+                            if (!Has(values[k]))
+                                continue;
+                            if (pass == 0)
+                            {
+                                means[k][bin] += values[k];
+                                counts[k][bin]++;
+                            }
+                            else
+                            {
+                                sq[k] += Math.Pow(values[k] - means[k][bin], 2);
+                                all[k]++;
+                            }
+                        }
                     }
-                }
-            }
-            if (emptyFound == 0)
-            {
-                foreach (List<IonoCorrectMark> ocList in snr.snrOcE)
-                {
-                    if (ocList.Count == 0)
+                if (pass == 0)
+                    for (int b = 0; b < bins; b++)
                     {
-                        normalFlag = 0;
-                        break;
+                        if (snr.snrCount1[b] > 0) snr.snr1[b] /= snr.snrCount1[b];
+                        if (snr.snrCount2[b] > 0) snr.snr2[b] /= snr.snrCount2[b];
+                        if (snr.snrCount3[b] > 0) snr.snr3[b] /= snr.snrCount3[b];
                     }
+                else
+                {
+                    snr.snr1Sigma = all[0] > 0 ? (float)Math.Sqrt(sq[0] / all[0]) : 0;
+                    snr.snr2Sigma = all[1] > 0 ? (float)Math.Sqrt(sq[1] / all[1]) : 0;
+                    snr.snr3Sigma = all[2] > 0 ? (float)Math.Sqrt(sq[2] / all[2]) : 0;
                 }
             }
-            snr.isSnrCurveNormal = normalFlag != 0;
             return 0;
         }
 
@@ -505,21 +433,32 @@ namespace IonoMultipath
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IdentifyGpsSys(int prn) {
-            return true;
+            return GnssIonMp.IdentifyGpsSys(prn);
         }
         /// <summary>
         /// 识别卫星系统GLONASS
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IdentifyGloSys(int prn) {
-            return true;
+            return GnssIonMp.IdentifyGloSys(prn);
         }
         /// <summary>
         /// 识别卫星系统Compass
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IdentifyCmpSys(int prn) {
-            return true;
+            return GnssIonMp.IdentifyCmpSys(prn);
+        }
+
+        private static bool Has(double value)
+        {
+            return value != 0 && !double.IsNaN(value);
+        }
+
+        /// <summary>An epoch's time as whole GPS seconds, to find the observations of an epoch.</summary>
+        internal static long Key(GPStime t)
+        {
+            return (long)Math.Round(t.Week * 604800.0 + t.Second);
         }
     }
 }

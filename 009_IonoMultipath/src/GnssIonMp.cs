@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using static GPSData;
-using static DisplayQc;
-using static OutputFile;
+using GPSData;
 
 namespace IonoMultipath
 {
@@ -23,19 +21,148 @@ namespace IonoMultipath
         public static int GetIonTriMp(List<EpochGnssObserv> gnssObs, ref SFileData sData, int[] satSystems,
             int gpsFrequencyNum, int cmpFrequencyNum, int gloFrequencyNum)
         {
-            // sData is never written, so the caller's copy is unchanged and the result is 0 for
-            // any observations.
+            if (gnssObs == null)
+                return -3;
+            // Each satellite's epochs in time order, above and below the mask.
+            SortedDictionary<int, List<KeyValuePair<GPStime, GnssObserv>>> arcs = new SortedDictionary<int, List<KeyValuePair<GPStime, GnssObserv>>>();
+            foreach (EpochGnssObserv epoch in gnssObs)
+                for (int i = 0; i < epoch.obsnum; i++)
+                {
+                    GnssObserv o = epoch.GnssObservN[i];
+                    if (!arcs.ContainsKey(o.Prn))
+                        arcs[o.Prn] = new List<KeyValuePair<GPStime, GnssObserv>>();
+                    arcs[o.Prn].Add(new KeyValuePair<GPStime, GnssObserv>(epoch.epochTime, o));
+                }
+            mpDataAllSvs.Clear();
+            ionAllSvs.Clear();
+            double mask = sData.degElevationMask * System.Math.PI / 180;
+            double[] sumSq = new double[3];
+            int[] count = new int[3];
+            int iodAbove = 0, iodBelow = 0, slipAbove = 0, slipBelow = 0;
+            foreach (KeyValuePair<int, List<KeyValuePair<GPStime, GnssObserv>>> sat in arcs)
+            {
+                int prn = sat.Key;
+                int freqNum = IdentifyGpsSys(prn) ? gpsFrequencyNum : IdentifyGloSys(prn) ? gloFrequencyNum : cmpFrequencyNum;
+                if (freqNum < 2)
+                    continue;
+                SvData sv = sData.svData.Find(d => d.prn == prn);
+                if (sv == null)
+                {
+                    sv = new SvData { prn = (short)prn };
+                    sData.svData.Add(sv);
+                }
+                List<MpData> mps = new List<MpData>();
+                List<IonData> ions = new List<IonData>();
+                List<FloatMp> arc = new List<FloatMp>();
+                List<MpData> arcMp = new List<MpData>();
+                double referenceIon = 0, preIon = 0;
+                GPStime preTime = null;
+                double[] satSq = new double[3];
+                int[] satCount = new int[3];
+                foreach (KeyValuePair<GPStime, GnssObserv> e in sat.Value)
+                {
+                    GnssObserv o = e.Value;
+                    bool[] full = GnssDataCompleteness.TestCompleteOfObsFull(o, true, freqNum);
+                    if (!full[0] || !full[1])
+                        continue;
+                    bool above = o.Ele >= mask;
+                    bool start = preTime == null || IdentifyDataGap(e.Key, preTime);
+                    IonData ion = new IonData();
+                    GetIonIod(o.L1, o.L2, e.Key, o.Ele, start ? 0 : 1, ref referenceIon, preTime, preIon, 0, prn, ref sData, ref ion);
+                    MpData mp = new MpData { prn = prn, arcEle = o.Ele };
+                    bool third = freqNum >= 3 && full[2];
+                    double code1 = o.P1 != 0 && !double.IsNaN(o.P1) ? o.P1 : o.C1;
+                    if (third)
+                        GetTriMp(prn, e.Key, code1, o.P2, o.P5, o.L1, o.L2, o.L5, o.Ele, 3, ion.iodSlip, ref sData, ref mp);
+                    else
+                        GetMp(prn, e.Key, code1, o.P2, o.L1, o.L2, o.Ele, 2, ion.iodSlip, ref sData, ref mp);
+                    FloatMp current = new FloatMp { prn = prn, absoluteMp1 = mp.mp1, absoluteMp2 = mp.mp2, absoluteMp3 = mp.mp3 };
+                    if (!start)
+                    {
+                        arc.Add(current);
+                        IdentifyTriMpSlip(arc, ion.iodSlip, ref mp.mp1Slip, ref mp.mp2Slip, ref mp.mp3Slip);
+                        arc.RemoveAt(arc.Count - 1);
+                        mp.mp3Slip &= third;
+                        if (ion.iodSlip || mp.mp1Slip || mp.mp2Slip || mp.mp3Slip)
+                        {
+                            if (above) slipAbove++; else slipBelow++;
+                            if (ion.iodSlip) { if (above) { iodAbove++; sv.numOfSlipsAboveEM++; } else { iodBelow++; sv.numOfSlipBelowEM++; } }
+                            if (mp.mp1Slip) { if (above) sv.numOfMp1SlipsAboveEM++; else sv.numOfMp1SlipBelowEM++; }
+                            if (mp.mp2Slip) { if (above) sv.numOfMp2SlipsAboveEM++; else sv.numOfMp2SlipBelowEM++; }
+                            if (mp.mp3Slip) { if (above) sv.numOfMp3SlipsAboveEM++; else sv.numOfMp3SlipBelowEM++; }
+                            start = true;
+                        }
+                    }
+                    if (start)
+                    {
+                        AddArcRms(arcMp, mask, satSq, satCount, third);
+                        arc.Clear();
+                        arcMp.Clear();
+                    }
+                    mp.Mslip = start;
+                    arc.Add(current);
+                    arcMp.Add(mp);
+                    mps.Add(mp);
+                    ions.Add(ion);
+                    preTime = e.Key;
+                    preIon = ion.relativeIon;
+                }
+                AddArcRms(arcMp, mask, satSq, satCount, freqNum >= 3);
+                for (int k = 0; k < 3; k++)
+                {
+                    sumSq[k] += satSq[k];
+                    count[k] += satCount[k];
+                }
+                sv.mp1Rms = satCount[0] > 0 ? (float)System.Math.Sqrt(satSq[0] / satCount[0]) : 0;
+                sv.mp2Rms = satCount[1] > 0 ? (float)System.Math.Sqrt(satSq[1] / satCount[1]) : 0;
+                sv.mp3Rms = satCount[2] > 0 ? (float)System.Math.Sqrt(satSq[2] / satCount[2]) : 0;
+                mpDataAllSvs.Add(mps);
+                ionAllSvs.Add(ions);
+            }
+            sData.meanRmsMp1 = count[0] > 0 ? (float)System.Math.Sqrt(sumSq[0] / count[0]) : 0;
+            sData.meanRmsMp2 = count[1] > 0 ? (float)System.Math.Sqrt(sumSq[1] / count[1]) : 0;
+            sData.meanRmsMp3 = count[2] > 0 ? (float)System.Math.Sqrt(sumSq[2] / count[2]) : 0;
+            sData.numOfIodSlipAboveEM = iodAbove;
+            sData.numOfIodSlipBelowEM = iodBelow;
+            sData.numOfIODOrMpSlipAboveEM = slipAbove;
+            sData.numOfIODOrMpSlipBelowEM = slipBelow;
+            // Observations per slip, as the o/slps column; with no slip, all complete observations.
+            sData.oSlipsRatio = (double)sData.numOfCompleteObsAboveEM / System.Math.Max(1, slipAbove);
             return 0;
+        }
+
+        /// <summary>
+        /// Adds the squares of one arc's multipath about its own mean (the ambiguity terms are
+        /// constant within the arc), for the epochs above the mask.
+        /// </summary>
+        private static void AddArcRms(List<MpData> arc, double mask, double[] sumSq, int[] count, bool third)
+        {
+            if (arc.Count < 2)
+                return;
+            for (int k = 0; k < (third ? 3 : 2); k++)
+            {
+                double mean = 0;
+                foreach (MpData m in arc)
+                    mean += (k == 0 ? m.mp1 : k == 1 ? m.mp2 : m.mp3) / arc.Count;
+                foreach (MpData m in arc)
+                {
+                    if (m.arcEle < mask)
+                        continue;
+                    double v = GetRelativeMp(k == 0 ? m.mp1 : k == 1 ? m.mp2 : m.mp3, mean);
+                    sumSq[k] += v * v;
+                    count[k]++;
+                }
+            }
         }
 
         public static int GetIonMp(List<EpochGnssObserv> gnssObs, ref SFileData sData, int[] satSystems)
         {
-            return 0;
+            return GetIonTriMp(gnssObs, ref sData, satSystems, 2, 2, 2);
         }
 
         public static double Maximum(double a1, double a2)
         {
-            return 0;
+            return System.Math.Max(a1, a2);
         }
 
 
@@ -61,8 +188,7 @@ namespace IonoMultipath
         /// <returns></returns>
         public static int GetSingleFreqMp(int prn, GPStime epochTime, double P1, double L1, double arcEle, int mpNum, bool mCycleSlip, ref SFileData sData, ref MpData mpData)
         {
-            // mpData is passed by ref but never assigned, so it keeps whatever the caller put in;
-            // the same holds in GetMp and GetTriMp.
+            // mpData is passed by ref but never assigned, so it keeps whatever the caller put in.
             return 0;
         }
 
@@ -71,16 +197,32 @@ namespace IonoMultipath
 
         public static int GetMp(int prn, GPStime epochTime, double P1, double P2, double L1, double L2, double arcEle, int mpNum, bool mIodSlip, ref SFileData sData, ref MpData mpData)
         {
+            GetAbsoluteMp(prn, P1, L1, L2, 1, ref mpData.mp1);
+            GetAbsoluteMp(prn, P2, L1, L2, 2, ref mpData.mp2);
             return 0;
         }
 
         public static int GetTriMp(int prn, GPStime epochTime, double P1, double P2, double P5, double L1, double L2, double L5, double arcEle, int mpNum, bool mIodSlip, ref SFileData sData, ref MpData mpData)
         {
+            GetMp(prn, epochTime, P1, P2, L1, L2, arcEle, mpNum, mIodSlip, ref sData, ref mpData);
+            GetAbsoluteMp(prn, P5, L1, L5, 3, ref mpData.mp3);
             return 0;
         }
 
         public static int GetAbsoluteMp(int prn, double P, double L1, double L2, int mark, ref double mp)
         {
+            // Code minus phase on the code's frequency, less twice the ionosphere the phase pair
+            // shows; what is left is multipath plus a constant per arc. mark 1 and 2 are the codes
+            // on the first and second frequency of the pair 1-2, mark 3 the code on the third
+            // frequency of the pair 1-3 (L2 then holds the third phase).
+            double[] f = Frequencies(prn);
+            double fb = mark == 3 ? f[2] : f[1];
+            double phiA = L1 * Constant.SpeedOfLight / f[0];
+            double phiB = L2 * Constant.SpeedOfLight / fb;
+            if (mark == 1)
+                mp = P - phiA - 2.0 / (f[0] * f[0] / (fb * fb) - 1) * (phiA - phiB);
+            else
+                mp = P - phiB - 2.0 / (fb * fb / (f[0] * f[0]) - 1) * (phiB - phiA);
             return 0;
         }
 
@@ -91,7 +233,7 @@ namespace IonoMultipath
 
         public static double GetRelativeMp(double absoluteMp, double mean)
         {
-            return 0;
+            return absoluteMp - mean;
         }
         #endregion
 
@@ -105,13 +247,16 @@ namespace IonoMultipath
         /// <returns></returns>
         public static int GetAbsoluteIon(int prn, double L2, double L1, ref double absoluteIon)
         {
-            // absoluteIon is never written, so the caller's initial value stands as the result.
+            // Ionospheric delay on the first frequency, in metres, up to a constant per arc.
+            double[] f = Frequencies(prn);
+            double alpha = f[0] * f[0] / (f[1] * f[1]);
+            absoluteIon = (L1 * Constant.SpeedOfLight / f[0] - L2 * Constant.SpeedOfLight / f[1]) / (alpha - 1);
             return 0;
         }
 
         public static double GetRelativeIon(double absoluteIon, double referenceIon)
         {
-            return 0;
+            return absoluteIon - referenceIon;
         }
 
         /// <summary>
@@ -126,10 +271,10 @@ namespace IonoMultipath
         /// <returns></returns>
         public static int GetIod(double relativeIon1, GPStime t1, double relativeIon0, GPStime t0, out double iod, out bool iodSlip)
         {
-            // An out parameter must be assigned on every return path, so both are set here; with
-            // iodSlip false, no epoch is ever reported as a slip.
-            iod = 0;
-            iodSlip = false;
+            // Rate of change of the ionospheric delay in metres per minute; a jump beyond the
+            // threshold is a cycle slip.
+            iod = (relativeIon1 - relativeIon0) / ((t1 - t0) / 60.0);
+            iodSlip = System.Math.Abs(iod) > Param.iodThreshold;
             return 0;
         }
 
@@ -151,7 +296,15 @@ namespace IonoMultipath
         /// <returns></returns>
         public static int GetIonIod(double L1, double L2, GPStime epochTime, double arcEle, int initialMark, ref double referenceIon, GPStime preEpochTime, double preRelativeIon, double preIod, int prn, ref SFileData sData, ref IonData ionData)
         {
-            // referenceIon and ionData keep their incoming values whatever initialMark is.
+            double absoluteIon = 0;
+            GetAbsoluteIon(prn, L2, L1, ref absoluteIon);
+            if (initialMark == 0)
+                referenceIon = absoluteIon;
+            ionData.prn = prn;
+            ionData.absoluteIon = absoluteIon;
+            ionData.relativeIon = GetRelativeIon(absoluteIon, referenceIon);
+            if (initialMark != 0)
+                GetIod(ionData.relativeIon, epochTime, preRelativeIon, preEpochTime, out ionData.iod, out ionData.iodSlip);
             return 0;
         }
 
@@ -163,9 +316,8 @@ namespace IonoMultipath
         /// <returns></returns>
         public static bool IdentifyDataGap(GPStime time1, GPStime time0)
         {
-            // Returning false reports every pair of epochs as continuous, whatever the time
-            // between them.
-            return false;
+            // A gap longer than dataGap seconds starts a new arc.
+            return System.Math.Abs(time1 - time0) > Param.dataGap;
         }
 
         #region 识别周跳
@@ -179,8 +331,7 @@ namespace IonoMultipath
         /// <returns></returns>
         public static int IdentifySingleFreqMpSlip(List<FloatMp> floatMpList, bool mCycleSlip, ref bool mp1Slip)
         {
-            // The ref flags are left untouched here and in the two- and three-frequency variants,
-            // so each keeps the value the caller set.
+            // The ref flag is left untouched here, so it keeps the value the caller set.
             return 0;
         }
 
@@ -192,6 +343,22 @@ namespace IonoMultipath
 
         public static int IdentifyTriMpSlip(List<FloatMp> floatMpList, bool mIodSlip, ref bool mp1Slip, ref bool mp2Slip, ref bool mp3Slip)
         {
+            // The last value of the arc against the mean of the values before it (at most
+            // moveAvePnts of them).
+            int n = System.Math.Min(floatMpList.Count - 1, System.Math.Max(1, Param.moveAvePnts));
+            if (n < 1)
+                return 0;
+            FloatMp last = floatMpList[floatMpList.Count - 1];
+            double m1 = 0, m2 = 0, m3 = 0;
+            for (int i = floatMpList.Count - 1 - n; i < floatMpList.Count - 1; i++)
+            {
+                m1 += floatMpList[i].absoluteMp1 / n;
+                m2 += floatMpList[i].absoluteMp2 / n;
+                m3 += floatMpList[i].absoluteMp3 / n;
+            }
+            mp1Slip = System.Math.Abs(last.absoluteMp1 - m1) > Param.mp1SlipThreshold;
+            mp2Slip = System.Math.Abs(last.absoluteMp2 - m2) > Param.mp2SlipThreshold;
+            mp3Slip = System.Math.Abs(last.absoluteMp3 - m3) > Param.mp2SlipThreshold;
             return 0;
         }
 
@@ -254,6 +421,23 @@ namespace IonoMultipath
         }
         #endregion
 
+        /// <summary>
+        /// The three carrier frequencies (Hz) of a satellite; GLONASS channels come from
+        /// Param.GloChannelLookUp (channel 0 when the table does not list the satellite).
+        /// </summary>
+        public static double[] Frequencies(int prn)
+        {
+            if (IdentifyGloSys(prn))
+            {
+                int k = Param.GloChannelLookUp != null && Param.GloChannelLookUp.ContainsKey(prn) ? System.Convert.ToInt32(Param.GloChannelLookUp[prn]) : 0;
+                double g1 = Constant.GLO_FREQU_L1_BASE + k * Constant.GLO_FREQU_L1_STEP, g2 = Constant.GLO_FREQU_L2_BASE + k * Constant.GLO_FREQU_L2_STEP;
+                return new[] { g1, g2, g2 };
+            }
+            if (IdentifyCmpSys(prn))
+                return new[] { Constant.CompassFreqL1, Constant.CompassFreqL2, Constant.CompassFreqL3 };
+            return new[] { Constant.GpsFreqL1, Constant.GpsFreqL2, Constant.GpsFreqL3 };
+        }
+
         #region 对于卫星系统划分
 
         /// <summary>
@@ -264,8 +448,7 @@ namespace IonoMultipath
         /// <returns></returns>
         public static bool IdentifyGpsSys(int prn)
         {
-            // Returns true for any prn, including zero and negative values.
-            return true;
+            return prn >= Constant.PRN_GPS_START && prn <= Constant.PRN_GPS_END;
         }
 
         /// <summary>
@@ -276,7 +459,7 @@ namespace IonoMultipath
         /// <returns></returns>
         public static bool IdentifyGloSys(int prn)
         {
-            return true;
+            return prn >= Constant.PRN_GLONASS_START && prn <= Constant.PRN_GLONASS_END;
         }
         /// <summary>
         /// 判断是否为CMP卫星
@@ -286,10 +469,7 @@ namespace IonoMultipath
         /// <returns></returns>
         public static bool IdentifyCmpSys(int prn)
         {
-            // This check, like the GPS and GLONASS checks, answers true for every prn, so the
-            // three checks never tell systems apart; a caller testing them in turn always takes
-            // the first branch it tests.
-            return true;
+            return prn >= Constant.PRN_COMPASS_START && prn <= Constant.PRN_COMPASS_END;
         }
         #endregion
 

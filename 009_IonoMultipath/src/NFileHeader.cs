@@ -1,5 +1,4 @@
 using GPSData;
-using PostProcess;
 using System.Runtime.CompilerServices;
 using System.Diagnostics.CodeAnalysis;
 

@@ -10,10 +10,10 @@ namespace IonoMultipath
         /// </summary>
         public static double degElevationMask;//设置高度角
         public static double minSNR;//设置信噪比
-        public static int dataGap;//历元之间时间的容差值
+        public static int dataGap = 600;//历元之间时间的容差值
         public static double msecTolerance;
         //移动平均滑行个数
-        public static int moveAvePnts;
+        public static int moveAvePnts = 50;
         public static double expectedMp1Rms;//设置MP1精度
         public static double expectedMp2Rms;
         public static double expectedMp3Rms;
@@ -22,12 +22,12 @@ namespace IonoMultipath
         public static double maxMp3Rms;
         public static double slipSigma;
 
-        public static double mp1SlipThreshold;
-        public static double mp2SlipThreshold;
+        public static double mp1SlipThreshold = 5;
+        public static double mp2SlipThreshold = 5;
         public static double dataComThreshold;
         public static int slipThreshold;
         public static int minEpoch;
-        public static double iodThreshold;
+        public static double iodThreshold = 4;
         public static int interpolationDt;
         //5种导航系统卫星的标记
         public static int[] satSystems;

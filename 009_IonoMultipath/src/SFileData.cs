@@ -95,6 +95,11 @@ namespace IonoMultipath
         public bool abNormal;
         public string errMsg;
         public short errCode;
+        /// <summary>
+        /// 观测数据的首末历元
+        /// </summary>
+        public GPStime startEpoch = new GPStime();
+        public GPStime endEpoch = new GPStime();
 
         /// <summary>
         /// Flags are stored as short here, while the completeness routines take an int[]
@@ -188,10 +193,60 @@ namespace IonoMultipath
             this.gloFrequencyNum= (short)info.GetValue("GloFrequencyNum", typeof(short));
             this.cmpFrequencyNum= (short)info.GetValue("CmpFrequencyNum", typeof(short));
             this.slipThreshold = (int)info.GetValue("SlipThreshold", typeof(int));
+            this.startEpoch = (GPStime)info.GetValue("StartEpoch", typeof(GPStime));
+            this.endEpoch = (GPStime)info.GetValue("EndEpoch", typeof(GPStime));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
         {
+            // The same keys the loading constructor reads.
+            info.AddValue("NumOfSvsWithObs", this.numOfSvsWithObs);
+            info.AddValue("ListOfSvWithNoObs", this.listOfSvWithNoObs);
+            info.AddValue("NumOfSvsWithNoNav", this.numOfSvsWithNoNav);
+            info.AddValue("NumOfPossObsEpoch", this.numOfPossObsEpoch);
+            info.AddValue("NumOfCompleteObsEpoch", this.numOfCompleteObsEpoch);
+            info.AddValue("NumOfPossObsAboveZero", this.numOfPossObsAboveZero);
+            info.AddValue("NumOfPossObsAboveEM", this.numOfPossObsAboveEM);
+            info.AddValue("NumOfCompleteObsAboveEM", this.numOfCompleteObsAboveEM);
+            info.AddValue("NumOfMissedObsAboveEM", this.numOfMissedObsAboveEM);
+            info.AddValue("NumOfDelObsAboveEM", this.numOfDelObsAboveEM);
+            info.AddValue("NumOfIodSlipBelowEM", this.numOfIodSlipBelowEM);
+            info.AddValue("NumOfIodSlipAboveEM", this.numOfIodSlipAboveEM);
+            info.AddValue("DataUseRatio", this.dataUseRatio);
+            info.AddValue("MeanRmsMp1", this.meanRmsMp1);
+            info.AddValue("MeanRmsMp2", this.meanRmsMp2);
+            info.AddValue("DegMaskAngle", this.degElevationMask);
+            info.AddValue("MoveAveMp1", this.moveAveMp1);
+            info.AddValue("MoveAveMp2", this.moveAveMp2);
+            info.AddValue("NumOfIODOrMpSlipBelowEM", this.numOfIODOrMpSlipBelowEM);
+            info.AddValue("NumOfIODOrMpSlipAboveEM", this.numOfIODOrMpSlipAboveEM);
+            info.AddValue("dt", this.dt);
+            info.AddValue("oSlipsRatio", this.oSlipsRatio);
+            info.AddValue("SvData", this.svData);
+            info.AddValue("MaxSlipPer1000Obs", this.maxslip1000obs);
+            info.AddValue("DataComThreshold", this.dataComThreshold);
+            info.AddValue("InputOFile", this.inputOFile);
+            info.AddValue("InputNFile", this.inputNFile);
+            info.AddValue("X", this.X);
+            info.AddValue("Y", this.Y);
+            info.AddValue("Z", this.Z);
+            info.AddValue("Abnormal", this.abNormal);
+            info.AddValue("ErrMsg", this.errMsg);
+            info.AddValue("ErrCode", this.errCode);
+            info.AddValue("SystemMark", this.systemMark);
+            info.AddValue("SnrInfo", this.snr);
+            info.AddValue("mp1limit", this.mp1limit);
+            info.AddValue("mp2limit", this.mp2limit);
+            info.AddValue("ShowExtendInfo", this.showExtendInfo);
+            info.AddValue("MeanRmsMp3", this.meanRmsMp3);
+            info.AddValue("mp3limit", this.mp3limit);
+            info.AddValue("MoveAveMp3", this.moveAveMp3);
+            info.AddValue("GpsFrequencyNum", this.gpsFrequencyNum);
+            info.AddValue("GloFrequencyNum", this.gloFrequencyNum);
+            info.AddValue("CmpFrequencyNum", this.cmpFrequencyNum);
+            info.AddValue("SlipThreshold", this.slipThreshold);
+            info.AddValue("StartEpoch", this.startEpoch);
+            info.AddValue("EndEpoch", this.endEpoch);
         }
     }
 }

@@ -1,8 +1,6 @@
 using System.Runtime;
 using System.Collections.Generic;
 using GPSData;
-using PostProcess;
-using CMathAligorithm;
 using System.Runtime.CompilerServices;
 using System.Diagnostics.CodeAnalysis;
 

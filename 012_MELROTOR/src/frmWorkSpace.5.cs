@@ -814,8 +814,8 @@ namespace MELROTOR
 
             // Removing the handler before adding it keeps exactly one subscription when this
             // button is pressed more than once.
-            BRANOVO.BRANOVOCore.BranovoProcess -= new BRANOVO.DelegateClassHandle(RovQcStepMsg);
-            BRANOVO.BRANOVOCore.BranovoProcess += new BRANOVO.DelegateClassHandle(RovQcStepMsg);
+            IonoMultipath.BRANOVOCore.BranovoProcess -= new IonoMultipath.DelegateClassHandle(RovQcStepMsg);
+            IonoMultipath.BRANOVOCore.BranovoProcess += new IonoMultipath.DelegateClassHandle(RovQcStepMsg);
 
             frmImportFiles f = new frmImportFiles();
             f.Text = MELROTOR.Properties.Resources.strProcessing;
@@ -876,7 +876,7 @@ namespace MELROTOR
                         flag = false;
                         frmQulityCkSetting fqcs = new frmQulityCkSetting();
 
-                        BRANOVO.SFileData SQcResult = Document.ProcessMain.ObsFileList[i].QcResult;
+                        IonoMultipath.SFileData SQcResult = Document.ProcessMain.ObsFileList[i].QcResult;
 
                         fqcs.elemask = SQcResult.degElevationMask;
                         fqcs.interval = SQcResult.dt;
@@ -943,7 +943,7 @@ namespace MELROTOR
 
         }
 
-        private void RovQcStepMsg(object sender, BRANOVO.CustomEventArgs e)
+        private void RovQcStepMsg(object sender, IonoMultipath.CustomEventArgs e)
         {
             // Step messages from the QC core are forwarded as level 1, the inner progress, while
             // the file loop posts level 0.
@@ -977,9 +977,9 @@ namespace MELROTOR
                 }
                 string fullpath = reportpath + Path.GetFileNameWithoutExtension(Document.ProcessMain.ObsFileList[idx].ObsBinName) + ".html";
 
-                System.Collections.Generic.List<BRANOVO.SFileData> sfiles = new List<BRANOVO.SFileData>();
+                System.Collections.Generic.List<IonoMultipath.SFileData> sfiles = new List<IonoMultipath.SFileData>();
                 sfiles.Add(Document.ProcessMain.ObsFileList[idx].QcResult);
-                BRANOVO.BRANOVOCore.WriteTriHtmlReport(fullpath, sfiles);
+                IonoMultipath.BRANOVOCore.WriteTriHtmlReport(fullpath, sfiles);
 
                 System.Diagnostics.Process.Start(fullpath);// 打开文件
             }
@@ -1017,7 +1017,7 @@ namespace MELROTOR
                 // by S; a start in 2019 gives the extension .19S.
                 string fullpath = reportpath + Path.GetFileNameWithoutExtension(Document.ProcessMain.ObsFileList[idx].ObsBinName) + "."+(Document.ProcessMain.ObsFileList[idx].OFileHeader.startTime.datetime.Year % 100) + "S";
 
-                BRANOVO.BRANOVOCore.WriteSFile(fullpath, Document.ProcessMain.ObsFileList[idx].QcResult);
+                IonoMultipath.BRANOVOCore.WriteSFile(fullpath, Document.ProcessMain.ObsFileList[idx].QcResult);
                      
 
                 System.Diagnostics.Process.Start(fullpath);// 打开文件

@@ -764,7 +764,7 @@ namespace MELROTOR
         /// 参数：SFileData
         /// </summary>
         /// <param name="sData"></param>
-        private void ShowQualityCkResultUI(SFileData sData, int Fre)
+        private void ShowQualityCkResultUI(IonoMultipath.SFileData sData, int Fre)
         {
             // The text is built in a delegate and queued with BeginInvoke, so it runs on the UI
             // thread after the current message finishes. A null result then leaves the box
