@@ -189,7 +189,7 @@ namespace QUADATIA.CoordSetCE
         {
             try
             {
-                szEllipseFile = SysPath + "\\Ellipse.csv";
+                szEllipseFile = System.IO.Path.Combine(SysPath, "Ellipse.csv");
 
                 //-- Read Ellipse
                 if (tempPar.pEllipser == null)
@@ -282,7 +282,7 @@ namespace QUADATIA.CoordSetCE
 			try
 			{
 				// For example, the name "Local" reads "<GeoPath>\Local.dam".
-				string	szDatumFile=GeoPath+"\\"+szDatumName+".dam";
+				string	szDatumFile=System.IO.Path.Combine(GeoPath, szDatumName+".dam");
 				datumPar=DatumReader.ReadDatumPar(szDatumFile,ref bState,GeoPath);
 				DatumName=szDatumName;
 				// A freshly read datum counts as unsaved; only the save paths set IsSaved back to
@@ -385,7 +385,7 @@ namespace QUADATIA.CoordSetCE
                 // The read-only state follows the file's attribute on disk. When the file does not
                 // exist, the controls keep the enabled state left by the previous datum.
                 bool bReadOnly= false;
-                string filename = GeoPath + "\\" + DatumName + ".dam";
+                string filename = System.IO.Path.Combine(GeoPath, DatumName + ".dam");
                 FileInfo objInfo = new FileInfo(filename);
 
                 if (File.Exists(filename))
@@ -573,7 +573,7 @@ namespace QUADATIA.CoordSetCE
         public bool LoadDatumFile(string szDatumName)
 		{
             if (!IsDatumNameLegal(szDatumName)) return false;
-            string filename =GeoPath+"\\" + szDatumName + ".dam";
+            string filename =System.IO.Path.Combine(GeoPath, szDatumName + ".dam");
 		    try 
 		    {
                 StreamReader dat = new StreamReader(filename);
@@ -647,7 +647,7 @@ namespace QUADATIA.CoordSetCE
 
 				//-- 2.Check data FileName
 				string szDatumNametemp = tbDatumNames.Text;
-				string szDatumFile = GeoPath+"\\"+ szDatumNametemp + ".dam";
+				string szDatumFile = System.IO.Path.Combine(GeoPath, szDatumNametemp + ".dam");
 				bool bLoad = false;
 				// With a read-only name box, an existing file is overwritten without asking.
 				if(System.IO.File.Exists(szDatumFile) && !this.IsReadOnlyDatumName)
@@ -686,7 +686,7 @@ namespace QUADATIA.CoordSetCE
 					try
 					{
 						// With overwrite set, the project copy always follows the file in GeoPath.
-						System.IO.File.Copy(szDatumFile,ProjPath+"\\"+ DatumName + ".dam",true);
+						System.IO.File.Copy(szDatumFile,System.IO.Path.Combine(ProjPath, DatumName + ".dam"),true);
 					}
 					catch(Exception e)
 					{
@@ -718,7 +718,7 @@ namespace QUADATIA.CoordSetCE
                 }
 
                 string szDatumNametemp = tbDatumNames.Text;
-                string szDatumFile = GeoPath + "\\" + szDatumNametemp + ".dam";
+                string szDatumFile = System.IO.Path.Combine(GeoPath, szDatumNametemp + ".dam");
 
                 //-- 3.Write 
                 try
@@ -738,7 +738,7 @@ namespace QUADATIA.CoordSetCE
                 if (System.IO.Directory.Exists(ProjPath))
                 {
                     try
-                    {                        System.IO.File.Copy(szDatumFile, ProjPath + "\\" + DatumName + ".dam", true);
+                    {                        System.IO.File.Copy(szDatumFile, System.IO.Path.Combine(ProjPath, DatumName + ".dam"), true);
                     }
                     catch (Exception e)
                     {
@@ -760,7 +760,7 @@ namespace QUADATIA.CoordSetCE
 		{
 			try
 			{
-				string szDatumFile = GeoPath+"\\"+ DatumName + ".dam";
+				string szDatumFile = System.IO.Path.Combine(GeoPath, DatumName + ".dam");
 				//-- 3.Write 
 				try
 				{
@@ -779,7 +779,7 @@ namespace QUADATIA.CoordSetCE
 				{
 					try
 					{
-						System.IO.File.Copy(szDatumFile,ProjPath+"\\"+ DatumName + ".dam",true);
+						System.IO.File.Copy(szDatumFile,System.IO.Path.Combine(ProjPath, DatumName + ".dam"),true);
 					}
 					catch(Exception e)
 					{
@@ -825,7 +825,7 @@ namespace QUADATIA.CoordSetCE
 					return false;
 				}
 				//-- 2.Check data FileName
-				string szDatumFile = GeoPath+"\\"+ szFullDatumName + ".dam";
+				string szDatumFile = System.IO.Path.Combine(GeoPath, szFullDatumName + ".dam");
 				if(System.IO.File.Exists(szDatumFile))
 				{
 					string prompt = szFullDatumName + Resource.IDS_FILE_EXIST;
@@ -853,7 +853,7 @@ namespace QUADATIA.CoordSetCE
 				{
 					try
 					{
-						System.IO.File.Copy(szDatumFile,ProjPath+"\\"+ DatumName + ".dam",true);
+						System.IO.File.Copy(szDatumFile,System.IO.Path.Combine(ProjPath, DatumName + ".dam"),true);
 					}
 					catch(Exception)
 					{ }

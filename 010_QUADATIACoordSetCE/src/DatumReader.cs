@@ -76,7 +76,7 @@ namespace QUADATIA.CoordSetCE
                     }
                     // Grid file names are relative to GeoPath, and the full path is stored on the
                     // grid so that later reads use the same file.
-                    string filepath = GeoPath + "\\" + datumPar.XYGridFile;
+                    string filepath = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile);
                     ZHDBINHead.ReadXYGridFileHead(filepath, file_type, ref datumPar.pXYGrid);
                     datumPar.pXYGrid.FilePath = filepath;
                 }
@@ -109,7 +109,7 @@ namespace QUADATIA.CoordSetCE
                             default:
                                 break;
                         }
-                        string filepath = GeoPath + "\\" + datumPar.XYGridFile2;
+                        string filepath = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile2);
                         ZHDBINHead.ReadXYGridFileHead(filepath, file_type, ref datumPar.pXYGrid2);
                         datumPar.pXYGrid2.FilePath = filepath;
                     }
@@ -142,7 +142,7 @@ namespace QUADATIA.CoordSetCE
                             default:
                                 break;
                         }
-                        string filepath = GeoPath + "\\" + datumPar.HGridFile;
+                        string filepath = System.IO.Path.Combine(GeoPath, datumPar.HGridFile);
                         ZHDBINHead.ReadHGridFileHead(filepath, file_type, ref datumPar.pHFixGrid);
                         datumPar.pHFixGrid.FilePath = filepath;
                     }
@@ -158,7 +158,7 @@ namespace QUADATIA.CoordSetCE
                         // whatever their file extension.
                         file_type = 4;
 
-                        string filepath = GeoPath + "\\" + datumPar.BGridFile;
+                        string filepath = System.IO.Path.Combine(GeoPath, datumPar.BGridFile);
                         ZHDBINHead.ReadHGridFileHead(filepath, file_type, ref datumPar.pBFixGrid);
                         datumPar.pBFixGrid.FilePath = filepath;
                     }
@@ -172,7 +172,7 @@ namespace QUADATIA.CoordSetCE
 
                         file_type = 4;
 
-                        string filepath = GeoPath + "\\" + datumPar.LGridFile;
+                        string filepath = System.IO.Path.Combine(GeoPath, datumPar.LGridFile);
                         ZHDBINHead.ReadHGridFileHead(filepath, file_type, ref datumPar.pLFixGrid);
                         datumPar.pLFixGrid.FilePath = filepath;
                     }
@@ -203,7 +203,7 @@ namespace QUADATIA.CoordSetCE
             QUADATIADatumPar datumPar = new QUADATIADatumPar();
             // The setup file is ProjPath\DatumName.dam. If the folder does not exist, a new
             // default QUADATIADatumPar is returned with succeed false, not null.
-            string szFile = ProjPath + "\\" + DatumName + ".dam";
+            string szFile = System.IO.Path.Combine(ProjPath, DatumName + ".dam");
             succeed = false;
             // succeed was set to false on the line above, so this branch always runs.
             if (succeed == false)
@@ -232,7 +232,7 @@ namespace QUADATIA.CoordSetCE
             if (datumPar.XYGridFile == "" || datumPar.XYGridFile.Length < 3)
                 return;
 
-            string GRF_Path = GeoPath + "\\" + datumPar.XYGridFile;
+            string GRF_Path = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile);
 
             string file_ex;
             int file_type = 0;
@@ -269,7 +269,7 @@ namespace QUADATIA.CoordSetCE
             if (datumPar.XYGridFile2 == "" || datumPar.XYGridFile2.Length < 3)
                 return;
 
-            string GRF_Path = GeoPath + "\\" + datumPar.XYGridFile2;
+            string GRF_Path = System.IO.Path.Combine(GeoPath, datumPar.XYGridFile2);
 
             string file_ex;
             int file_type = 0;
@@ -303,7 +303,7 @@ namespace QUADATIA.CoordSetCE
             if (datumPar.HGridFile == "")
                 return false;
 
-            string HGF_Path = GeoPath + "\\" + datumPar.HGridFile;
+            string HGF_Path = System.IO.Path.Combine(GeoPath, datumPar.HGridFile);
 
             string file_ex;
             int file_type = 0;
