@@ -31,7 +31,7 @@ namespace SP3Gate
             {
                 // Folder is year_doy with an unpadded doy, e.g. 2015 and 5 give "2015_5\". A
                 // second Start appends another folder.
-                filePath = filePath + '\\' + year.ToString("d4") + "_" + doy.ToString("d1")+'\\';
+                filePath = filePath + Path.DirectorySeparatorChar + year.ToString("d4") + "_" + doy.ToString("d1")+Path.DirectorySeparatorChar;
                 bool ss = Directory.Exists(filePath);
                 if (!ss)
                 {
@@ -44,9 +44,9 @@ namespace SP3Gate
                 string localfileNameBrdc = "brdc" + doy.ToString("d3") + '0' + '.' + year.ToString("d4").Substring(2, 2) + 'n';
                 // The .Z file is created or emptied here, before the existence check below, so it
                 // exists even when the download is skipped.
-                outputStream = new FileStream(filePath + '\\' + localZipfileNameBrdc, FileMode.Create);
+                outputStream = new FileStream(filePath + Path.DirectorySeparatorChar + localZipfileNameBrdc, FileMode.Create);
 
-                if (!File.Exists(filePath + '\\' + localfileNameBrdc))
+                if (!File.Exists(filePath + Path.DirectorySeparatorChar + localfileNameBrdc))
                 {
                     FtpWebRequest ftp = (FtpWebRequest)FtpWebRequest.Create(new Uri("ftp://" + Host + "/" + url));
                     ftp.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -84,15 +84,15 @@ namespace SP3Gate
                         response.Close();
                         if (isautounzip)
                         {
-                            if (!File.Exists(filePath + '\\' + localfileNameBrdc))
+                            if (!File.Exists(filePath + Path.DirectorySeparatorChar + localfileNameBrdc))
                             {
                                 string strZipPath = zipExePath;
                                 string strFileName = "brdc" + doy.ToString("d3") + '0' + '.' + year.ToString("d4").Substring(2, 2) + 'n' + '.' + 'Z';
                                 string strFilePath = filePath;
                                 // filePath already ends with '\' and another one is added; Windows
                                 // accepts the doubled separator.
-                                string CmdLine = " e  " + strFilePath + '\\' + strFileName + " " + strFilePath;
-                                if (File.Exists(strZipPath) && File.Exists(strFilePath + '\\' + strFileName) && Directory.Exists(strFilePath))
+                                string CmdLine = " e  " + strFilePath + Path.DirectorySeparatorChar + strFileName + " " + strFilePath;
+                                if (File.Exists(strZipPath) && File.Exists(strFilePath + Path.DirectorySeparatorChar + strFileName) && Directory.Exists(strFilePath))
                                 {
                                     Process UzipFile = new Process();
                                     UzipFile.StartInfo.FileName = strZipPath;

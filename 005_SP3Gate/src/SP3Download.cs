@@ -28,10 +28,14 @@ namespace SP3Gate
 
         public static string zipExePath = @"C:\Program Files\WinRAR\WinRAR.exe";
         /// <summary>
-        /// Mirror index 0 to 2, static and so shared by all instances. Start only increments it and
-        /// never resets it, so each run begins from whatever value the previous run left.
+        /// Mirror index 0 to 2, static and so shared by all instances. Start begins each run at
+        /// mirror 0 and increments it.
         /// </summary>
         public static int HostNO = 2;
+        /// <summary>
+        /// When set (host or host:port), the server asked in place of every mirror.
+        /// </summary>
+        public static string FtpHost = "";
 
         private string localfileNameSp3;
         private FileStream outputStream;
@@ -44,12 +48,13 @@ namespace SP3Gate
         {
             // Appends the four-digit week folder to filePath, e.g. week 1234 gives
             // "d:\IGS\SP3\1234\". A second Start on the same instance nests another week folder.
-            filePath = filePath + '\\'+week.ToString("d4")+'\\';
+            filePath = filePath + Path.DirectorySeparatorChar+week.ToString("d4")+Path.DirectorySeparatorChar;
             if (!Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
             }
             bool hasDownloaded = false;
+            HostNO = 0;
 
             // One pass per mirror. The loop stops after mirror 2, or earlier once extraction has
             // been launched.
@@ -73,6 +78,7 @@ namespace SP3Gate
                     strPath = "pub/gps/products/" + week.ToString("d4") + "/";
                 }
                 #endregion
+                if (FtpHost != "") Host = FtpHost;
                 //构成url
                 string url = strPath + sp3Type + week.ToString("d4") + day.ToString("d1") + sp3time + ".sp3.Z";
                 //本地压缩文件
@@ -119,13 +125,13 @@ namespace SP3Gate
                         }
 
                         //如果文件已经存在，表示数据已经下载完毕，不进行任何操作
-                        if (!File.Exists(filePath + '\\' + localZipfileNameSp3))
+                        if (!File.Exists(filePath + Path.DirectorySeparatorChar + localZipfileNameSp3))
                         {
                             //如果无压缩的文件已经存在，表明已经解压下载完成了，不向邮箱输出信息
-                            if (!File.Exists(filePath + '\\' + localfileNameSp3))
+                            if (!File.Exists(filePath + Path.DirectorySeparatorChar + localfileNameSp3))
                             {
                                 //建立压缩文件流
-                                outputStream = new FileStream(filePath + '\\' + localZipfileNameSp3, FileMode.Create);
+                                outputStream = new FileStream(filePath + Path.DirectorySeparatorChar + localZipfileNameSp3, FileMode.Create);
 
                                 for (int i = 0; i < byteList.Count; i++)
                                 {
@@ -159,9 +165,9 @@ namespace SP3Gate
                             }
                         }
                         // Any failure after the response arrives removes the .sp3.Z at this path.
-                        if (File.Exists(filePath + '\\' + localZipfileNameSp3))
+                        if (File.Exists(filePath + Path.DirectorySeparatorChar + localZipfileNameSp3))
                         {
-                            File.Delete(filePath + '\\' + localZipfileNameSp3);
+                            File.Delete(filePath + Path.DirectorySeparatorChar + localZipfileNameSp3);
                         }
                     }
                     finally
@@ -179,7 +185,7 @@ namespace SP3Gate
                         //若已经下载文件，并且文件不存在，进行解压
                         if (isautounzip)
                         {
-                            if (!File.Exists(filePath + '\\' + localfileNameSp3))
+                            if (!File.Exists(filePath + Path.DirectorySeparatorChar + localfileNameSp3))
                             {
                                 string strZipPath = zipExePath;
                                 string strFileName = sp3Type +week.ToString("d4") + day.ToString("d1") + sp3time + ".sp3.Z";
@@ -190,7 +196,7 @@ namespace SP3Gate
                                 string CmdLine = " e  " + strFilePath + strFileName + " " + strFilePath;
                                 // If the archiver or the .sp3.Z is missing, hasDownloaded stays
                                 // false and the next mirror is tried.
-                                if (File.Exists(strZipPath) && File.Exists(strFilePath + '\\' + strFileName) && Directory.Exists(strFilePath))
+                                if (File.Exists(strZipPath) && File.Exists(strFilePath + Path.DirectorySeparatorChar + strFileName) && Directory.Exists(strFilePath))
                                 {
                                     Process UzipFile = new Process();
                                     UzipFile.StartInfo.FileName = strZipPath;
@@ -221,9 +227,9 @@ namespace SP3Gate
                         }
                     }
 
-                    if (File.Exists(filePath + '\\' + localZipfileNameSp3))
+                    if (File.Exists(filePath + Path.DirectorySeparatorChar + localZipfileNameSp3))
                     {
-                        File.Delete(filePath + '\\' + localZipfileNameSp3);
+                        File.Delete(filePath + Path.DirectorySeparatorChar + localZipfileNameSp3);
                     }
                 }
 
@@ -233,7 +239,7 @@ namespace SP3Gate
             while(HostNO<=2 && !hasDownloaded);
 
             // Failure is reported only when no .sp3 file exists and HostNO has passed mirror 2.
-            if (!File.Exists(filePath + '\\' + localfileNameSp3))
+            if (!File.Exists(filePath + Path.DirectorySeparatorChar + localfileNameSp3))
             {
                 if(HostNO==3)MailBox.AddMessage(SP3Gate.Properties.Resources.strFailed + GetUrl());
             }
@@ -262,6 +268,7 @@ namespace SP3Gate
                 strPath = "pub/gps/products/" + week.ToString("d4") + "/";
             }
 
+            if (FtpHost != "") Host = FtpHost;
             string url = "ftp://" + Host + "/" + strPath + sp3Type + week.ToString("d4") + day.ToString("d1") + sp3time + ".sp3.Z";
             return url;
         }
