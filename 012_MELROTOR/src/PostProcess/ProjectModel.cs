@@ -1,0 +1,418 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Algorithm;
+using GPSData;
+using Position;
+using QUADATIA.CoordLib;
+
+namespace PostProcess
+{
+    /// <summary>消息类型：Alarm 与 WARNING、Content 与 Normal 是同一类</summary>
+    public enum ProInfoType { Error, Alarm, Content, WARNING = Alarm, Normal = Content }
+
+    public enum ProInfoSourceType { SINGLE_POSITION, App, WorkSpaceTxt, QCGridViewTxt, AdjustHandle }
+
+    public enum StationPosSourceType { OBSCONSTRUCT }
+
+    public enum DynamicSloveMode { RTD, StopAndGo, PPK }
+
+    /// <summary>质量检核的规范等级，按整数存放在ProInfo.QcStandard中</summary>
+    public static class QcStandard
+    {
+        public const int Frist_Order = 0, GPS_B = 1, GPS_A = 2, GPS_C = 3, GPS_D = 4, GPS_E = 5, GPS_G = 6, GPS_F = 9;
+    }
+
+    /// <summary>轨道类型，按整数存放在SolveConfig.OrbitType中</summary>
+    public static class OrbitType
+    {
+        public const int Broadcast = 0;
+    }
+
+    public delegate void ProcessInfoEvent(object sender, ProcessInfoEventArgs e);
+
+    public delegate void ProStepEvent(object sender, ProStepEventArgs e);
+
+    public class ProcessInfoEventArgs : EventArgs
+    {
+        public string ProcessStr;
+        public ProInfoType InfoType;
+        public ProInfoSourceType SourceType;
+        public string Source;
+
+        public ProcessInfoEventArgs(string msg, ProInfoType type, ProInfoSourceType sourceType, string source)
+        {
+            ProcessStr = msg;
+            InfoType = type;
+            SourceType = sourceType;
+            Source = source;
+        }
+    }
+
+    /// <summary>进度消息：Type为0时TotalSteps是StepType，为1时是第CurrentStep步/共TotalSteps步</summary>
+    public class ProStepEventArgs : EventArgs
+    {
+        public enum StepType { StepComplete = 1, BeginStep = 2 }
+
+        public int Type;
+        public int CurrentStep;
+        public int TotalSteps;
+        public string StepMsg;
+
+        public ProStepEventArgs(int type, int cur, int total, string msg)
+        {
+            Type = type;
+            CurrentStep = cur;
+            TotalSteps = total;
+            StepMsg = msg;
+        }
+    }
+
+    /// <summary>工程信息：名称、目录、坐标系参数与检核规范</summary>
+    [Serializable]
+    public class ProInfo
+    {
+        public string ProName = "";
+        public string ProMainDirect = "";
+        public string ReportDirect = "";
+        public string ReportMoveDirect = "";
+        public string ReportStaticDirect = "";
+        public string RinexDirect = "";
+        public string DataDirect = "";
+        public string ProExeFullPath = "";
+        public double CurrentHitVersion = 1.0;
+        public string datumName = "";
+        public string m_szPName = "";
+        public string m_szJName = "";
+        public string m_szTimeStart = "";
+        public string m_szTimeEnd = "";
+        public string m_szNote = "";
+        public int QcStandard = PostProcess.QcStandard.GPS_E;
+        public int LoopLineNum = 3;
+        [NonSerialized]
+        public QUADATIADatumPar myDatumPar = new QUADATIADatumPar();
+        [NonSerialized]
+        public QUADATIATempPar myTempPar = new QUADATIATempPar();
+    }
+
+    /// <summary>星历文件：各系统导航文件的路径</summary>
+    [Serializable]
+    public class EphFile
+    {
+        public enum EphFileType { Broadcast, Precise }
+
+        public string EphBinName = "";
+        public EphFileType EphType = EphFileType.Broadcast;
+        public string GPSNavFullPath = "";
+        public string GLONavFullPath = "";
+        public string CMPNavFullPath = "";
+        public string GALNavFullPath = "";
+        public bool IsSelected;
+    }
+
+    /// <summary>观测文件所用的广播星历</summary>
+    [Serializable]
+    public class EphInfo
+    {
+        public List<NavData> GPSEphemeris = new List<NavData>();
+        public List<GLONav> GLOEphemeris = new List<GLONav>();
+        public List<CMPNav> CMPEphemeris = new List<CMPNav>();
+        public List<NavData> GALEphemeris = new List<NavData>();
+    }
+
+    /// <summary>测站：由同名观测文件构成</summary>
+    [Serializable]
+    public class Station
+    {
+        public string StationName = "";
+        public string MarkerNumber = "";
+        public string StComment = "";
+        public PlanePosition LocalPlanePosition = new PlanePosition();
+        public SpatialPosition WGSSpatialPosition = new SpatialPosition();
+        public bool IsSelected;
+        public bool IsHaveControlPoint;
+        public sbyte Status;
+        public int PosIndex = -1;
+        /// <summary>测站坐标的各个来源：类型、来源文件与坐标</summary>
+        public List<KeyValuePair<string, SpatialPosition>> PosList = new List<KeyValuePair<string, SpatialPosition>>();
+
+        /// <summary>
+        /// 记录一个来源给出的测站坐标（同一来源再次给出时替换），返回它在PosList中的序号；
+        /// 测站坐标取该坐标
+        /// </summary>
+        public int UpdateOneStationPosition(StationPosSourceType type, string source, SpatialPosition pos)
+        {
+            string key = type + ":" + source;
+            int idx = PosList.FindIndex(p => p.Key == key);
+            if (idx < 0)
+            {
+                PosList.Add(new KeyValuePair<string, SpatialPosition>(key, pos.Clone()));
+                idx = PosList.Count - 1;
+            }
+            else
+                PosList[idx] = new KeyValuePair<string, SpatialPosition>(key, pos.Clone());
+            WGSSpatialPosition = pos.Clone();
+            return idx;
+        }
+    }
+
+    /// <summary>工程中的一个观测文件</summary>
+    [Serializable]
+    public class ObsFile
+    {
+        public Station ObsStation;
+        public string ObsStationName = "";
+        public string ObsBinName = "";
+        public string ObsFileName = "";
+        public string FileFullPath = "";
+        public string FileProjectPath = "";
+        public bool IsDynamic;
+        public bool IsSelected;
+        public List<string> StopPNameList = new List<string>();
+        public ObsFileHeader OFileHeader = new ObsFileHeader();
+        public EphInfo EphInfo = new EphInfo();
+        public SinglePosResult SinglePositionResult;
+        public IonoMultipath.SFileData QcResult;
+        public DateTime frmRinexBuilderSetS;
+        public DateTime frmRinexBuilderSetE;
+        [NonSerialized]
+        public DataGridViewComboBoxCell dgcbAnt;
+        [NonSerialized]
+        public DataGridViewComboBoxCell dgcbHgt;
+
+        public bool GetSinglePosResult(int[] systems, double interval)
+        {
+            throw new NotImplementedException("Single point positioning comes with its own issue.");
+        }
+
+        public void BeginQulityCheck(short[] sys, double elemask, float useRatio, float mp1, float mp2, int slips1000, float interval)
+        {
+            throw new NotImplementedException("The quality check comes with its own issue.");
+        }
+    }
+
+    /// <summary>基线：参考站文件与流动站文件的共同观测时段</summary>
+    [Serializable]
+    public class BaseLine
+    {
+        public ObsFile RefObsfile;
+        public ObsFile MovObsfile;
+        public bool IsSelected;
+        public bool isForbidden;
+        public string LineName = "";
+        public GPStime StartTime = new GPStime();
+        public GPStime EndTime = new GPStime();
+        public double LineLength;
+        public double LineLength_Hori;
+        public double LineH;
+        public double EpochInternal;
+
+        public BaseLine(ObsFile refFile, ObsFile movFile)
+        {
+            RefObsfile = refFile;
+            MovObsfile = movFile;
+            Update();
+        }
+
+        /// <summary>由两个文件更新名称、共同时段与近似长度</summary>
+        public void Update()
+        {
+            LineName = RefObsfile.ObsBinName + "-" + MovObsfile.ObsBinName;
+            ObsFileHeader r = RefObsfile.OFileHeader, m = MovObsfile.OFileHeader;
+            StartTime = (r.startTime.CompareTo(m.startTime) > 0 ? r.startTime : m.startTime).Clone();
+            EndTime = (r.endTime.CompareTo(m.endTime) < 0 ? r.endTime : m.endTime).Clone();
+            EpochInternal = Math.Max(r.Internal, m.Internal);
+            SpatialPosition p1 = RefObsfile.ObsStation.WGSSpatialPosition, p2 = MovObsfile.ObsStation.WGSSpatialPosition;
+            LineLength = SpatialPosition.Distance(p1, p2);
+            LineH = p2.ConvertToGeoPosition().h - p1.ConvertToGeoPosition().h;
+            LineLength_Hori = Math.Sqrt(Math.Max(0, LineLength * LineLength - LineH * LineH));
+        }
+
+        /// <summary>交换参考站与流动站</summary>
+        public void ChangeDirection()
+        {
+            ObsFile f = RefObsfile;
+            RefObsfile = MovObsfile;
+            MovObsfile = f;
+            Update();
+        }
+    }
+
+    /// <summary>静态基线的解算设置</summary>
+    [Serializable]
+    public class SolveConfig
+    {
+        public int OrbitType = PostProcess.OrbitType.Broadcast;
+    }
+
+    [Serializable]
+    public class StaticSloveBaseResult
+    {
+        public enum SolveType { Float, Fixed, Tri }
+
+        public Matrix DxyH;
+        public SolveType SolveMode;
+        public double Rms, DX, DY, DZ, StdPos, Linelength, Linelength_Hori, LineH, RalitiveError;
+    }
+
+    [Serializable]
+    public class StaticSloveFloatResult : StaticSloveBaseResult { }
+
+    [Serializable]
+    public class StaticSloveTriResult : StaticSloveBaseResult { }
+
+    [Serializable]
+    public class StaticSloveFixedResult : StaticSloveBaseResult
+    {
+        public double Ratio;
+    }
+
+    /// <summary>静态基线的解算结果</summary>
+    [Serializable]
+    public class StaticResultManage
+    {
+        public bool IsHaveSolved;
+        public bool IsSolveCorrect;
+        public bool IsEligible;
+        public List<StaticSloveBaseResult> ResultList = new List<StaticSloveBaseResult>();
+
+        public StaticSloveBaseResult GetLastResult()
+        {
+            return ResultList.Count > 0 ? ResultList[ResultList.Count - 1] : null;
+        }
+    }
+
+    [Serializable]
+    public class StaticLine : BaseLine
+    {
+        public SolveConfig SolveConfig = new SolveConfig();
+        public StaticResultManage SolveResultManage = new StaticResultManage();
+
+        public StaticLine(ObsFile refFile, ObsFile movFile) : base(refFile, movFile) { }
+
+        public void SloveStaticLine()
+        {
+            throw new NotImplementedException("Static baseline solving comes with its own issue.");
+        }
+
+        public void SloveStaticLineEx()
+        {
+            throw new NotImplementedException("Static baseline solving comes with its own issue.");
+        }
+    }
+
+    [Serializable]
+    public class OneEpochResult
+    {
+        public double N, E;
+        public string ptName = "";
+    }
+
+    [Serializable]
+    public class OneRTKResult
+    {
+        public double N, E, U;
+        public int Status;
+        public string PtName = "";
+    }
+
+    [Serializable]
+    public class OnePeriodResult
+    {
+    }
+
+    [Serializable]
+    public class DynamicSloveBaseResult
+    {
+        public List<OnePeriodResult> PeriodResults = new List<OnePeriodResult>();
+    }
+
+    [Serializable]
+    public class DynamicSloveRTDResult : DynamicSloveBaseResult
+    {
+        public List<OneEpochResult> EpochResults = new List<OneEpochResult>();
+    }
+
+    [Serializable]
+    public class DynamicSloveStopAndGoResult : DynamicSloveBaseResult
+    {
+        public List<OneRTKResult> GoResults = new List<OneRTKResult>();
+    }
+
+    [Serializable]
+    public class DynamicSlovePPKResult : DynamicSloveBaseResult
+    {
+        public List<OneRTKResult> GoResults = new List<OneRTKResult>();
+    }
+
+    /// <summary>动态基线的解算结果</summary>
+    [Serializable]
+    public class DynamicResultManage
+    {
+        public bool IsHaveSolved;
+        public bool IsSolveCorrect;
+        public DynamicSloveMode SolveMode;
+        public List<DynamicSloveBaseResult> DynamicResultList = new List<DynamicSloveBaseResult>();
+
+        public DynamicSloveBaseResult GetLastResult()
+        {
+            return DynamicResultList.Count > 0 ? DynamicResultList[DynamicResultList.Count - 1] : null;
+        }
+    }
+
+    [Serializable]
+    public class DynamicLine : BaseLine
+    {
+        public DynamicResultManage SolveResultManage = new DynamicResultManage();
+
+        public DynamicLine(ObsFile refFile, ObsFile movFile) : base(refFile, movFile) { }
+
+        public void SloveDymLine(string dir)
+        {
+            throw new NotImplementedException("Dynamic baseline solving comes with its own issue.");
+        }
+
+        public void SloveDymLineHome(string dir)
+        {
+            throw new NotImplementedException("Dynamic baseline solving comes with its own issue.");
+        }
+    }
+
+    /// <summary>重复基线：同一对测站的多条基线</summary>
+    [Serializable]
+    public class BaselineRepeat
+    {
+        public string BaselineRepeatName = "";
+        public List<string> RepeateBSNameList = new List<string>();
+        public bool IsSelected;
+        public bool IsOK;
+        public double dX, dY, dZ, dLen, avgLength, Lenglimt, relativeError;
+
+        public void QualityCheck()
+        {
+            throw new NotImplementedException("The repeat baseline check needs static baseline solving, which comes with its own issue.");
+        }
+    }
+
+    /// <summary>闭合环中的一个三角形：三条基线</summary>
+    [Serializable]
+    public class SingleCel
+    {
+        public List<string> ThreeBSNames = new List<string>();
+        public bool IsOK, IsWx, IsWy, IsWz, IsWs, IsSelected;
+        public double avgLength, Wx, Wy, Wz, Ws, WxyzLimit, WsLimit;
+    }
+
+    /// <summary>同步环或异步环：三个测站之间的各个三角形</summary>
+    [Serializable]
+    public class Loop
+    {
+        public string LoopName = "";
+        public List<SingleCel> CelList = new List<SingleCel>();
+
+        public void QualityCheck()
+        {
+            throw new NotImplementedException("The loop closure check needs static baseline solving, which comes with its own issue.");
+        }
+    }
+}
