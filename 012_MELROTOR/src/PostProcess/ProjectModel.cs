@@ -88,7 +88,8 @@ namespace PostProcess
         public string m_szTimeEnd = "";
         public string m_szNote = "";
         public int QcStandard = PostProcess.QcStandard.GPS_E;
-        public int LoopLineNum = 3;
+        /// <summary>异步环的最少、最多基线数</summary>
+        public int[] LoopLineNum = { 3, 3 };
         [NonSerialized]
         public QUADATIADatumPar myDatumPar = new QUADATIADatumPar();
         [NonSerialized]
@@ -129,6 +130,7 @@ namespace PostProcess
         public string StComment = "";
         public PlanePosition LocalPlanePosition = new PlanePosition();
         public SpatialPosition WGSSpatialPosition = new SpatialPosition();
+        public GeoPosition WGSGeoPosition = new GeoPosition();
         public bool IsSelected;
         public bool IsHaveControlPoint;
         public sbyte Status;
@@ -152,6 +154,7 @@ namespace PostProcess
             else
                 PosList[idx] = new KeyValuePair<string, SpatialPosition>(key, pos.Clone());
             WGSSpatialPosition = pos.Clone();
+            WGSGeoPosition = pos.ConvertToGeoPosition();
             return idx;
         }
     }
@@ -182,12 +185,12 @@ namespace PostProcess
 
         public bool GetSinglePosResult(int[] systems, double interval)
         {
-            throw new NotImplementedException("Single point positioning comes with its own issue.");
+            throw new NotImplementedException("Single point positioning comes with issue 11.");
         }
 
         public void BeginQulityCheck(short[] sys, double elemask, float useRatio, float mp1, float mp2, int slips1000, float interval)
         {
-            throw new NotImplementedException("The quality check comes with its own issue.");
+            throw new NotImplementedException("The quality check comes with issue 11.");
         }
     }
 
@@ -274,11 +277,11 @@ namespace PostProcess
         public bool IsHaveSolved;
         public bool IsSolveCorrect;
         public bool IsEligible;
-        public List<StaticSloveBaseResult> ResultList = new List<StaticSloveBaseResult>();
+        public List<StaticSloveBaseResult> StaticResultList = new List<StaticSloveBaseResult>();
 
         public StaticSloveBaseResult GetLastResult()
         {
-            return ResultList.Count > 0 ? ResultList[ResultList.Count - 1] : null;
+            return StaticResultList.Count > 0 ? StaticResultList[StaticResultList.Count - 1] : null;
         }
     }
 
@@ -292,12 +295,12 @@ namespace PostProcess
 
         public void SloveStaticLine()
         {
-            throw new NotImplementedException("Static baseline solving comes with its own issue.");
+            throw new NotImplementedException("Static baseline solving comes with issue 12.");
         }
 
         public void SloveStaticLineEx()
         {
-            throw new NotImplementedException("Static baseline solving comes with its own issue.");
+            throw new NotImplementedException("Static baseline solving comes with issue 12.");
         }
     }
 
@@ -369,12 +372,12 @@ namespace PostProcess
 
         public void SloveDymLine(string dir)
         {
-            throw new NotImplementedException("Dynamic baseline solving comes with its own issue.");
+            throw new NotImplementedException("Kinematic baseline solving comes with issue 13.");
         }
 
         public void SloveDymLineHome(string dir)
         {
-            throw new NotImplementedException("Dynamic baseline solving comes with its own issue.");
+            throw new NotImplementedException("Kinematic baseline solving comes with issue 13.");
         }
     }
 
@@ -390,7 +393,7 @@ namespace PostProcess
 
         public void QualityCheck()
         {
-            throw new NotImplementedException("The repeat baseline check needs static baseline solving, which comes with its own issue.");
+            throw new NotImplementedException("The repeat baseline check comes with issue 12.");
         }
     }
 
@@ -412,7 +415,7 @@ namespace PostProcess
 
         public void QualityCheck()
         {
-            throw new NotImplementedException("The loop closure check needs static baseline solving, which comes with its own issue.");
+            throw new NotImplementedException("The loop closure check comes with issue 12.");
         }
     }
 }
