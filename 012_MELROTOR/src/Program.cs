@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Globalization;
 using System.IO;
-using MELROTOR.AntennaAndReceiver;
+using AntennaAndReceiver;
 
 namespace MELROTOR
 {
@@ -32,7 +32,7 @@ namespace MELROTOR
             string filePath = Application.ExecutablePath;
             // This keeps the folder with its trailing backslash, e.g. "C:\App\MELROTOR.exe" gives
             // "C:\App\". File names are then appended directly.
-            filePath = filePath.Substring(0, filePath.LastIndexOf("\\") + 1);
+            filePath = filePath.Substring(0, filePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             Antenna.Read(filePath);
 
@@ -58,7 +58,7 @@ namespace MELROTOR
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             string filePath = Application.ExecutablePath;
-            filePath = filePath.Substring(0, filePath.LastIndexOf("\\") + 1);
+            filePath = filePath.Substring(0, filePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             // The log is opened in append mode, so it keeps every crash. '=' separators mark
             // UI-thread errors and '>'/'<' mark the others.
@@ -86,7 +86,7 @@ namespace MELROTOR
         private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             string filePath = Application.ExecutablePath;
-            filePath = filePath.Substring(0, filePath.LastIndexOf("\\") + 1);
+            filePath = filePath.Substring(0, filePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             System.IO.StreamWriter sw = new StreamWriter(filePath + "ErrorLogs.txt", true);
             sw.WriteLine(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + DateTime.Now.ToString() + "<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<");

@@ -5,17 +5,9 @@ using System.Data.Odbc;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using SideBar;
-using CommonMath;
 using System.IO.Ports;
-using CoordSystem;
-using Coordinates;
-using NetAjust;
 using Position;
-using Geodesy;
 using Graphic;
-using DockPanels;
-using CMathAligorithm;
-using Microsoft.Office.Interop.Word;
 namespace MELROTOR
 {
     /// <summary>

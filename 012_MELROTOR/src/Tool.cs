@@ -2,11 +2,8 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using CoordLib;
 using System.Collections.Generic;
 using PostProcess;
-using NetAjust;
-using NetAjust.Forms;
 using Graphic;
 using System.Text;
 using System.Text.RegularExpressions;//字符串分割

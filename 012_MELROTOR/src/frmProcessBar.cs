@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using QUADATIA.CoordLib;
 using GPSData;
-using NetAjust;             //平差数据类以及方法的命名空间
 using PostProcess;
 using Graphic;
 

@@ -2,9 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using Graphic;
-using NetAjust;
 using PostProcess;
-using BaseGPSData;
 
 namespace MELROTOR
 {

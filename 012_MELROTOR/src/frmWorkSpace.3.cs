@@ -3,12 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using LibGraph;
-using Environment;
 using PostProcess;
-using CoordSystem;
-using GPSProject;
-using NetAjust;
 
 using WeifenLuo.WinFormsUI.Docking;
 using MELROTOR.Properties;

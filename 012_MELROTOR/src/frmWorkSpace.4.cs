@@ -1,11 +1,10 @@
-using CoordLib;
-using CreateMap;
 using Graphic;
 using MELROTOR;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
+using ToolModes = Graphic.MapViewer.ToolMode;
 namespace MELROTOR
 {
 	public partial class frmWorkSpace : DockContent

@@ -6,19 +6,11 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using Binary;
-using CGeo;
-using CommonMath;
 using Graphic;
 using GPSData;
-using Network;
 using PostProcess;
 using Position;
-using ProFileAccess;
-using AnalysisEnviment;
-using AssemblyMgr;
 
-using QUADATIA.Loop;
 
 namespace MELROTOR
 {
@@ -202,10 +194,8 @@ namespace MELROTOR
                             double gridX = 0;
                             double gridY = 0;
                             clonecon.Screen2Grid(MouseClickMapX, MouseClickMapY, ref gridX, ref gridY);
-                            // The low bit of the key state only reports toggle state, so values 0
-                            // and 1 both mean Shift is up; only then is the previous selection
-                            // cleared, letting Shift extend it.
-                            if (GetKeyState(0x10) == 0 || GetKeyState(0x10) == 1) //0x10是常量SHIFT
+                            // Only while Shift is up is the previous selection cleared, letting Shift extend it.
+                            if ((Control.ModifierKeys & Keys.Shift) == 0)
                             {
                                 ClearAllSelection();
                             }

@@ -8,21 +8,12 @@ using QUADATIA;
 using QUADATIA.CoordLib;
 using GPSData;
 using Position;
-using Encryption;
-using QUADATIA.ZTD;
 using Graphic;
-using QUADATIA.CoordLib.Accuracy;
-using DataBasicProcess;
 using NetAdjust;
 using Algorithm;
-using QUADATIA.Coord;
 using System.Diagnostics;
-using QUADATIA.PostPro;
 using WeifenLuo.WinFormsUI.Docking;
-using QUADATIA.Common;
-using unvell.ReoGrid;
 using PostProcess;
-using Microsoft.Win32;
 
 
 namespace MELROTOR

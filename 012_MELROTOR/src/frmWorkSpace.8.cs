@@ -5,24 +5,11 @@ using System.Diagnostics;
 using System.Drawing;
 using WeifenLuo.WinFormsUI.Docking;
 using PostProcess;
-using MELROTOR.Code.FunctionClass;
-using CoordSetCE.Languages;
-using CoordSetCE.Class.MapFeatures;
-using SideBar;
-using CSCG.CAD;
-using MapCtrl;
 using BaseObsData;
 using Graphic;
-using MELROTOR.Presentation.Output;
-using AppForm;
 using System.Text;
-using MELROTOR.Presentation.Config;
-using MELROTOR.DataAccess.Config;
-using QUADATIA.IO;
-using QUADATIA.Algorithm;
 using QUADATIA.Data;
 using QUADATIA.CoordLib;
-using Microsoft.Office.Interop.Word;
 
 namespace MELROTOR
 {

@@ -9,10 +9,6 @@ using NetAdjust;
 using WeifenLuo.WinFormsUI.Docking;
 using PostProcess;
 using System.IO;
-using BaseFlyPath;
-using BaseParamData;
-using GpsMathAlgorithm;
-using BaseGPSData;
 using BaseObsData;
 using MELROTOR.Properties;
 

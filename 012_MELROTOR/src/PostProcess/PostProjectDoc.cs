@@ -25,6 +25,7 @@ namespace PostProcess
         public List<Loop> SynchLoopList = new List<Loop>();
         public List<Loop> AsynchLoopList = new List<Loop>();
         public string rawfile = "";
+        public BaseObsData.BaseCollection<BaseObsData.GPSRawData> rawdata = new BaseObsData.BaseCollection<BaseObsData.GPSRawData>();
         public bool KeepDataProcess = true;
         [NonSerialized]
         public bool IsProjectSaved = true;

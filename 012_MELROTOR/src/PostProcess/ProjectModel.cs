@@ -17,6 +17,9 @@ namespace PostProcess
 
     public enum DynamicSloveMode { RTD, StopAndGo, PPK }
 
+    /// <summary>进度消息的类型（ProStepEventArgs.Type）</summary>
+    public enum ProStepType { Static = 0 }
+
     /// <summary>质量检核的规范等级，按整数存放在ProInfo.QcStandard中</summary>
     public static class QcStandard
     {
@@ -49,7 +52,7 @@ namespace PostProcess
         }
     }
 
-    /// <summary>进度消息：Type为0时TotalSteps是StepType，为1时是第CurrentStep步/共TotalSteps步</summary>
+    /// <summary>进度消息：第CurrentStep步/共TotalSteps步；Type为0是总进度（第1步/共StepType步标记开始与结束），为1是其中一步的进度</summary>
     public class ProStepEventArgs : EventArgs
     {
         public enum StepType { StepComplete = 1, BeginStep = 2 }
@@ -174,10 +177,11 @@ namespace PostProcess
         public List<string> StopPNameList = new List<string>();
         public ObsFileHeader OFileHeader = new ObsFileHeader();
         public EphInfo EphInfo = new EphInfo();
-        public SinglePosResult SinglePositionResult;
-        public IonoMultipath.SFileData QcResult;
+        public SinglePosResult SinglePositionResult = new SinglePosResult();
+        public IonoMultipath.SFileData QcResult = new IonoMultipath.SFileData();
         public DateTime frmRinexBuilderSetS;
         public DateTime frmRinexBuilderSetE;
+        public SateTrackList SatetrackList = new SateTrackList();
         [NonSerialized]
         public DataGridViewComboBoxCell dgcbAnt;
         [NonSerialized]
@@ -186,6 +190,11 @@ namespace PostProcess
         public bool GetSinglePosResult(int[] systems, double interval)
         {
             throw new NotImplementedException("Single point positioning comes with issue 11.");
+        }
+
+        public void iReadSateArray()
+        {
+            throw new NotImplementedException("The sky plot comes with issue 11.");
         }
 
         public void BeginQulityCheck(short[] sys, double elemask, float useRatio, float mp1, float mp2, int slips1000, float interval)
@@ -209,6 +218,7 @@ namespace PostProcess
         public double LineLength_Hori;
         public double LineH;
         public double EpochInternal;
+        public SateTrackList SatetrackList = new SateTrackList();
 
         public BaseLine(ObsFile refFile, ObsFile movFile)
         {
@@ -307,15 +317,20 @@ namespace PostProcess
     [Serializable]
     public class OneEpochResult
     {
-        public double N, E;
+        public GPStime Gt = new GPStime();
+        public double N, E, U, b, l, h, Rms, Std_Hori, Std_Ver;
+        public byte Status;
         public string ptName = "";
     }
 
     [Serializable]
     public class OneRTKResult
     {
-        public double N, E, U;
-        public int Status;
+        public GPStime Gt = new GPStime();
+        public double N, E, U, b, l, h, Rms, Std_Hori, Std_Ver;
+        public ushort Dop;
+        public int SateNum;
+        public byte Status;
         public string PtName = "";
     }
 

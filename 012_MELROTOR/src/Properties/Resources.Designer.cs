@@ -2535,6 +2535,17 @@ namespace MELROTOR.Properties
             }
 
         /// <summary>
+        ///   查找类似 高程控制 的本地化字符串。
+        /// </summary>
+        internal static string strElevationControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strElevationControl", resourceCulture);
+                }
+            }
+
+        /// <summary>
         ///   查找类似 文件数大于： 的本地化字符串。
         /// </summary>
         internal static string strElinum
@@ -3272,6 +3283,17 @@ namespace MELROTOR.Properties
             }
 
         /// <summary>
+        ///   查找类似 非控制点 的本地化字符串。
+        /// </summary>
+        internal static string strNotControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strNotControl", resourceCulture);
+                }
+            }
+
+        /// <summary>
         ///   查找类似 通知 的本地化字符串。
         /// </summary>
         internal static string strNotice
@@ -3466,6 +3488,28 @@ namespace MELROTOR.Properties
             get
                 {
                 return ResourceManager.GetString("strPhaseCenterHeight", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 平面控制 的本地化字符串。
+        /// </summary>
+        internal static string strPlaneControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strPlaneControl", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 平面+高程控制 的本地化字符串。
+        /// </summary>
+        internal static string strPlaneElevationControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strPlaneElevationControl", resourceCulture);
                 }
             }
 
@@ -4519,6 +4563,17 @@ namespace MELROTOR.Properties
             }
 
         /// <summary>
+        ///   查找类似 三维控制 的本地化字符串。
+        /// </summary>
+        internal static string strThreeDimControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strThreeDimControl", resourceCulture);
+                }
+            }
+
+        /// <summary>
         ///   查找类似 历元时间 的本地化字符串。
         /// </summary>
         internal static string strTime
@@ -4603,6 +4658,28 @@ namespace MELROTOR.Properties
             get
                 {
                 return ResourceManager.GetString("strTriple_", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 二维控制 的本地化字符串。
+        /// </summary>
+        internal static string strTwoDimControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strTwoDimControl", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 二维+三维控制 的本地化字符串。
+        /// </summary>
+        internal static string strTwoThreeDimControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strTwoThreeDimControl", resourceCulture);
                 }
             }
 

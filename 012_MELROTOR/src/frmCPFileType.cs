@@ -1,0 +1,61 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using MELROTOR.Properties;
+
+namespace MELROTOR
+{
+    /// <summary>
+    /// 选择控制点文件的格式，Type即NetAdjust.CPFileStream的文件类型：
+    /// 0为.cp文件，1至3为csv/txt文本（点名后依次是WGS84的B,L,H、地方N,E,U或地方E,N,U）。
+    /// </summary>
+    public class frmCPFileType : Form
+    {
+        public int Type = 0;
+
+        private RadioButton[] rbType = new RadioButton[4];
+
+        public frmCPFileType()
+        {
+            Text = Resources.strPoints;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(344, 150);
+            string[] names = { "TORDAZA 控制点文件 (*.cp)", "csv/txt：点名,B,L,H (WGS84)", "csv/txt：点名,N,E,U", "csv/txt：点名,E,N,U" };
+            for (int i = 0; i < 4; i++)
+            {
+                rbType[i] = new RadioButton();
+                rbType[i].Text = names[i];
+                rbType[i].SetBounds(12, 12 + i * 26, 320, 22);
+            }
+            Button btOK = new Button();
+            Button btCancel = new Button();
+            btOK.Text = Resources.StrOk;
+            btCancel.Text = Resources.btProcessBarCancel;
+            btCancel.DialogResult = DialogResult.Cancel;
+            btOK.SetBounds(156, 118, 84, 26);
+            btCancel.SetBounds(248, 118, 84, 26);
+            btOK.Click += btOK_Click;
+            Controls.AddRange(rbType);
+            Controls.Add(btOK);
+            Controls.Add(btCancel);
+            AcceptButton = btOK;
+            CancelButton = btCancel;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            rbType[Type >= 0 && Type < 4 ? Type : 0].Checked = true;
+        }
+
+        private void btOK_Click(object sender, EventArgs e)
+        {
+            Type = Array.FindIndex(rbType, r => r.Checked);
+            DialogResult = DialogResult.OK;
+        }
+    }
+}

@@ -1,0 +1,257 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using PostProcess;
+using MELROTOR.Properties;
+
+namespace MELROTOR
+{
+    /// <summary>
+    /// 主窗口：菜单，上面是工作区，下面是消息栏。两者都是DockContent；DockPanel在Mono下要用NuGet上没有的主题，
+    /// 所以这里把它们作为非顶层的子窗体停靠在分隔容器的两个面板里。
+    /// 工程的新建、打开、保存和关闭，观测与导航文件的导入，设置，以及工作区公共处理函数的菜单入口。
+    /// </summary>
+    public class frmMain : Form
+    {
+        private static frmMain s_Instance;
+        public static frmMain Instance
+        {
+            get
+            {
+                if (s_Instance == null)
+                    s_Instance = new frmMain();
+                return s_Instance;
+            }
+        }
+
+        private MenuStrip menuStrip1 = new MenuStrip();
+        private SplitContainer splitContainer1 = new SplitContainer();
+        /// <summary>只在有工程时可用的菜单</summary>
+        private ToolStripItem[] projectItems;
+        private const string ProjectFilter = "*" + PostProjectDoc.ProjectFileExtension + "|*" + PostProjectDoc.ProjectFileExtension;
+
+        private frmMain()
+        {
+            Text = "MELROTOR";
+            ClientSize = new Size(1200, 800);
+            StartPosition = FormStartPosition.CenterScreen;
+
+            ToolStripMenuItem save = Item("Save", (s, e) => SaveProject());
+            ToolStripMenuItem close = Item("Close", ToolStripMenuItem_ClosePro_Click);
+            ToolStripMenuItem import = Item(Resources.strImport, ImportFiles_Click);
+            ToolStripMenuItem project = new ToolStripMenuItem("Project");
+            project.DropDownItems.AddRange(new ToolStripItem[] {
+                Item(Resources.strNewProject, NewProject_Click),
+                Item(Resources.strOpenProject, OpenProject_Click),
+                save, close, new ToolStripSeparator(), import, new ToolStripSeparator(),
+                Item(Resources.StrSettings, Settings_Click), new ToolStripSeparator(),
+                Item("Exit", (s, e) => Close()) });
+            ToolStripMenuItem baseline = new ToolStripMenuItem(Resources.strBaselineSolve);
+            baseline.DropDownItems.AddRange(new ToolStripItem[] {
+                Item(Resources.strBaselineSolveSelected, (s, e) => frmWorkSpace.Instance.btSolveBaseline_Click(s, e)),
+                Item(Resources.strReport, (s, e) => frmWorkSpace.Instance.btReport_Click(s, e)),
+                Item(Resources.strReportOptions, btBaselineReportOptions_Click),
+                Item("Load RSP file", (s, e) => frmWorkSpace.Instance.ToolStripMenuItem_loadRSP_Click(s, e)) });
+            ToolStripMenuItem points = new ToolStripMenuItem(Resources.strPoints);
+            points.DropDownItems.AddRange(new ToolStripItem[] {
+                Item("Load control points", (s, e) => frmWorkSpace.Instance.cMenuItemCPLoadFromCPFile_Click(s, e)),
+                Item("Save control points", (s, e) => frmWorkSpace.Instance.SaveCPFile()) });
+            ToolStripMenuItem view = new ToolStripMenuItem("View");
+            view.DropDownItems.Add(Item("Refresh map", (s, e) => frmWorkSpace.Instance.UpdatePlot()));
+            menuStrip1.Items.AddRange(new ToolStripItem[] { project, baseline, points, view });
+            projectItems = new ToolStripItem[] { save, close, import, baseline, points, view };
+
+            splitContainer1.Dock = DockStyle.Fill;
+            splitContainer1.Orientation = Orientation.Horizontal;
+            splitContainer1.FixedPanel = FixedPanel.Panel2;
+            Controls.Add(splitContainer1);
+            Controls.Add(menuStrip1);
+            MainMenuStrip = menuStrip1;
+            Host(frmWorkSpace.Instance, splitContainer1.Panel1);
+            Host(frmMessageBar.Instance, splitContainer1.Panel2);
+
+            Load += frmMain_Load;
+            Shown += frmMain_Shown;
+            FormClosing += frmMain_FormClosing;
+        }
+
+        private static ToolStripMenuItem Item(string text, EventHandler click)
+        {
+            return new ToolStripMenuItem(text, null, click);
+        }
+
+        private static void Host(Form form, Control panel)
+        {
+            form.TopLevel = false;
+            form.FormBorderStyle = FormBorderStyle.None;
+            form.Dock = DockStyle.Fill;
+            panel.Controls.Add(form);
+        }
+
+        private void frmMain_Load(object sender, EventArgs e)
+        {
+            splitContainer1.SplitterDistance = splitContainer1.Height - 160;
+            frmMessageBar.Instance.Show();
+            EnableProjectItems();
+        }
+
+        /// <summary>Program.Main打开的最后的工程在窗口有了句柄之后才交给工作区</summary>
+        private void frmMain_Shown(object sender, EventArgs e)
+        {
+            if (Document.ProcessMain != null)
+                SetProject(Document.ProcessMain);
+        }
+
+        private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            e.Cancel = !CloseProject();
+        }
+
+        private void EnableProjectItems()
+        {
+            foreach (ToolStripItem item in projectItems)
+                item.Enabled = Document.ProcessMain != null;
+        }
+
+        /// <summary>
+        /// 设为当前工程：平差对象用工程的坐标系参数，读入工程目录里保存的控制点与平差数据；消息栏接收工程消息，工作区显示工程。
+        /// </summary>
+        private void SetProject(PostProjectDoc doc)
+        {
+            doc.ProInfo.myTempPar = Document.myTempPar;
+            Document.ProcessMain = doc;
+            Document.AjustMain = new NetAdjust.NetAdjustMain();
+            Document.AjustMain.myDatumPar = doc.ProInfo.myDatumPar;
+            Document.AjustMain.myTempPar = doc.ProInfo.myTempPar;
+            if (File.Exists(doc.ProInfo.ProMainDirect + "Adjust.bin"))
+                Document.AjustMain.GetSavedAdjustData(doc.ProInfo.ProMainDirect + "Adjust.bin");
+            Document.AjustMain.SetProjectPath(doc.ProInfo.ProMainDirect);
+            frmMessageBar.Instance.ClearMessages();
+            frmMessageBar.Instance.RegMessage();
+            frmWorkSpace.Instance.Show();
+            frmWorkSpace.Instance.mapViewer1.myDatumPar = doc.ProInfo.myDatumPar;
+            frmWorkSpace.Instance.InitMenuTree();
+            Text = "MELROTOR - " + doc.ProInfo.ProName;
+            EnableProjectItems();
+            Document.Save();
+        }
+
+        private void SaveProject()
+        {
+            Document.ProcessMain.SaveDocToPath();
+            Document.AjustMain.SaveAdjustData();
+            Document.Save();
+        }
+
+        /// <summary>关闭当前工程，未保存时先询问；取消时返回false</summary>
+        private bool CloseProject()
+        {
+            if (Document.ProcessMain == null)
+                return true;
+            if (!Document.ProcessMain.IsProjectSaved)
+            {
+                DialogResult r = MessageBox.Show("Save the project " + Document.ProcessMain.ProInfo.ProName + "?", Resources.strNotice,
+                    MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (r == DialogResult.Cancel)
+                    return false;
+                if (r == DialogResult.Yes)
+                    SaveProject();
+            }
+            Document.ProcessMain = null;
+            Document.AjustMain = null;
+            frmWorkSpace.Instance.Visible = false;
+            frmMessageBar.Instance.ClearMessages();
+            Text = "MELROTOR";
+            EnableProjectItems();
+            return true;
+        }
+
+        public void ToolStripMenuItem_ClosePro_Click(object sender, EventArgs e)
+        {
+            CloseProject();
+        }
+
+        public void btBaselineReportOptions_Click(object sender, EventArgs e)
+        {
+            frmBaselineReportOptions.Instance.ShowDialog(this);
+        }
+
+        /// <summary>选择目录并输入名称，在该目录下建立同名的工程目录</summary>
+        private void NewProject_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog dlg = new SaveFileDialog();
+            dlg.Title = Resources.strNewProject + " - " + Resources.strProjectName;
+            dlg.Filter = ProjectFilter;
+            dlg.OverwritePrompt = false;
+            if (dlg.ShowDialog(this) != DialogResult.OK || !CloseProject())
+                return;
+            string dir = Path.GetDirectoryName(dlg.FileName);
+            string name = Path.GetFileNameWithoutExtension(dlg.FileName);
+            if (Directory.Exists(Path.Combine(dir, name)) &&
+                MessageBox.Show(Resources.msgExsitProject, Resources.strNotice, MessageBoxButtons.YesNo) != DialogResult.Yes)
+                return;
+            PostProjectDoc doc = new PostProjectDoc(dir, name);
+            doc.SaveDocToPath();
+            SetProject(doc);
+        }
+
+        private void OpenProject_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Title = Resources.strOpenProject;
+            dlg.Filter = ProjectFilter;
+            if (dlg.ShowDialog(this) != DialogResult.OK || !CloseProject())
+                return;
+            PostProjectDoc doc;
+            try
+            {
+                doc = PostProjectDoc.OpenProject(dlg.FileName);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(Resources.strFailedtoOpenProject);
+                return;
+            }
+            SetProject(doc);
+        }
+
+        /// <summary>导入观测文件与导航文件：工作线程读入，进度窗口可以取消</summary>
+        private void ImportFiles_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Title = Resources.strImportFiles;
+            dlg.Filter = Resources.strObservationFiles + "|*.*";
+            dlg.Multiselect = true;
+            dlg.InitialDirectory = Document.defaultLoadFileDir;
+            if (dlg.ShowDialog(this) != DialogResult.OK)
+                return;
+            string[] files = dlg.FileNames;
+            PostProjectDoc doc = Document.ProcessMain;
+            // 进度窗口在构造时订阅进度消息，所以先于工作线程建立
+            frmImportFiles fm = new frmImportFiles();
+            fm.Text = Resources.strReadingFile;
+            Thread t = new Thread(() => doc.LoadObsFile(files));
+            t.CurrentUICulture = CultureInfo.CreateSpecificCulture(Document.GetUILanguageString());
+            t.CurrentCulture = CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
+            t.Start();
+            if (fm.ShowDialog(this) == DialogResult.Abort)
+                doc.StopLoadObsFile();
+            // 取消后读完当前文件才停止，等它结束再刷新
+            t.Join();
+            frmWorkSpace.Instance.UPdateAll();
+        }
+
+        private void Settings_Click(object sender, EventArgs e)
+        {
+            using (frmSetting f = new frmSetting())
+                f.ShowDialog(this);
+            frmWorkSpace.Instance.ChangeUnitLabel();
+            if (Document.ProcessMain != null)
+                frmWorkSpace.Instance.UPdateAll();
+            Document.Save();
+        }
+    }
+}
