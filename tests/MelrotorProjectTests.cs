@@ -21,13 +21,13 @@ public class MelrotorProjectTests : IDisposable
         Directory.Delete(dir, true);
     }
 
-    static string H(string content, string label)
+    internal static string H(string content, string label)
     {
         return content.PadRight(60) + label + "\n";
     }
 
     // Three epochs, 30 s apart from 2020-01-01 00:00:00 + start seconds, two GPS satellites.
-    string Rinex2(string file, string marker, double x, int start)
+    internal static string Rinex2(string dir, string file, string marker, double x, int start)
     {
         string s = H(string.Format("{0,9:F2}{1,11}{2,-20}{3,-20}", 2.11, "", "OBSERVATION DATA", "G (GPS)"), "RINEX VERSION / TYPE")
             + H(marker, "MARKER NAME")
@@ -46,7 +46,7 @@ public class MelrotorProjectTests : IDisposable
         return Path.Combine(dir, file);
     }
 
-    string Rinex3(string file, string marker, double x)
+    internal static string Rinex3(string dir, string file, string marker, double x)
     {
         string s = H(string.Format("{0,9:F2}{1,11}{2,-20}{3,-20}", 3.04, "", "OBSERVATION DATA", "M"), "RINEX VERSION / TYPE")
             + H(marker, "MARKER NAME")
@@ -64,7 +64,7 @@ public class MelrotorProjectTests : IDisposable
     }
 
     // One GPS record for PRN 1 at 2020-01-01 00:00 (GPS week 2086, 259200 s).
-    string Nav()
+    internal static string Nav(string dir)
     {
         Func<double, string> D = v => v.ToString("0.000000000000E+00").PadLeft(19);
         string s = H(string.Format("{0,9:F2}{1,11}{2,-20}", 2.11, "", "N: GPS NAV DATA"), "RINEX VERSION / TYPE") + H("", "END OF HEADER");
@@ -90,7 +90,7 @@ public class MelrotorProjectTests : IDisposable
         string junk = Path.Combine(dir, "notes.txt");
         File.WriteAllText(junk, "not an observation file\n");
 
-        doc.LoadObsFile(new[] { Rinex2("a0010.20o", "A001", 6378137.0, 0), Rinex3("b0010.20o", "B001", 6378000.0), Nav(), junk });
+        doc.LoadObsFile(new[] { Rinex2(dir, "a0010.20o", "A001", 6378137.0, 0), Rinex3(dir, "b0010.20o", "B001", 6378000.0), Nav(dir), junk });
         Assert.Equal(new[] { "A001", "B001" }, doc.StationList.Select(s => s.StationName));
         StaticLine line = Assert.IsType<StaticLine>(Assert.Single(doc.BaselineList));
         Assert.Equal("a0010-b0010", line.LineName);
@@ -125,7 +125,7 @@ public class MelrotorProjectTests : IDisposable
     public void SavedProjectOpensWithTheSameFilesStationsAndBaselines()
     {
         PostProjectDoc doc = new PostProjectDoc(dir, "P2");
-        doc.LoadObsFile(new[] { Rinex2("a0010.20o", "A001", 6378137.0, 0), Rinex2("b0010.20o", "B001", 6378000.0, 30), Nav() });
+        doc.LoadObsFile(new[] { Rinex2(dir, "a0010.20o", "A001", 6378137.0, 0), Rinex2(dir, "b0010.20o", "B001", 6378000.0, 30), Nav(dir) });
         doc.SaveDocToPath();
 
         PostProjectDoc opened = PostProjectDoc.OpenProject(Path.Combine(dir, "P2", "P2" + PostProjectDoc.ProjectFileExtension));
@@ -145,8 +145,8 @@ public class MelrotorProjectTests : IDisposable
     public void OverlappingFilesFormLoopsRepeatsAndDynamicLines()
     {
         PostProjectDoc doc = new PostProjectDoc(dir, "P3");
-        string a = Rinex2("a0010.20o", "A001", 6378137.0, 0);
-        doc.LoadObsFile(new[] { a, Rinex2("b0010.20o", "B001", 6378000.0, 0), Rinex2("c0010.20o", "C001", 6377900.0, 0) });
+        string a = Rinex2(dir, "a0010.20o", "A001", 6378137.0, 0);
+        doc.LoadObsFile(new[] { a, Rinex2(dir, "b0010.20o", "B001", 6378000.0, 0), Rinex2(dir, "c0010.20o", "C001", 6377900.0, 0) });
 
         Assert.Equal(3, doc.BaselineList.Count);
         Loop loop = Assert.Single(doc.SynchLoopList);

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using PostProcess;
 using NetAdjust;
 using QUADATIA.CoordLib;
+using Graphic;
 
 namespace MELROTOR
 {
@@ -18,7 +20,7 @@ namespace MELROTOR
 
     /// <summary>
     /// 程序的全局状态：当前工程与平差，语言、时区、绘图选项，授权与试用。
-    /// 设置保存在程序目录的Settings.txt中，每行一个key=value。
+    /// 设置保存在程序目录的Settings.txt中，每行一个key=value（长度单位的比例与名称以;分隔）。
     /// </summary>
     public static class Document
     {
@@ -51,7 +53,7 @@ namespace MELROTOR
 
         static string ProgramFile(string name)
         {
-            return Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), name);
+            return Path.Combine(Path.GetDirectoryName(typeof(Document).Assembly.Location), name);
         }
 
         static Dictionary<string, string> ReadSettings()
@@ -94,6 +96,14 @@ namespace MELROTOR
                 defaultLoadFileDir = value;
             if (settings.TryGetValue("LastProject", out value))
                 lastProject = value;
+            if (settings.TryGetValue("GridType", out value))
+                frmWorkSpace.Instance.mapViewer1.GridType = int.Parse(value);
+            if (settings.TryGetValue("UnitType", out value))
+                Unit.UnitType = int.Parse(value);
+            if (settings.TryGetValue("UnitRatio", out value))
+                Unit.UnitRatio = Array.ConvertAll(value.Split(';'), r => double.Parse(r, CultureInfo.InvariantCulture));
+            if (settings.TryGetValue("UnitLabel", out value))
+                Unit.Unitlable = value.Split(';');
             myTempPar.pEllipser = DatumReader.ReadEllipses(ProgramFile("Ellipse.csv"));
         }
 
@@ -111,7 +121,11 @@ namespace MELROTOR
                 "IsDrawRinexCode=" + IsDrawRinexCode,
                 "IsDrawRinexComment=" + IsDrawRinexComment,
                 "DefaultLoadFileDir=" + defaultLoadFileDir,
-                "LastProject=" + lastProject });
+                "LastProject=" + lastProject,
+                "GridType=" + frmWorkSpace.Instance.mapViewer1.GridType,
+                "UnitType=" + Unit.UnitType,
+                "UnitRatio=" + string.Join(";", Array.ConvertAll(Unit.UnitRatio, r => r.ToString("R", CultureInfo.InvariantCulture))),
+                "UnitLabel=" + string.Join(";", Unit.Unitlable) });
         }
 
         /// <summary>打开最后的工程；文件不在或打不开时不打开工程</summary>

@@ -95,6 +95,7 @@ namespace MELROTOR
         {
             splitContainer1.SplitterDistance = splitContainer1.Height - 160;
             frmMessageBar.Instance.Show();
+            frmWorkSpace.Instance.ChangeUnitLabel();
             EnableProjectItems();
         }
 

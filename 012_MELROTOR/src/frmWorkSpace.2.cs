@@ -320,7 +320,11 @@ namespace MELROTOR
         {
             if (Document.ProcessMain != null)
             {
+                // Mono raises AfterSelect for the selected node while its earlier siblings are
+                // removed, with an index the list may no longer hold: the flag skips it.
+                IsEnableTreeSelect = false;
                 treeView1.Nodes[0].Nodes[5].Nodes.Clear();
+                IsEnableTreeSelect = true;
                 for (int i = 0; i < Document.ProcessMain.ObsFileList.Count; i++)
                 {
                     treeView1.Nodes[0].Nodes[5].Nodes.Add(Document.ProcessMain.ObsFileList[i].ObsBinName);
@@ -465,7 +469,9 @@ namespace MELROTOR
             {
                 if (Document.ProcessMain != null)
                 {
+                    IsEnableTreeSelect = false;
                     treeView1.Nodes[0].Nodes[0].Nodes.Clear();
+                    IsEnableTreeSelect = true;
                     for (int i = 0; i < Document.ProcessMain.StationList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[0].Nodes.Add(Document.ProcessMain.StationList[i].StationName);
@@ -607,7 +613,9 @@ namespace MELROTOR
                 {
                     // Rebuilding the baseline list always marks the project as unsaved.
                     Document.ProcessMain.IsProjectSaved = false;
+                    IsEnableTreeSelect = false;
                     treeView1.Nodes[0].Nodes[1].Nodes.Clear();
+                    IsEnableTreeSelect = true;
                     for (int i = 0; i < Document.ProcessMain.BaselineList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[1].Nodes.Add(Document.ProcessMain.BaselineList[i].LineName);

@@ -276,7 +276,9 @@ namespace MELROTOR
                 {
                     //更新左边的树形菜单
                     int i = 0;
+                    IsEnableTreeSelect = false;
                     treeView1.Nodes[0].Nodes[2].Nodes.Clear();
+                    IsEnableTreeSelect = true;
                     for (i = 0; i < Document.ProcessMain.BsRepeatList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[2].Nodes.Add(Document.ProcessMain.BsRepeatList[i].BaselineRepeatName);
@@ -373,7 +375,9 @@ namespace MELROTOR
                 if (Document.ProcessMain != null)
                 {
                     //更新左边的树形菜单
+                    IsEnableTreeSelect = false;
                     treeView1.Nodes[0].Nodes[3].Nodes.Clear();
+                    IsEnableTreeSelect = true;
                     for (int i = 0; i < Document.ProcessMain.SynchLoopList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[3].Nodes.Add(Document.ProcessMain.SynchLoopList[i].LoopName);
@@ -509,7 +513,9 @@ namespace MELROTOR
                 if (Document.ProcessMain != null)
                 {
                     //更新左边的树形菜单
+                    IsEnableTreeSelect = false;
                     treeView1.Nodes[0].Nodes[4].Nodes.Clear();
+                    IsEnableTreeSelect = true;
                     for (int i = 0; i < Document.ProcessMain.AsynchLoopList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[4].Nodes.Add(Document.ProcessMain.AsynchLoopList[i].LoopName);
@@ -655,7 +661,9 @@ namespace MELROTOR
                 {
                     Document.ProcessMain.IsProjectSaved = false;
                     //更新左边的树形菜单
+                    IsEnableTreeSelect = false;
                     treeView1.Nodes[0].Nodes[6].Nodes.Clear();
+                    IsEnableTreeSelect = true;
                     for (int i = 0; i < Document.ProcessMain.EphList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[6].Nodes.Add(Document.ProcessMain.EphList[i].EphBinName);

@@ -233,11 +233,28 @@ namespace PostProcess
         }
 
         /// <summary>
+        /// 由WGS84坐标按工程坐标系（ProInfo的基准参数与椭球表）计算各测站的平面坐标，地图与测站表用它们；
+        /// 还没有椭球表时不计算
+        /// </summary>
+        void UpdateStationPlanePositions()
+        {
+            if (ProInfo.myTempPar == null || ProInfo.myTempPar.pEllipser == null)
+                return;
+            foreach (Station st in StationList)
+            {
+                double x = 0, y = 0, h = 0;
+                Coord.BLHtoxyh(ProInfo.myDatumPar, ProInfo.myTempPar, st.WGSGeoPosition.b, st.WGSGeoPosition.l, st.WGSGeoPosition.h, ref x, ref y, ref h);
+                st.LocalPlanePosition = new Position.PlanePosition(x, y, h);
+            }
+        }
+
+        /// <summary>
         /// 按文件重建基线、重复基线与闭合环：两个不同测站的静态文件时间重叠则成一条静态基线，
         /// 动态文件与时间重叠的静态文件成动态基线；已有基线（及其方向与状态）保留。
         /// </summary>
         void UpdateNet()
         {
+            UpdateStationPlanePositions();
             BaselineList.RemoveAll(b => !ObsFileList.Contains(b.RefObsfile) || !ObsFileList.Contains(b.MovObsfile)
                 || (b is StaticLine) == (b.RefObsfile.IsDynamic || b.MovObsfile.IsDynamic));
             for (int i = 0; i < ObsFileList.Count; i++)
