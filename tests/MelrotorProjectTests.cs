@@ -151,6 +151,8 @@ public class MelrotorProjectTests : IDisposable
         Assert.Equal(3, doc.BaselineList.Count);
         Loop loop = Assert.Single(doc.SynchLoopList);
         Assert.Equal(new[] { "a0010-b0010", "b0010-c0010", "a0010-c0010" }, Assert.Single(loop.CelList).ThreeBSNames);
+        loop.QualityCheck();
+        Assert.False(loop.CelList[0].IsOK);
         Assert.Empty(doc.AsynchLoopList);
         Assert.Empty(doc.BsRepeatList);
 

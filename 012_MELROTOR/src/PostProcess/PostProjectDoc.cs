@@ -292,14 +292,15 @@ namespace PostProcess
                     if (same.Count > 1)
                         BsRepeatList.Add(new BaselineRepeat
                         {
+                            Lines = BaselineList,
                             BaselineRepeatName = names[i] + "-" + names[j],
                             RepeateBSNameList = same.Select(l => l.LineName).ToList(),
                             avgLength = same.Average(l => l.LineLength)
                         });
                     for (int k = j + 1; k < names.Count; k++)
                     {
-                        Loop synch = new Loop { LoopName = names[i] + "-" + names[j] + "-" + names[k] };
-                        Loop asynch = new Loop { LoopName = synch.LoopName };
+                        Loop synch = new Loop { LoopName = names[i] + "-" + names[j] + "-" + names[k], Lines = BaselineList };
+                        Loop asynch = new Loop { LoopName = synch.LoopName, Lines = BaselineList };
                         foreach (BaseLine ab in same)
                             foreach (BaseLine bc in lines.Where(l => joins(l, names[j], names[k])))
                                 foreach (BaseLine ca in lines.Where(l => joins(l, names[k], names[i])))

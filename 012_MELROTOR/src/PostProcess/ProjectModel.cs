@@ -303,6 +303,13 @@ namespace PostProcess
 
         public StaticLine(ObsFile refFile, ObsFile movFile) : base(refFile, movFile) { }
 
+        /// <summary>lines中名为name的静态基线已解算</summary>
+        public static bool IsSolved(List<BaseLine> lines, string name)
+        {
+            StaticLine line = lines.Find(l => l.LineName == name) as StaticLine;
+            return line != null && line.SolveResultManage.IsHaveSolved;
+        }
+
         public void SloveStaticLine()
         {
             throw new NotImplementedException("Static baseline solving comes with issue 12.");
@@ -405,10 +412,15 @@ namespace PostProcess
         public bool IsSelected;
         public bool IsOK;
         public double dX, dY, dZ, dLen, avgLength, Lenglimt, relativeError;
+        /// <summary>工程的基线表，RepeateBSNameList中的名称指向它</summary>
+        public List<BaseLine> Lines = new List<BaseLine>();
 
+        /// <summary>有未解算的基线时不合格</summary>
         public void QualityCheck()
         {
-            throw new NotImplementedException("The repeat baseline check comes with issue 12.");
+            IsOK = false;
+            if (RepeateBSNameList.TrueForAll(n => StaticLine.IsSolved(Lines, n)))
+                throw new NotImplementedException("The repeat baseline check comes with issue 12.");
         }
     }
 
@@ -427,10 +439,18 @@ namespace PostProcess
     {
         public string LoopName = "";
         public List<SingleCel> CelList = new List<SingleCel>();
+        /// <summary>工程的基线表，ThreeBSNames中的名称指向它</summary>
+        public List<BaseLine> Lines = new List<BaseLine>();
 
+        /// <summary>三条基线中有未解算的，该三角形不合格</summary>
         public void QualityCheck()
         {
-            throw new NotImplementedException("The loop closure check comes with issue 12.");
+            foreach (SingleCel cel in CelList)
+            {
+                cel.IsOK = cel.IsWx = cel.IsWy = cel.IsWz = cel.IsWs = false;
+                if (cel.ThreeBSNames.TrueForAll(n => StaticLine.IsSolved(Lines, n)))
+                    throw new NotImplementedException("The loop closure check comes with issue 12.");
+            }
         }
     }
 }
