@@ -95,6 +95,7 @@ namespace MELROTOR
         {
             splitContainer1.SplitterDistance = splitContainer1.Height - 160;
             frmMessageBar.Instance.Show();
+            frmWorkSpace.Instance.Show();
             frmWorkSpace.Instance.ChangeUnitLabel();
             EnableProjectItems();
         }
@@ -163,7 +164,8 @@ namespace MELROTOR
             }
             Document.ProcessMain = null;
             Document.AjustMain = null;
-            frmWorkSpace.Instance.Visible = false;
+            frmWorkSpace.Instance.InitMenuTree();
+            frmWorkSpace.Instance.mapViewer1.BeginDraw();
             frmMessageBar.Instance.ClearMessages();
             Text = "MELROTOR";
             EnableProjectItems();
