@@ -33,7 +33,7 @@ namespace Tests
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != owner).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != owner && f.Modal).ToList())
                 {
                     f.Close();
                     closed++;
