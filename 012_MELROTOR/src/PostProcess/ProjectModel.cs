@@ -164,7 +164,7 @@ namespace PostProcess
 
     /// <summary>工程中的一个观测文件</summary>
     [Serializable]
-    public class ObsFile
+    public partial class ObsFile
     {
         public Station ObsStation;
         public string ObsStationName = "";
@@ -186,21 +186,6 @@ namespace PostProcess
         public DataGridViewComboBoxCell dgcbAnt;
         [NonSerialized]
         public DataGridViewComboBoxCell dgcbHgt;
-
-        public bool GetSinglePosResult(int[] systems, double interval)
-        {
-            throw new NotImplementedException("Single point positioning comes with issue 11.");
-        }
-
-        public void iReadSateArray()
-        {
-            throw new NotImplementedException("The sky plot comes with issue 11.");
-        }
-
-        public void BeginQulityCheck(short[] sys, double elemask, float useRatio, float mp1, float mp2, int slips1000, float interval)
-        {
-            throw new NotImplementedException("The quality check comes with issue 11.");
-        }
     }
 
     /// <summary>基线：参考站文件与流动站文件的共同观测时段</summary>
