@@ -960,12 +960,12 @@ namespace MELROTOR
                 {
                     return;
                 }
-                string reportpath = Document.ProcessMain.ProInfo.ReportDirect + "BRANOVO\\";
+                string reportpath = Path.Combine(Document.ProcessMain.ProInfo.ReportDirect, "BRANOVO");
                 if (!Directory.Exists(reportpath))
                 {
                     Directory.CreateDirectory(reportpath);
                 }
-                string fullpath = reportpath + Path.GetFileNameWithoutExtension(Document.ProcessMain.ObsFileList[idx].ObsBinName) + ".html";
+                string fullpath = Path.Combine(reportpath, Path.GetFileNameWithoutExtension(Document.ProcessMain.ObsFileList[idx].ObsBinName) + ".html");
 
                 System.Collections.Generic.List<IonoMultipath.SFileData> sfiles = new List<IonoMultipath.SFileData>();
                 sfiles.Add(Document.ProcessMain.ObsFileList[idx].QcResult);
@@ -998,14 +998,14 @@ namespace MELROTOR
                 {
                     return;
                 }
-                string reportpath = Document.ProcessMain.ProInfo.ReportDirect + "BRANOVO\\";
+                string reportpath = Path.Combine(Document.ProcessMain.ProInfo.ReportDirect, "BRANOVO");
                 if (!Directory.Exists(reportpath))
                 {
                     Directory.CreateDirectory(reportpath);
                 }
                 // The file is named with a two-digit year from the observation start time followed
                 // by S; a start in 2019 gives the extension .19S.
-                string fullpath = reportpath + Path.GetFileNameWithoutExtension(Document.ProcessMain.ObsFileList[idx].ObsBinName) + "."+(Document.ProcessMain.ObsFileList[idx].OFileHeader.startTime.datetime.Year % 100) + "S";
+                string fullpath = Path.Combine(reportpath, Path.GetFileNameWithoutExtension(Document.ProcessMain.ObsFileList[idx].ObsBinName) + "."+(Document.ProcessMain.ObsFileList[idx].OFileHeader.startTime.datetime.Year % 100).ToString("00") + "S");
 
                 IonoMultipath.BRANOVOCore.WriteSFile(fullpath, Document.ProcessMain.ObsFileList[idx].QcResult);
                      
@@ -1020,7 +1020,7 @@ namespace MELROTOR
 
         private void btQkReportDic_Click(object sender, EventArgs e)
         {
-            string path = Document.ProcessMain.ProInfo.ReportDirect + "BRANOVO\\";
+            string path = Path.Combine(Document.ProcessMain.ProInfo.ReportDirect, "BRANOVO");
             try
             {
 
