@@ -39,7 +39,7 @@ public class MelrotorSinglePointTests : IDisposable
         return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
     }
 
-    // Realistic RINEX 2 files of two stations 10 minutes long and their broadcast ephemerides; READY holds the
+    // Realistic RINEX 2 files of two stations 10 minutes long and their broadcast ephemerides; positions.txt holds the
     // true positions. The SPP runs from the observation-file menu, its OK pressed on the settings dialog.
     [Fact]
     public void SinglePointPositionIsNearTheTruthLoggedAndAppliedToTheStation()
@@ -59,7 +59,7 @@ public class MelrotorSinglePointTests : IDisposable
         Call(ws, "tMenuSinglePos_Click");
         ok.Stop();
 
-        double[] t = File.ReadAllLines(Path.Combine(Data, "READY"))[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Skip(1)
+        double[] t = File.ReadAllLines(Path.Combine(Data, "positions.txt"))[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Skip(1)
             .Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         GPSData.SinglePosResult spp = file.SinglePositionResult;
         SpatialPosition mean = new GeoPosition(spp.AverageResult.b, spp.AverageResult.l, spp.AverageResult.h).ConvertToSpatialPosition();
