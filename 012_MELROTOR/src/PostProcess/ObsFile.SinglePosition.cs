@@ -7,12 +7,8 @@ namespace PostProcess
 {
     public partial class ObsFile
     {
-        /// <summary>
-        /// 单点定位：用本文件的广播星历，按间隔interval(s，0为每个历元)与所选系统systems
-        /// (GPS,GLONASS,BDS,Galileo,QZSS,IRNSS)逐历元定位，结果与统计量存入SinglePositionResult；
-        /// 没有一个历元定位成功时返回false
-        /// </summary>
-        public bool GetSinglePosResult(int[] systems, double interval)
+        /// <summary>把本文件的广播星历交给GPSData的卫星类（它们的星历表是静态的）</summary>
+        void PutinEphemeris()
         {
             new Satellite();
             EphInfo.GPSEphemeris.ForEach(Satellite.PutinBroadcastEphemeris);
@@ -20,6 +16,16 @@ namespace PostProcess
             EphInfo.GLOEphemeris.ForEach(GloSatellite.AppendEphemeris);
             new CmpSatellite();
             EphInfo.CMPEphemeris.ForEach(CmpSatellite.PutinBroadcastEphemeris);
+        }
+
+        /// <summary>
+        /// 单点定位：用本文件的广播星历，按间隔interval(s，0为每个历元)与所选系统systems
+        /// (GPS,GLONASS,BDS,Galileo,QZSS,IRNSS)逐历元定位，结果与统计量存入SinglePositionResult；
+        /// 没有一个历元定位成功时返回false
+        /// </summary>
+        public bool GetSinglePosResult(int[] systems, double interval)
+        {
+            PutinEphemeris();
 
             SinglePosResult result = new SinglePosResult { UsedSystem = (int[])systems.Clone(), Internal = interval };
             UdObsData ud = new UdObsData(0, result.UsedSystem, TropAndIon.TropType.Hopfield);
