@@ -281,7 +281,7 @@ namespace PostProcess
     }
 
     [Serializable]
-    public class StaticLine : BaseLine
+    public partial class StaticLine : BaseLine
     {
         public SolveConfig SolveConfig = new SolveConfig();
         public StaticResultManage SolveResultManage = new StaticResultManage();
@@ -293,16 +293,6 @@ namespace PostProcess
         {
             StaticLine line = lines.Find(l => l.LineName == name) as StaticLine;
             return line != null && line.SolveResultManage.IsHaveSolved;
-        }
-
-        public void SloveStaticLine()
-        {
-            throw new NotImplementedException("Static baseline solving comes with issue 12.");
-        }
-
-        public void SloveStaticLineEx()
-        {
-            throw new NotImplementedException("Static baseline solving comes with issue 12.");
         }
     }
 
@@ -390,7 +380,7 @@ namespace PostProcess
 
     /// <summary>重复基线：同一对测站的多条基线</summary>
     [Serializable]
-    public class BaselineRepeat
+    public partial class BaselineRepeat
     {
         public string BaselineRepeatName = "";
         public List<string> RepeateBSNameList = new List<string>();
@@ -399,14 +389,6 @@ namespace PostProcess
         public double dX, dY, dZ, dLen, avgLength, Lenglimt, relativeError;
         /// <summary>工程的基线表，RepeateBSNameList中的名称指向它</summary>
         public List<BaseLine> Lines = new List<BaseLine>();
-
-        /// <summary>有未解算的基线时不合格</summary>
-        public void QualityCheck()
-        {
-            IsOK = false;
-            if (RepeateBSNameList.TrueForAll(n => StaticLine.IsSolved(Lines, n)))
-                throw new NotImplementedException("The repeat baseline check comes with issue 12.");
-        }
     }
 
     /// <summary>闭合环中的一个三角形：三条基线</summary>
@@ -420,22 +402,11 @@ namespace PostProcess
 
     /// <summary>同步环或异步环：三个测站之间的各个三角形</summary>
     [Serializable]
-    public class Loop
+    public partial class Loop
     {
         public string LoopName = "";
         public List<SingleCel> CelList = new List<SingleCel>();
         /// <summary>工程的基线表，ThreeBSNames中的名称指向它</summary>
         public List<BaseLine> Lines = new List<BaseLine>();
-
-        /// <summary>三条基线中有未解算的，该三角形不合格</summary>
-        public void QualityCheck()
-        {
-            foreach (SingleCel cel in CelList)
-            {
-                cel.IsOK = cel.IsWx = cel.IsWy = cel.IsWz = cel.IsWs = false;
-                if (cel.ThreeBSNames.TrueForAll(n => StaticLine.IsSolved(Lines, n)))
-                    throw new NotImplementedException("The loop closure check comes with issue 12.");
-            }
-        }
     }
 }
