@@ -27,6 +27,10 @@ namespace MELROTOR
         private Label lbLines = new Label();
         /// <summary>序号即SolveConfig.OrbitType：0广播星历，1精密星历</summary>
         private ComboBox cbOrbit = new ComboBox();
+        /// <summary>解算间隔（秒）、截止高度角（度）、最小Ratio、粗差剔除倍数</summary>
+        private NumericUpDown nudGap = new NumericUpDown(), nudEle = new NumericUpDown(), nudRatio = new NumericUpDown(), nudEdit = new NumericUpDown();
+        /// <summary>对流层模型（TropType的序号）、要求的解类型（SolveType的序号）</summary>
+        private ComboBox cbTrop = new ComboBox(), cbMode = new ComboBox();
         private Button btOK = new Button();
 
         private frmBaseLineSolveSetting()
@@ -37,7 +41,7 @@ namespace MELROTOR
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(344, 112);
+            ClientSize = new Size(344, 292);
 
             lbLines.SetBounds(12, 12, 320, 20);
             lbLines.AutoEllipsis = true;
@@ -48,11 +52,31 @@ namespace MELROTOR
             cbOrbit.Items.AddRange(new object[] { "广播星历", Resources.strPrecise });
             cbOrbit.SetBounds(136, 42, 196, 22);
 
+            Control[] rows = { nudGap, nudEle, nudRatio, nudEdit, cbTrop, cbMode };
+            string[] texts = { Resources.lbInterval, Resources.lbElevationmask, Resources.lbMinimumratio, Resources.lbEditmultiplier,
+                Resources.lbTroposphericdelaymodel, Resources.lbRequiredsolutiontype };
+            for (int i = 0; i < rows.Length; i++)
+            {
+                Label lb = new Label { Text = texts[i] };
+                lb.SetBounds(12, 75 + 30 * i, 120, 20);
+                rows[i].SetBounds(136, 72 + 30 * i, 196, 22);
+                Controls.Add(lb);
+                Controls.Add(rows[i]);
+            }
+            nudGap.Maximum = 3600;
+            nudEle.Maximum = 90;
+            nudRatio.DecimalPlaces = nudEdit.DecimalPlaces = 1;
+            nudRatio.Increment = nudEdit.Increment = 0.5m;
+            nudEdit.Minimum = 1;
+            cbTrop.DropDownStyle = cbMode.DropDownStyle = ComboBoxStyle.DropDownList;
+            cbTrop.Items.AddRange(Enum.GetNames(typeof(TropAndIon.TropType)));
+            cbMode.Items.AddRange(Enum.GetNames(typeof(StaticSloveBaseResult.SolveType)));
+
             Button btCancel = new Button();
             btOK.Text = Resources.StrOk;
             btCancel.Text = Resources.btProcessBarCancel;
-            btOK.SetBounds(156, 78, 84, 26);
-            btCancel.SetBounds(248, 78, 84, 26);
+            btOK.SetBounds(156, 258, 84, 26);
+            btCancel.SetBounds(248, 258, 84, 26);
             btOK.Click += btOK_Click;
             btCancel.Click += (s, e) => Hide();
             Controls.AddRange(new Control[] { lbLines, lbOrbit, cbOrbit, btOK, btCancel });
@@ -82,6 +106,13 @@ namespace MELROTOR
             btOK.Enabled = sel.Count > 0;
             cbOrbit.Enabled = sel.Count > 0;
             cbOrbit.SelectedIndex = sel.Count > 0 && sel[0].SolveConfig.OrbitType != OrbitType.Broadcast ? 1 : 0;
+            SolveConfig cfg = sel.Count > 0 ? sel[0].SolveConfig : new SolveConfig();
+            nudGap.Value = (decimal)cfg.SloveEpochGap;
+            nudEle.Value = (decimal)Math.Round(cfg.eleLimit * 180 / Math.PI, 1);
+            nudRatio.Value = (decimal)cfg.MinRatio;
+            nudEdit.Value = (decimal)cfg.GrossErrorTolerance;
+            cbTrop.SelectedIndex = (int)cfg.TroptypeUsed;
+            cbMode.SelectedIndex = (int)cfg.SloveMode;
             base.Refresh();
         }
 
@@ -89,7 +120,15 @@ namespace MELROTOR
         {
             List<StaticLine> sel = Selected();
             foreach (StaticLine b in sel)
+            {
                 b.SolveConfig.OrbitType = cbOrbit.SelectedIndex;
+                b.SolveConfig.SloveEpochGap = (double)nudGap.Value;
+                b.SolveConfig.eleLimit = (double)nudEle.Value * Math.PI / 180;
+                b.SolveConfig.MinRatio = (double)nudRatio.Value;
+                b.SolveConfig.GrossErrorTolerance = (double)nudEdit.Value;
+                b.SolveConfig.TroptypeUsed = (TropAndIon.TropType)cbTrop.SelectedIndex;
+                b.SolveConfig.SloveMode = (StaticSloveBaseResult.SolveType)cbMode.SelectedIndex;
+            }
             if (sel.Count > 0)
                 Document.ProcessMain.IsProjectSaved = false;
             Hide();

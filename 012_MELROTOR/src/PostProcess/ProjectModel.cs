@@ -13,7 +13,7 @@ namespace PostProcess
 
     public enum ProInfoSourceType { SINGLE_POSITION, App, WorkSpaceTxt, QCGridViewTxt, AdjustHandle }
 
-    public enum StationPosSourceType { OBSCONSTRUCT }
+    public enum StationPosSourceType { OBSCONSTRUCT, BASELINE }
 
     public enum DynamicSloveMode { RTD, StopAndGo, PPK }
 
@@ -241,6 +241,16 @@ namespace PostProcess
     public class SolveConfig
     {
         public int OrbitType = PostProcess.OrbitType.Broadcast;
+        /// <summary>解算历元间隔（秒），不小于基线的采样间隔</summary>
+        public double SloveEpochGap = 30;
+        /// <summary>要求的解类型：达不到则基线不合格</summary>
+        public StaticSloveBaseResult.SolveType SloveMode = StaticSloveBaseResult.SolveType.Fixed;
+        /// <summary>粗差剔除倍数：残差超过该倍数的RMS的双差观测值被剔除</summary>
+        public double GrossErrorTolerance = 3.5;
+        public double MinRatio = 3;
+        /// <summary>截止高度角（弧度）</summary>
+        public double eleLimit = 10 * Math.PI / 180;
+        public TropAndIon.TropType TroptypeUsed = TropAndIon.TropType.Hopfield;
     }
 
     [Serializable]
@@ -248,13 +258,34 @@ namespace PostProcess
     {
         public enum SolveType { Float, Fixed, Tri }
 
-        public Matrix DxyH;
+        /// <summary>基线向量的协方差：DxyH在参考站的北、东、高方向，DXYZ在X、Y、Z方向（m²）</summary>
+        public Matrix DxyH, DXYZ;
         public SolveType SolveMode;
+        /// <summary>RalitiveError为边长中误差与边长之比（ppm）</summary>
         public double Rms, DX, DY, DZ, StdPos, Linelength, Linelength_Hori, LineH, RalitiveError;
+        /// <summary>双差的参考卫星</summary>
+        public int RefPrn;
+        /// <summary>各卫星（与参考卫星组成双差）逐历元的L1载波相位双差残差（m）</summary>
+        public Dictionary<int, SortedList<GPStime, double>> Residuals = new Dictionary<int, SortedList<GPStime, double>>();
+    }
+
+    /// <summary>一个双差模糊度：卫星、时段、取值（周）、观测数与残差</summary>
+    [Serializable]
+    public class AmresultInfo
+    {
+        public int Prn;
+        public GPStime StartGpsTime = new GPStime(), EndGpsTime = new GPStime();
+        public double NCombinCalued, CombinRms;
+        public int RelatedCombinObsNum, DeletedCombinObsNum;
     }
 
     [Serializable]
-    public class StaticSloveFloatResult : StaticSloveBaseResult { }
+    public class StaticSloveFloatResult : StaticSloveBaseResult
+    {
+        public List<AmresultInfo> AmFloatList = new List<AmresultInfo>();
+        /// <summary>浮点模糊度的协方差（周²），次序同AmFloatList</summary>
+        public Matrix DAm;
+    }
 
     [Serializable]
     public class StaticSloveTriResult : StaticSloveBaseResult { }
@@ -263,6 +294,7 @@ namespace PostProcess
     public class StaticSloveFixedResult : StaticSloveBaseResult
     {
         public double Ratio;
+        public List<AmresultInfo> AmFixedList = new List<AmresultInfo>();
     }
 
     /// <summary>静态基线的解算结果</summary>
@@ -272,6 +304,8 @@ namespace PostProcess
         public bool IsHaveSolved;
         public bool IsSolveCorrect;
         public bool IsEligible;
+        /// <summary>最后结果的边长、点位、水平与垂直中误差（m）</summary>
+        public double StdLength, Stdpos, StdposHorizontal, StdposVertical;
         public List<StaticSloveBaseResult> StaticResultList = new List<StaticSloveBaseResult>();
 
         public StaticSloveBaseResult GetLastResult()

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MELROTOR;
+using PostProcess;
+using Position;
+using Xunit;
+
+public class MelrotorStaticSolveTests : IDisposable
+{
+    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
+    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MelrotorStaticSolveTests).Assembly.Location), "data", "melrotor");
+    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotorbs" + Guid.NewGuid().ToString("N"));
+    readonly string settings = Path.Combine(Bin, "Settings.txt");
+    readonly string savedSettings;
+
+    public MelrotorStaticSolveTests()
+    {
+        Directory.CreateDirectory(dir);
+        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
+    }
+
+    public void Dispose()
+    {
+        if (Document.ProcessMain != null)
+        {
+            Document.ProcessMain.IsProjectSaved = true;
+            frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
+        }
+        if (savedSettings != null)
+            File.WriteAllText(settings, savedSettings);
+        Directory.Delete(dir, true);
+    }
+
+    // A project of the given files, set in the main window; messages collects what the project posts.
+    PostProjectDoc Project(List<ProcessInfoEventArgs> messages, params string[] files)
+    {
+        frmMain.Instance.Show();
+        PostProjectDoc doc = new PostProjectDoc(dir, "B");
+        frmMain.Instance.GetType().GetMethod("SetProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, new object[] { doc });
+        doc.ProInfoMsg += (s, e) => messages.Add(e);
+        doc.LoadObsFile(files);
+        frmWorkSpace.Instance.UPdateAll();
+        return doc;
+    }
+
+    static SpatialPosition Truth(int line)
+    {
+        double[] t = File.ReadAllLines(Path.Combine(Data, "positions.txt"))[line].Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Skip(1)
+            .Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        return new SpatialPosition(t[0], t[1], t[2]);
+    }
+
+    // Two stations 1 km apart, 10 minutes of L1/L2 with integer ambiguities: the full solver fixes them and gives the
+    // true vector within centimetres, with its ellipse covariance; the baseline grid shows the fixed result and the residual plot its residuals.
+    [Fact]
+    public void FullSolverFixesTheKnownVectorAndTheGridShowsIt()
+    {
+        PostProjectDoc doc = Project(new List<ProcessInfoEventArgs>(), new[] { "site1.20o", "site2.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
+        StaticLine line = (StaticLine)doc.BaselineList.Single();
+        line.SloveStaticLineEx();
+
+        StaticResultManage rm = line.SolveResultManage;
+        StaticSloveFixedResult fixedResult = Assert.IsType<StaticSloveFixedResult>(rm.GetLastResult());
+        SpatialPosition a = Truth(0), b = Truth(1);
+        Assert.True(rm.IsHaveSolved && rm.IsSolveCorrect && rm.IsEligible);
+        Assert.InRange(fixedResult.Ratio, line.SolveConfig.MinRatio, double.MaxValue);
+        Assert.InRange(Math.Abs(fixedResult.DX - (b.x - a.x)) + Math.Abs(fixedResult.DY - (b.y - a.y)) + Math.Abs(fixedResult.DZ - (b.z - a.z)), 0, 0.03);
+        Assert.InRange(fixedResult.DxyH[0, 0], 1e-10, 1e-3);
+        Assert.Equal(new[] { StaticSloveBaseResult.SolveType.Tri, StaticSloveBaseResult.SolveType.Float, StaticSloveBaseResult.SolveType.Fixed },
+            rm.StaticResultList.Select(r => r.SolveMode).ToArray());
+        Assert.Equal(7, fixedResult.Residuals.Count);
+
+        frmWorkSpace.Instance.UPdateOneBaseline(line.LineName, line);
+        DataGridViewRow row = frmWorkSpace.Instance.dataGridView3.Rows.Cast<DataGridViewRow>().Single();
+        Assert.Equal(Math.Round(fixedResult.DX, 4), row.Cells[10].Value);
+        Assert.Equal(Math.Round(fixedResult.Ratio, 1), row.Cells[8].Value);
+        using (ctlBSResidualPloter plot = new ctlBSResidualPloter { Bs = line, Size = new System.Drawing.Size(300, 120) })
+        using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(300, 120))
+        {
+            plot.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, 300, 120));
+            Assert.Contains(Enumerable.Range(0, 300 * 120).Select(i => bmp.GetPixel(i % 300, i / 300)), c => c.R > 200 && c.G < 50 && c.B < 50);
+        }
+    }
+
+    // The second station's file cut to its first 2 epochs: the line is not solved and says so in the message bar,
+    // under the line's name.
+    [Fact]
+    public void ALineWithTooFewCommonEpochsIsNotSolvedWithItsMessage()
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(Data, "site2.20o"));
+        int head = Array.FindIndex(lines, l => l.Contains("END OF HEADER")) + 1;
+        File.WriteAllLines(Path.Combine(dir, "site2.20o"), lines.Take(head + 2 * 17));
+        List<ProcessInfoEventArgs> messages = new List<ProcessInfoEventArgs>();
+        PostProjectDoc doc = Project(messages, Path.Combine(Data, "site1.20o"), Path.Combine(dir, "site2.20o"), Path.Combine(Data, "brdc0010.20n"));
+        StaticLine line = (StaticLine)doc.BaselineList.Single();
+        line.SloveStaticLineEx();
+
+        Assert.False(line.SolveResultManage.IsHaveSolved);
+        Assert.Empty(line.SolveResultManage.StaticResultList);
+        ProcessInfoEventArgs msg = messages.Single(m => m.SourceType == ProInfoSourceType.QCGridViewTxt);
+        Assert.Equal(line.LineName, msg.Source);
+        Assert.Contains("too few common epochs", msg.ProcessStr);
+    }
+
+    // Without a licence or trial the solve thread runs SloveStaticLine: the triple-difference and float solutions,
+    // no ambiguity fixing, so a line that requires a fixed solution does not pass.
+    [Fact]
+    public void TheRestrictedSolverGivesTheFloatSolutionOnly()
+    {
+        PostProjectDoc doc = Project(new List<ProcessInfoEventArgs>(), new[] { "site1.20o", "site2.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
+        StaticLine line = (StaticLine)doc.BaselineList.Single();
+        line.SloveStaticLine();
+
+        StaticResultManage rm = line.SolveResultManage;
+        StaticSloveFloatResult floatResult = Assert.IsType<StaticSloveFloatResult>(rm.GetLastResult());
+        Assert.True(rm.IsHaveSolved && rm.IsSolveCorrect && !rm.IsEligible);
+        Assert.Equal(14, floatResult.AmFloatList.Count);
+        SpatialPosition a = Truth(0), b = Truth(1);
+        Assert.InRange(Math.Abs(floatResult.DX - (b.x - a.x)) + Math.Abs(floatResult.DY - (b.y - a.y)) + Math.Abs(floatResult.DZ - (b.z - a.z)), 0, 0.5);
+    }
+}
