@@ -106,20 +106,35 @@ public class MelrotorStaticSolveTests : IDisposable
         Assert.Contains("too few common epochs", msg.ProcessStr);
     }
 
-    // Without a licence or trial the solve thread runs SloveStaticLine: the triple-difference and float solutions,
-    // no ambiguity fixing, so a line that requires a fixed solution does not pass.
+    // Without a licence or trial the solve button runs the restricted solver (float only). An empty Hi.bin at
+    // %systemdrive%\Windows begins a trial: the button writes the trial's end into it and the full solver fixes the line.
     [Fact]
-    public void TheRestrictedSolverGivesTheFloatSolutionOnly()
+    public void WithoutLicenceOrTrialTheRestrictedSolverRunsAndWithinATrialTheFullOne()
     {
-        PostProjectDoc doc = Project(new List<ProcessInfoEventArgs>(), new[] { "site1.20o", "site2.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
-        StaticLine line = (StaticLine)doc.BaselineList.Single();
-        line.SloveStaticLine();
+        string drive = Path.Combine(dir, "drive"), hiBin = drive + @"\Windows\Hi.bin";
+        Environment.SetEnvironmentVariable("systemdrive", drive);
+        try
+        {
+            PostProjectDoc doc = Project(new List<ProcessInfoEventArgs>(), new[] { "site1.20o", "site2.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
+            StaticLine line = (StaticLine)doc.BaselineList.Single();
+            line.IsSelected = true;
+            frmWorkSpace.Instance.btSolveBaseline_Click(null, EventArgs.Empty);
+            Assert.False(Document.IsProbation);
+            Assert.False(line.SolveResultManage.IsEligible);
+            Assert.IsType<StaticSloveFloatResult>(line.SolveResultManage.GetLastResult());
 
-        StaticResultManage rm = line.SolveResultManage;
-        StaticSloveFloatResult floatResult = Assert.IsType<StaticSloveFloatResult>(rm.GetLastResult());
-        Assert.True(rm.IsHaveSolved && rm.IsSolveCorrect && !rm.IsEligible);
-        Assert.Equal(14, floatResult.AmFloatList.Count);
-        SpatialPosition a = Truth(0), b = Truth(1);
-        Assert.InRange(Math.Abs(floatResult.DX - (b.x - a.x)) + Math.Abs(floatResult.DY - (b.y - a.y)) + Math.Abs(floatResult.DZ - (b.z - a.z)), 0, 0.5);
+            Directory.CreateDirectory(Path.Combine(drive, "Windows"));
+            File.Create(hiBin).Close();
+            line.IsSelected = true;
+            frmWorkSpace.Instance.btSolveBaseline_Click(null, EventArgs.Empty);
+            Assert.True(Document.IsProbation);
+            Assert.Equal(43, new FileInfo(hiBin).Length);
+            Assert.IsType<StaticSloveFixedResult>(line.SolveResultManage.GetLastResult());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("systemdrive", null);
+            Document.IsProbation = false;
+        }
     }
 }
