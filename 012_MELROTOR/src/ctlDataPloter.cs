@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using GPSData;
 using PostProcess;
@@ -72,33 +70,28 @@ namespace MELROTOR
             SortedList<int, List<double[]>> arcs = new SortedList<int, List<double[]>>();
             first = new GPStime();
             last = new GPStime();
-            using (FileStream fs = File.OpenRead(f.FileProjectPath))
+            List<EpochObserv> epochs = f.ReadEpochs(out interval);
+            double gap = 1.5 * (interval > 0 ? interval : 1);
+            for (int i = 0; i < epochs.Count; i++)
             {
-                BinaryFormatter bf = new BinaryFormatter();
-                interval = (double)bf.Deserialize(fs);
-                int count = (int)bf.Deserialize(fs);
-                double gap = 1.5 * (interval > 0 ? interval : 1);
-                for (int i = 0; i < count; i++)
+                EpochObserv ep = epochs[i];
+                if (i == 0)
+                    first = ep.EpochTime;
+                last = ep.EpochTime;
+                double t = Seconds(ep.EpochTime);
+                List<int> keys = new List<int>();
+                for (int k = 0; k < ep.Gps.obsnum; k++) keys.Add(ep.Gps.GpsObsevN[k].Prn);
+                for (int k = 0; k < ep.Glo.obsnum; k++) keys.Add(1000 + ep.Glo.GlonassObsevN[k].Prn);
+                for (int k = 0; k < ep.Cmp.obsnum; k++) keys.Add(2000 + ep.Cmp.CmpObsevN[k].Prn);
+                foreach (int key in keys)
                 {
-                    EpochObserv ep = (EpochObserv)bf.Deserialize(fs);
-                    if (i == 0)
-                        first = ep.EpochTime;
-                    last = ep.EpochTime;
-                    double t = Seconds(ep.EpochTime);
-                    List<int> keys = new List<int>();
-                    for (int k = 0; k < ep.Gps.obsnum; k++) keys.Add(ep.Gps.GpsObsevN[k].Prn);
-                    for (int k = 0; k < ep.Glo.obsnum; k++) keys.Add(1000 + ep.Glo.GlonassObsevN[k].Prn);
-                    for (int k = 0; k < ep.Cmp.obsnum; k++) keys.Add(2000 + ep.Cmp.CmpObsevN[k].Prn);
-                    foreach (int key in keys)
-                    {
-                        List<double[]> list;
-                        if (!arcs.TryGetValue(key, out list))
-                            arcs.Add(key, list = new List<double[]>());
-                        if (list.Count > 0 && t - list[list.Count - 1][1] <= gap)
-                            list[list.Count - 1][1] = t;
-                        else
-                            list.Add(new[] { t, t });
-                    }
+                    List<double[]> list;
+                    if (!arcs.TryGetValue(key, out list))
+                        arcs.Add(key, list = new List<double[]>());
+                    if (list.Count > 0 && t - list[list.Count - 1][1] <= gap)
+                        list[list.Count - 1][1] = t;
+                    else
+                        list.Add(new[] { t, t });
                 }
             }
             return arcs;

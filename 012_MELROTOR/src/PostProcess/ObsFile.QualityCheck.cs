@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using GPSData;
 using IonoMultipath;
 using MELROTOR;
@@ -17,14 +15,7 @@ namespace PostProcess
         /// </summary>
         public void BeginQulityCheck(short[] sys, double elemask, float useRatio, float mp1, float mp2, int slips1000, float interval)
         {
-            List<EpochObserv> epochs = new List<EpochObserv>(), used;
-            using (FileStream fs = File.OpenRead(FileProjectPath))
-            {
-                BinaryFormatter bf = new BinaryFormatter();
-                bf.Deserialize(fs);
-                for (int i = (int)bf.Deserialize(fs); i > 0; i--)
-                    epochs.Add((EpochObserv)bf.Deserialize(fs));
-            }
+            List<EpochObserv> epochs = ReadEpochs(out _), used;
             BRANOVOCore.SetParam(elemask, mp1, mp2, useRatio, slips1000);
             BRANOVOCore.SetDt(epochs, interval, out used);
             // 检核核心取6个系统标记，北斗占第2、3个

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using GPSData;
 
 namespace PostProcess
@@ -29,25 +27,18 @@ namespace PostProcess
 
             SinglePosResult result = new SinglePosResult { UsedSystem = (int[])systems.Clone(), Internal = interval };
             UdObsData ud = new UdObsData(0, result.UsedSystem, TropAndIon.TropType.Hopfield);
-            using (FileStream fs = File.OpenRead(FileProjectPath))
+            GPStime last = null;
+            foreach (EpochObserv epoch in ReadEpochs(out _))
             {
-                BinaryFormatter bf = new BinaryFormatter();
-                bf.Deserialize(fs);
-                int count = (int)bf.Deserialize(fs);
-                GPStime last = null;
-                for (int i = 0; i < count; i++)
-                {
-                    EpochObserv epoch = (EpochObserv)bf.Deserialize(fs);
-                    if (last != null && epoch.EpochTime - last < interval - 1e-3)
-                        continue;
-                    ud.GetFromRaw(epoch);
-                    ud.UpdateDetailInfo(OFileHeader.ApproxPos, 10 * Math.PI / 180);
-                    EpochPosResult res;
-                    if (!ud.GetSinglePosition(OFileHeader.trueAntiHeight, out res))
-                        continue;
-                    result.EpochPosResultList[epoch.EpochTime] = res;
-                    last = epoch.EpochTime;
-                }
+                if (last != null && epoch.EpochTime - last < interval - 1e-3)
+                    continue;
+                ud.GetFromRaw(epoch);
+                ud.UpdateDetailInfo(OFileHeader.ApproxPos, 10 * Math.PI / 180);
+                EpochPosResult res;
+                if (!ud.GetSinglePosition(OFileHeader.trueAntiHeight, out res))
+                    continue;
+                result.EpochPosResultList[epoch.EpochTime] = res;
+                last = epoch.EpochTime;
             }
             SinglePositionResult = result;
             if (result.EpochPosResultList.Count == 0)

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using GPSData;
 using Position;
 
@@ -21,27 +19,21 @@ namespace PostProcess
                 pos = ObsStation.WGSSpatialPosition;
             UdObsData ud = new UdObsData(0, new[] { 1, 1, 1, 0, 0, 0 }, TropAndIon.TropType.Hopfield);
             SateTrackList list = new SateTrackList();
-            using (FileStream fs = File.OpenRead(FileProjectPath))
+            foreach (EpochObserv epoch in ReadEpochs(out list.Interval))
             {
-                BinaryFormatter bf = new BinaryFormatter();
-                list.Interval = (double)bf.Deserialize(fs);
-                int count = (int)bf.Deserialize(fs);
-                for (int i = 0; i < count; i++)
-                {
-                    ud.GetFromRaw((EpochObserv)bf.Deserialize(fs));
-                    ud.UpdateDetailInfo(pos, 0);
-                    OneEpochSateTrack ep = new OneEpochSateTrack { Time = ud.EpochTime.Clone() };
-                    // 观测数组的序号：GPS为PRN，GLONASS为PRN+35，北斗为PRN+67
-                    foreach (int prn in ud.prnForL1AboveCutAngle.Union(ud.prnForL2AboveCutAngle).OrderBy(p => p))
-                        ep.Sates.Add(new OneSateTrack
-                        {
-                            Prn = "GRC"[Constant.GetSatSys(prn)] + (prn < 35 ? prn : prn < 67 ? prn - 35 : prn - 67).ToString("00"),
-                            Azimuth = ud.Azi[prn] * 180 / Math.PI,
-                            Elevation = ud.Ele[prn] * 180 / Math.PI,
-                            SNR = ud.S1[prn]
-                        });
-                    list.datas.Add(ep);
-                }
+                ud.GetFromRaw(epoch);
+                ud.UpdateDetailInfo(pos, 0);
+                OneEpochSateTrack ep = new OneEpochSateTrack { Time = ud.EpochTime.Clone() };
+                // 观测数组的序号：GPS为PRN，GLONASS为PRN+35，北斗为PRN+67
+                foreach (int prn in ud.prnForL1AboveCutAngle.Union(ud.prnForL2AboveCutAngle).OrderBy(p => p))
+                    ep.Sates.Add(new OneSateTrack
+                    {
+                        Prn = "GRC"[Constant.GetSatSys(prn)] + (prn < 35 ? prn : prn < 67 ? prn - 35 : prn - 67).ToString("00"),
+                        Azimuth = ud.Azi[prn] * 180 / Math.PI,
+                        Elevation = ud.Ele[prn] * 180 / Math.PI,
+                        SNR = ud.S1[prn]
+                    });
+                list.datas.Add(ep);
             }
             list.StartTime = list.datas[0].Time.Clone();
             list.EndTime = list.datas[list.datas.Count - 1].Time.Clone();

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Algorithm;
 using GPSData;
@@ -186,6 +188,20 @@ namespace PostProcess
         public DataGridViewComboBoxCell dgcbAnt;
         [NonSerialized]
         public DataGridViewComboBoxCell dgcbHgt;
+
+        /// <summary>工程中保存的本文件历元：FileProjectPath依次存有采样间隔、历元个数与各历元</summary>
+        public List<EpochObserv> ReadEpochs(out double interval)
+        {
+            List<EpochObserv> epochs = new List<EpochObserv>();
+            using (FileStream fs = File.OpenRead(FileProjectPath))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                interval = (double)bf.Deserialize(fs);
+                for (int i = (int)bf.Deserialize(fs); i > 0; i--)
+                    epochs.Add((EpochObserv)bf.Deserialize(fs));
+            }
+            return epochs;
+        }
     }
 
     /// <summary>基线：参考站文件与流动站文件的共同观测时段</summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using Algorithm;
 using GPSData;
 using Position;
@@ -49,20 +47,6 @@ namespace PostProcess
             return ((long)epoch * 103 + prn) * 4 + type;
         }
 
-        static List<EpochObserv> ReadEpochs(ObsFile f)
-        {
-            List<EpochObserv> list = new List<EpochObserv>();
-            using (FileStream fs = File.OpenRead(f.FileProjectPath))
-            {
-                BinaryFormatter bf = new BinaryFormatter();
-                bf.Deserialize(fs);
-                int count = (int)bf.Deserialize(fs);
-                for (int i = 0; i < count; i++)
-                    list.Add((EpochObserv)bf.Deserialize(fs));
-            }
-            return list;
-        }
-
         static SpatialPosition StationPos(ObsFile f)
         {
             SpatialPosition p = f.ObsStation.WGSSpatialPosition;
@@ -80,7 +64,7 @@ namespace PostProcess
 
             // 共同历元（按整秒对齐），按解算间隔取用，组成单差
             Dictionary<long, EpochObserv> movEpochs = new Dictionary<long, EpochObserv>();
-            foreach (EpochObserv e in ReadEpochs(MovObsfile))
+            foreach (EpochObserv e in MovObsfile.ReadEpochs(out _))
                 movEpochs[(long)Math.Round(e.EpochTime.Week * 604800.0 + e.EpochTime.Second)] = e;
             double gap = Math.Max(cfg.SloveEpochGap, EpochInternal);
             int[] gps = { 1, 0, 0, 0, 0, 0 };
@@ -88,7 +72,7 @@ namespace PostProcess
             List<SdObsData> sds = new List<SdObsData>();
             long last = long.MinValue;
             EpochObserv mov;
-            foreach (EpochObserv e in ReadEpochs(RefObsfile))
+            foreach (EpochObserv e in RefObsfile.ReadEpochs(out _))
             {
                 long t = (long)Math.Round(e.EpochTime.Week * 604800.0 + e.EpochTime.Second);
                 if (!movEpochs.TryGetValue(t, out mov) || (last != long.MinValue && t - last < gap - 0.5))
