@@ -11,7 +11,7 @@ namespace MELROTOR
     /// 基线解算设置：选中的静态基线的解算设置（SolveConfig）。
     /// 唯一实例，关闭时只隐藏；Refresh重新读入当前选中的基线。
     /// </summary>
-    public class frmBaseLineSolveSetting : Form
+    public class frmBaseLineSolveSetting : frmItemSetting
     {
         private static frmBaseLineSolveSetting s_Instance;
         public static frmBaseLineSolveSetting Instance
@@ -31,38 +31,22 @@ namespace MELROTOR
         private NumericUpDown nudGap = new NumericUpDown(), nudEle = new NumericUpDown(), nudRatio = new NumericUpDown(), nudEdit = new NumericUpDown();
         /// <summary>对流层模型（TropType的序号）、要求的解类型（SolveType的序号）</summary>
         private ComboBox cbTrop = new ComboBox(), cbMode = new ComboBox();
-        private Button btOK = new Button();
 
         private frmBaseLineSolveSetting()
         {
             Text = Resources.strProcessingOptions;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(344, 292);
-
-            lbLines.SetBounds(12, 12, 320, 20);
+            lbLines.SetBounds(12, y, 320, 20);
             lbLines.AutoEllipsis = true;
-            Label lbOrbit = new Label();
-            lbOrbit.Text = Resources.lbOrbittype;
-            lbOrbit.SetBounds(12, 45, 120, 20);
+            Controls.Add(lbLines);
+            y += 30;
             cbOrbit.DropDownStyle = ComboBoxStyle.DropDownList;
             cbOrbit.Items.AddRange(new object[] { "广播星历", Resources.strPrecise });
-            cbOrbit.SetBounds(136, 42, 196, 22);
-
+            AddRow(Resources.lbOrbittype, cbOrbit);
             Control[] rows = { nudGap, nudEle, nudRatio, nudEdit, cbTrop, cbMode };
             string[] texts = { Resources.lbInterval, Resources.lbElevationmask, Resources.lbMinimumratio, Resources.lbEditmultiplier,
                 Resources.lbTroposphericdelaymodel, Resources.lbRequiredsolutiontype };
             for (int i = 0; i < rows.Length; i++)
-            {
-                Label lb = new Label { Text = texts[i] };
-                lb.SetBounds(12, 75 + 30 * i, 120, 20);
-                rows[i].SetBounds(136, 72 + 30 * i, 196, 22);
-                Controls.Add(lb);
-                Controls.Add(rows[i]);
-            }
+                AddRow(texts[i], rows[i]);
             nudGap.Maximum = 3600;
             nudEle.Maximum = 90;
             nudRatio.DecimalPlaces = nudEdit.DecimalPlaces = 1;
@@ -72,16 +56,7 @@ namespace MELROTOR
             cbTrop.Items.AddRange(Enum.GetNames(typeof(TropAndIon.TropType)));
             cbMode.Items.AddRange(Enum.GetNames(typeof(StaticSloveBaseResult.SolveType)));
 
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btOK.SetBounds(156, 258, 84, 26);
-            btCancel.SetBounds(248, 258, 84, 26);
-            btOK.Click += btOK_Click;
-            btCancel.Click += (s, e) => Hide();
-            Controls.AddRange(new Control[] { lbLines, lbOrbit, cbOrbit, btOK, btCancel });
-            AcceptButton = btOK;
-            CancelButton = btCancel;
+            AddButtons(btOK_Click, 344);
         }
 
         private static List<StaticLine> Selected()
@@ -132,16 +107,6 @@ namespace MELROTOR
             if (sel.Count > 0)
                 Document.ProcessMain.IsProjectSaved = false;
             Hide();
-        }
-
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            base.OnFormClosing(e);
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-                Hide();
-            }
         }
     }
 }

@@ -15,7 +15,7 @@ namespace MELROTOR
     /// 选中多个控制点时点名与坐标不能改，约束、中误差与备注对每个选中点都生效。
     /// 唯一实例，关闭时只隐藏；Refresh重新读入当前选中的控制点。
     /// </summary>
-    public class frmControlPointSetting : Form
+    public class frmControlPointSetting : frmItemSetting
     {
         private static frmControlPointSetting s_Instance;
         public static frmControlPointSetting Instance
@@ -28,7 +28,6 @@ namespace MELROTOR
             }
         }
 
-        private int y = 12;
         private TextBox tbName = new TextBox();
         private TextBox tbComment = new TextBox();
         private CheckBox cbWGS84 = new CheckBox();
@@ -41,16 +40,10 @@ namespace MELROTOR
         private Label lbStd = new Label();
         /// <summary>读入时坐标框的文字，未改动的坐标不写回</summary>
         private string[] loaded = new string[6];
-        private Button btOK = new Button();
 
         private frmControlPointSetting()
         {
             Text = Resources.strPoints;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             AddLabel(Resources.Str_pointname, 12);
             tbName.SetBounds(96, y, 244, 22);
             y += 30;
@@ -85,18 +78,7 @@ namespace MELROTOR
                 y += 28;
             }
 
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btOK.SetBounds(164, y + 8, 84, 26);
-            btCancel.SetBounds(256, y + 8, 84, 26);
-            btOK.Click += btOK_Click;
-            btCancel.Click += (s, e) => Hide();
-            Controls.Add(btOK);
-            Controls.Add(btCancel);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
-            ClientSize = new Size(352, y + 46);
+            AddButtons(btOK_Click, 352);
         }
 
         private Label AddLabel(string text, int x)
@@ -240,16 +222,6 @@ namespace MELROTOR
                 frmWorkSpace.Instance.UPdateStation();
             frmWorkSpace.Instance.UpdatePlot();
             Hide();
-        }
-
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            base.OnFormClosing(e);
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-                Hide();
-            }
         }
     }
 }

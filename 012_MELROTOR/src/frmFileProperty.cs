@@ -11,7 +11,7 @@ namespace MELROTOR
     /// 观测文件属性：工程第Idx个观测文件的点名、天线类型、量高方式与天线高。
     /// 唯一实例，关闭时只隐藏；Refresh重新读入Idx所指的文件。
     /// </summary>
-    public class frmFileProperty : Form
+    public class frmFileProperty : frmItemSetting
     {
         private static frmFileProperty s_Instance;
         public static frmFileProperty Instance
@@ -27,21 +27,14 @@ namespace MELROTOR
         /// <summary>Document.ProcessMain.ObsFileList中的序号</summary>
         public int Idx = -1;
 
-        private int y = 12;
         private TextBox tbName = new TextBox();
         private ComboBox cbAnt = new ComboBox();
         private ComboBox cbHgtType = new ComboBox();
         private TextBox tbHeight = new TextBox();
         private Label lbHeight;
-        private Button btOK = new Button();
 
         private frmFileProperty()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             cbAnt.DropDownStyle = ComboBoxStyle.DropDownList;
             cbHgtType.DropDownStyle = ComboBoxStyle.DropDownList;
             AddRow(Resources.lbMarkername, tbName);
@@ -49,30 +42,7 @@ namespace MELROTOR
             AddRow(Resources.lbMeasuredto, cbHgtType);
             lbHeight = AddRow("", tbHeight);
 
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btOK.SetBounds(156, y + 8, 84, 26);
-            btCancel.SetBounds(248, y + 8, 84, 26);
-            btOK.Click += btOK_Click;
-            btCancel.Click += (s, e) => Hide();
-            Controls.Add(btOK);
-            Controls.Add(btCancel);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
-            ClientSize = new Size(344, y + 46);
-        }
-
-        private Label AddRow(string text, Control c)
-        {
-            Label lb = new Label();
-            lb.Text = text;
-            lb.SetBounds(12, y + 3, 120, 20);
-            c.SetBounds(136, y, 196, 22);
-            Controls.Add(lb);
-            Controls.Add(c);
-            y += 30;
-            return lb;
+            AddButtons(btOK_Click, 344);
         }
 
         private ObsFile Current
@@ -168,16 +138,6 @@ namespace MELROTOR
                 frmWorkSpace.Instance.UPdateOneObsFile(f.ObsBinName, f);
             }
             Hide();
-        }
-
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            base.OnFormClosing(e);
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-                Hide();
-            }
         }
     }
 }

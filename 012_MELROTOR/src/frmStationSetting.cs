@@ -13,7 +13,7 @@ namespace MELROTOR
     /// 测站设置：选中测站的名称、备注与WGS84坐标。选中多个测站时只改备注。
     /// 唯一实例，关闭时只隐藏；Refresh重新读入当前选中的测站。
     /// </summary>
-    public class frmStationSetting : Form
+    public class frmStationSetting : frmItemSetting
     {
         private static frmStationSetting s_Instance;
         public static frmStationSetting Instance
@@ -26,52 +26,22 @@ namespace MELROTOR
             }
         }
 
-        private int y = 12;
         private TextBox tbName = new TextBox();
         private TextBox tbComment = new TextBox();
         private TextBox[] tbXYZ = { new TextBox(), new TextBox(), new TextBox() };
         private Label[] lbXYZ = new Label[3];
         /// <summary>读入时坐标框的文字，未改动的坐标不写回</summary>
         private string[] loadedXYZ = new string[3];
-        private Button btOK = new Button();
 
         private frmStationSetting()
         {
             Text = Resources.lbStationName;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
             AddRow(Resources.strName, tbName);
             AddRow(Resources.strDescription, tbComment);
             for (int i = 0; i < 3; i++)
                 lbXYZ[i] = AddRow("", tbXYZ[i]);
 
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btOK.SetBounds(156, y + 8, 84, 26);
-            btCancel.SetBounds(248, y + 8, 84, 26);
-            btOK.Click += btOK_Click;
-            btCancel.Click += (s, e) => Hide();
-            Controls.Add(btOK);
-            Controls.Add(btCancel);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
-            ClientSize = new Size(344, y + 46);
-        }
-
-        private Label AddRow(string text, Control c)
-        {
-            Label lb = new Label();
-            lb.Text = text;
-            lb.SetBounds(12, y + 3, 120, 20);
-            c.SetBounds(136, y, 196, 22);
-            Controls.Add(lb);
-            Controls.Add(c);
-            y += 30;
-            return lb;
+            AddButtons(btOK_Click, 344);
         }
 
         private static List<Station> Selected()
@@ -194,16 +164,6 @@ namespace MELROTOR
                 frmWorkSpace.Instance.UpdatePlot();
             }
             Hide();
-        }
-
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            base.OnFormClosing(e);
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-                Hide();
-            }
         }
     }
 }
