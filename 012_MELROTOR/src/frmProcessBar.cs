@@ -13,8 +13,8 @@ namespace MELROTOR
         public frmProcessBar()
         {
             InitializeComponent();
-            // The work thread is started before the bar is made and may finish before Load: the bar listens from
-            // here, with its handle made so that the messages can be posted to it.
+            // The work may finish before Load: the bar listens from here, with its handle made so that the
+            // messages can be posted to it.
             CreateHandle();
             Document.ProcessMain.ProStepMsg += new ProStepEvent(ProcessMain_ProStepMsg);
         }

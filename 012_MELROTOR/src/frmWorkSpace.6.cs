@@ -381,10 +381,10 @@ namespace MELROTOR
                     System.Threading.Thread t = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(SolveBaselineThread));
                     t.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetUILanguageString());
                     t.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
-                    t.Start();
-
+                    // The bar is made before the thread starts, so that it hears even a fast solve's last step.
                     frmProcessBar fmBar = new frmProcessBar();
                     fmBar.Text = Properties.Resources.strProcessing;
+                    t.Start();
                     if (DialogResult.Abort == fmBar.ShowDialog())
                     {
                         t.Abort();
