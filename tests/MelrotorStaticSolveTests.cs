@@ -47,6 +47,16 @@ public class MelrotorStaticSolveTests : IDisposable
         return doc;
     }
 
+    // The solve thread's last grid updates wait for the window's message loop, which runs on after the progress bar.
+    static void Pump()
+    {
+        for (int i = 0; i < 20; i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(50);
+        }
+    }
+
     static SpatialPosition Truth(int line)
     {
         double[] t = File.ReadAllLines(Path.Combine(Data, "positions.txt"))[line].Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Skip(1)
@@ -119,6 +129,7 @@ public class MelrotorStaticSolveTests : IDisposable
             StaticLine line = (StaticLine)doc.BaselineList.Single();
             line.IsSelected = true;
             frmWorkSpace.Instance.btSolveBaseline_Click(null, EventArgs.Empty);
+            Pump();
             Assert.False(Document.IsProbation);
             Assert.False(line.SolveResultManage.IsEligible);
             Assert.IsType<StaticSloveFloatResult>(line.SolveResultManage.GetLastResult());
@@ -127,6 +138,7 @@ public class MelrotorStaticSolveTests : IDisposable
             File.Create(hiBin).Close();
             line.IsSelected = true;
             frmWorkSpace.Instance.btSolveBaseline_Click(null, EventArgs.Empty);
+            Pump();
             Assert.True(Document.IsProbation);
             Assert.Equal(43, new FileInfo(hiBin).Length);
             Assert.IsType<StaticSloveFixedResult>(line.SolveResultManage.GetLastResult());
