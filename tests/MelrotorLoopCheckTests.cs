@@ -45,8 +45,8 @@ public class MelrotorLoopCheckTests : IDisposable
 
         doc.LoadObsFile(new[] { Path.Combine(Data, "site1.20o") });
         BaselineRepeat repeat = doc.BsRepeatList.Single(r => r.BaselineRepeatName == "SIT1-SIT2");
-        Assert.Equal(new[] { "site1-site2", "site2-site1_2" }, repeat.RepeateBSNameList);
-        ((StaticLine)doc.GetBaseLine("site2-site1_2")).SloveStaticLineEx();
+        Assert.Equal(new[] { "site1.20o-site2.20o", "site2.20o-site1.20o_2" }, repeat.RepeateBSNameList);
+        ((StaticLine)doc.GetBaseLine("site2.20o-site1.20o_2")).SloveStaticLineEx();
         repeat.QualityCheck();
         Assert.True(repeat.dLen < 0.002 && repeat.dX < 0.002 && repeat.dY < 0.002 && repeat.dZ < 0.002, "dLen " + repeat.dLen);
         Assert.Equal(2 * Math.Sqrt(2) * Math.Sqrt(100 + Math.Pow(20 * 0.997, 2)) / 1000, repeat.Lenglimt, 3);

@@ -93,7 +93,7 @@ public class MelrotorProjectTests : IDisposable
         doc.LoadObsFile(new[] { Rinex2(dir, "a0010.20o", "A001", 6378137.0, 0), Rinex3(dir, "b0010.20o", "B001", 6378000.0), Nav(dir), junk });
         Assert.Equal(new[] { "A001", "B001" }, doc.StationList.Select(s => s.StationName));
         StaticLine line = Assert.IsType<StaticLine>(Assert.Single(doc.BaselineList));
-        Assert.Equal("a0010-b0010", line.LineName);
+        Assert.Equal("a0010.20o-b0010.20o", line.LineName);
         Assert.Equal(137.0, line.LineLength, 3);
         Assert.Equal("brdc0010.20n", Assert.Single(doc.EphList).EphBinName);
         ObsFile a = doc.ObsFileList[0], b = doc.ObsFileList[1];
@@ -131,10 +131,10 @@ public class MelrotorProjectTests : IDisposable
         PostProjectDoc opened = PostProjectDoc.OpenProject(Path.Combine(dir, "P2", "P2" + PostProjectDoc.ProjectFileExtension));
 
         Assert.True(opened.IsProjectSaved);
-        Assert.Equal(new[] { "a0010", "b0010" }, opened.ObsFileList.Select(f => f.ObsBinName));
+        Assert.Equal(new[] { "a0010.20o", "b0010.20o" }, opened.ObsFileList.Select(f => f.ObsBinName));
         Assert.Equal(new[] { "A001", "B001" }, opened.StationList.Select(s => s.StationName));
         BaseLine line = Assert.Single(opened.BaselineList);
-        Assert.Equal("a0010-b0010", line.LineName);
+        Assert.Equal("a0010.20o-b0010.20o", line.LineName);
         Assert.Same(opened.ObsFileList[1], line.MovObsfile);
         Assert.Same(opened.StationList[0], opened.ObsFileList[0].ObsStation);
         Assert.Equal(new DateTime(2020, 1, 1, 0, 0, 30), line.StartTime.ConvertToDatetime());
@@ -150,7 +150,7 @@ public class MelrotorProjectTests : IDisposable
 
         Assert.Equal(3, doc.BaselineList.Count);
         Loop loop = Assert.Single(doc.SynchLoopList);
-        Assert.Equal(new[] { "a0010-b0010", "b0010-c0010", "a0010-c0010" }, Assert.Single(loop.CelList).ThreeBSNames);
+        Assert.Equal(new[] { "a0010.20o-b0010.20o", "b0010.20o-c0010.20o", "a0010.20o-c0010.20o" }, Assert.Single(loop.CelList).ThreeBSNames);
         loop.QualityCheck();
         Assert.False(loop.CelList[0].IsOK);
         Assert.Empty(doc.AsynchLoopList);
@@ -159,12 +159,12 @@ public class MelrotorProjectTests : IDisposable
         doc.LoadObsFile(new[] { a });
         Assert.Equal(3, doc.StationList.Count);
         BaselineRepeat repeat = doc.BsRepeatList.Single(r => r.BaselineRepeatName == "A001-B001");
-        Assert.Equal(new[] { "a0010-b0010", "b0010-a0010_2" }, repeat.RepeateBSNameList);
+        Assert.Equal(new[] { "a0010.20o-b0010.20o", "b0010.20o-a0010.20o_2" }, repeat.RepeateBSNameList);
 
-        doc.ChangObsFileSubType("c0010", 2);
-        Assert.Equal(3, doc.BaselineList.Count(l => l is DynamicLine && l.MovObsfile.ObsBinName == "c0010"));
+        doc.ChangObsFileSubType("c0010.20o", 2);
+        Assert.Equal(3, doc.BaselineList.Count(l => l is DynamicLine && l.MovObsfile.ObsBinName == "c0010.20o"));
         Assert.Empty(doc.SynchLoopList);
         doc.DeleteStation("A001");
-        Assert.Equal(new[] { "b0010-c0010" }, doc.BaselineList.Select(l => l.LineName));
+        Assert.Equal(new[] { "b0010.20o-c0010.20o" }, doc.BaselineList.Select(l => l.LineName));
     }
 }

@@ -77,7 +77,7 @@ public class MelrotorQualityCheckTests : IDisposable
         ProcessInfoEventArgs m = Assert.Single(messages);
         Assert.Contains("site2.20o", m.ProcessStr);
         Assert.Equal(ProInfoSourceType.WorkSpaceTxt, m.SourceType);
-        Assert.Equal("site2", m.Source);
+        Assert.Equal("site2.20o", m.Source);
         Assert.Equal(-7, doc.ObsFileList[0].QcResult.errCode);
     }
 }

@@ -68,7 +68,7 @@ public class MelrotorSinglePointTests : IDisposable
         Assert.InRange(spp.MinPDop, 1, spp.MaxPDop);
         Assert.Equal(mean.x.ToString("f4"), ((TextBox)ws.GetType().GetField("tbSingleX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ws)).Text);
 
-        string log = doc.ProInfo.ReportDirect + file.ObsBinName + ".log";
+        string log = doc.ProInfo.ReportDirect + "site1.log";
         SPPReportBuilder.OutputLogFile(log, file.ObsBinName, spp);
         Assert.Contains("Total Epochs num: 11", File.ReadAllText(log));
         Assert.Equal(10 + 11, File.ReadAllLines(log).Length);

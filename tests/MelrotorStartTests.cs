@@ -121,10 +121,10 @@ public class MelrotorStartTests : IDisposable
 
         Assert.Equal(2, ws.dataGridView1.Rows.Count);
         Assert.Equal(2, Find<DataGridView>(ws, "dataGridViewStation").Rows.Count);
-        Assert.Equal("a0010-b0010", ws.dataGridView3.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
+        Assert.Equal("a0010.20o-b0010.20o", ws.dataGridView3.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
         Assert.Equal(1, Find<DataGridView>(ws, "dataGridViewEphemeris").Rows.Count);
         string[] tree = Find<TreeView>(ws, "treeView1").Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).ToArray();
-        Assert.Contains("a0010", tree);
+        Assert.Contains("a0010.20o", tree);
         Assert.Contains("B001", tree);
     }
 
@@ -154,7 +154,7 @@ public class MelrotorStartTests : IDisposable
         Assert.Equal(0.3048, Unit.UnitRatio[0]);
         Assert.Equal("ft", Unit.Unitlable[0]);
         Assert.Equal(1, ws.mapViewer1.GridType);
-        Assert.Equal(new[] { "a0010", "b0010" }, Document.ProcessMain.ObsFileList.Select(o => o.ObsBinName));
+        Assert.Equal(new[] { "a0010.20o", "b0010.20o" }, Document.ProcessMain.ObsFileList.Select(o => o.ObsBinName));
     }
 
     [Fact]

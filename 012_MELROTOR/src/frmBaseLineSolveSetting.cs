@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using MELROTOR.Properties;
 using PostProcess;
@@ -8,7 +9,7 @@ using PostProcess;
 namespace MELROTOR
 {
     /// <summary>
-    /// 基线解算设置：选中的静态基线的解算设置（SolveConfig）。
+    /// 基线解算设置：选中的静态基线的解算设置（SolveConfig）与动态基线的解算模式。
     /// 唯一实例，关闭时只隐藏；Refresh重新读入当前选中的基线。
     /// </summary>
     public class frmBaseLineSolveSetting : frmItemSetting
@@ -31,6 +32,8 @@ namespace MELROTOR
         private NumericUpDown nudGap = new NumericUpDown(), nudEle = new NumericUpDown(), nudRatio = new NumericUpDown(), nudEdit = new NumericUpDown();
         /// <summary>对流层模型（TropType的序号）、要求的解类型（SolveType的序号）</summary>
         private ComboBox cbTrop = new ComboBox(), cbMode = new ComboBox();
+        /// <summary>动态基线的解算模式（DynamicSloveMode的序号）</summary>
+        private ComboBox cbDynMode = new ComboBox();
 
         private frmBaseLineSolveSetting()
         {
@@ -55,19 +58,22 @@ namespace MELROTOR
             cbTrop.DropDownStyle = cbMode.DropDownStyle = ComboBoxStyle.DropDownList;
             cbTrop.Items.AddRange(Enum.GetNames(typeof(TropAndIon.TropType)));
             cbMode.Items.AddRange(Enum.GetNames(typeof(StaticSloveBaseResult.SolveType)));
+            AddRow(Resources.strDynamic + Resources.strMode, cbDynMode);
+            cbDynMode.DropDownStyle = ComboBoxStyle.DropDownList;
+            cbDynMode.Items.AddRange(Enum.GetNames(typeof(DynamicSloveMode)));
 
             AddButtons(btOK_Click, 344);
         }
 
-        private static List<StaticLine> Selected()
+        private static List<T> Selected<T>() where T : BaseLine
         {
-            List<StaticLine> sel = new List<StaticLine>();
+            List<T> sel = new List<T>();
             if (Document.ProcessMain != null)
             {
                 foreach (BaseLine b in Document.ProcessMain.BaselineList)
                 {
-                    if (b.IsSelected && b is StaticLine)
-                        sel.Add((StaticLine)b);
+                    if (b.IsSelected && b is T)
+                        sel.Add((T)b);
                 }
             }
             return sel;
@@ -76,9 +82,12 @@ namespace MELROTOR
         /// <summary>读入当前选中的静态基线（多条时显示第一条的设置）</summary>
         public override void Refresh()
         {
-            List<StaticLine> sel = Selected();
-            lbLines.Text = string.Join(", ", sel.ConvertAll(b => b.LineName).ToArray());
-            btOK.Enabled = sel.Count > 0;
+            List<StaticLine> sel = Selected<StaticLine>();
+            List<DynamicLine> dyn = Selected<DynamicLine>();
+            lbLines.Text = string.Join(", ", sel.ConvertAll(b => b.LineName).Concat(dyn.ConvertAll(b => b.LineName)).ToArray());
+            btOK.Enabled = sel.Count + dyn.Count > 0;
+            cbDynMode.Enabled = dyn.Count > 0;
+            cbDynMode.SelectedIndex = dyn.Count > 0 ? (int)dyn[0].SolveResultManage.SolveMode : 0;
             cbOrbit.Enabled = sel.Count > 0;
             cbOrbit.SelectedIndex = sel.Count > 0 && sel[0].SolveConfig.OrbitType != OrbitType.Broadcast ? 1 : 0;
             SolveConfig cfg = sel.Count > 0 ? sel[0].SolveConfig : new SolveConfig();
@@ -93,7 +102,10 @@ namespace MELROTOR
 
         private void btOK_Click(object sender, EventArgs e)
         {
-            List<StaticLine> sel = Selected();
+            List<StaticLine> sel = Selected<StaticLine>();
+            List<DynamicLine> dyn = Selected<DynamicLine>();
+            foreach (DynamicLine b in dyn)
+                b.SolveResultManage.SolveMode = (DynamicSloveMode)cbDynMode.SelectedIndex;
             foreach (StaticLine b in sel)
             {
                 b.SolveConfig.OrbitType = cbOrbit.SelectedIndex;
@@ -104,7 +116,7 @@ namespace MELROTOR
                 b.SolveConfig.TroptypeUsed = (TropAndIon.TropType)cbTrop.SelectedIndex;
                 b.SolveConfig.SloveMode = (StaticSloveBaseResult.SolveType)cbMode.SelectedIndex;
             }
-            if (sel.Count > 0)
+            if (sel.Count + dyn.Count > 0)
                 Document.ProcessMain.IsProjectSaved = false;
             Hide();
         }

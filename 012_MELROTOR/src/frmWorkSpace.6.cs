@@ -745,7 +745,14 @@ namespace MELROTOR
                             {
                                 if (File.Exists(Path))
                                 {
-                                    System.Diagnostics.Process.Start(Path);
+                                    // Without a program for the file (as under Mono) the export stays written.
+                                    try
+                                    {
+                                        System.Diagnostics.Process.Start(Path);
+                                    }
+                                    catch (System.ComponentModel.Win32Exception)
+                                    {
+                                    }
                                 }
                             }
                             else

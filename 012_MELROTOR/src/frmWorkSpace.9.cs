@@ -193,8 +193,15 @@ namespace MELROTOR
                             {
                                 if (File.Exists(ppkfilename))
                                 {
-                                    // Opens the exported file with its associated program.
-                                    Process.Start(ppkfilename);
+                                    // Opens the exported file with its associated program; without one (as
+                                    // under Mono) the export stays written.
+                                    try
+                                    {
+                                        Process.Start(ppkfilename);
+                                    }
+                                    catch (System.ComponentModel.Win32Exception)
+                                    {
+                                    }
                                 }
                             }
                             else

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using GPSData;
 using PostProcess;
 
-// RINEX conversion (issue 14) and RSP stop-and-go files (issue 13): their options hold here; the work comes
-// with those issues.
+// RINEX conversion (issue 14): its options hold here; the work comes with that issue.
 namespace MELROTOR.Code
 {
     public delegate void ConStepEvent(object sender, ConStepEventArgs e);
@@ -36,18 +35,5 @@ namespace MELROTOR.Code
     public static class Rinex301
     {
         public static int Interval;
-    }
-
-    public static class RinexDecoder
-    {
-        public static List<OneKinematic> Load_RSPFile(string path, DateTime obsStart)
-        {
-            throw new NotImplementedException("RSP stop-and-go files come with issue 13.");
-        }
-
-        public static bool OutputRSPFile(string path, List<OneKinematic> info)
-        {
-            throw new NotImplementedException("RSP stop-and-go files come with issue 13.");
-        }
     }
 }

@@ -158,7 +158,7 @@ namespace PostProcess
             of.OFileHeader = head;
             of.FileFullPath = file;
             of.ObsFileName = Path.GetFileName(file);
-            of.ObsBinName = UniqueName(Path.GetFileNameWithoutExtension(file), n => ObsFileList.Exists(o => o.ObsBinName == n));
+            of.ObsBinName = UniqueName(Path.GetFileName(file), n => ObsFileList.Exists(o => o.ObsBinName == n));
             of.FileProjectPath = ProInfo.DataDirect + of.ObsBinName + ".bin";
             using (FileStream fs = File.Create(of.FileProjectPath))
             {
@@ -241,11 +241,16 @@ namespace PostProcess
             if (ProInfo.myTempPar == null || ProInfo.myTempPar.pEllipser == null)
                 return;
             foreach (Station st in StationList)
-            {
-                double x = 0, y = 0, h = 0;
-                Coord.BLHtoxyh(ProInfo.myDatumPar, ProInfo.myTempPar, st.WGSGeoPosition.b, st.WGSGeoPosition.l, st.WGSGeoPosition.h, ref x, ref y, ref h);
-                st.LocalPlanePosition = new Position.PlanePosition(x, y, h);
-            }
+                st.LocalPlanePosition = ToPlane(st.WGSGeoPosition);
+        }
+
+        /// <summary>WGS84大地坐标在工程坐标系中的平面坐标与高；还没有椭球表时为0</summary>
+        public Position.PlanePosition ToPlane(Position.GeoPosition g)
+        {
+            double x = 0, y = 0, h = 0;
+            if (ProInfo.myTempPar != null && ProInfo.myTempPar.pEllipser != null)
+                Coord.BLHtoxyh(ProInfo.myDatumPar, ProInfo.myTempPar, g.b, g.l, g.h, ref x, ref y, ref h);
+            return new Position.PlanePosition(x, y, h);
         }
 
         /// <summary>
@@ -357,6 +362,8 @@ namespace PostProcess
             f.IsDynamic = subType == 2;
             if (!f.IsDynamic)
                 ClearDynamicObsfileStationList(f);
+            else
+                UpdateDynamicObsfileStationList(f);
             UpdateNet();
             IsProjectSaved = false;
         }
@@ -391,11 +398,13 @@ namespace PostProcess
             foreach (string name in f.StopPNameList)
                 if (!ObsFileList.Exists(o => o.ObsStationName == name))
                     StationList.RemoveAll(s => s.StationName == name);
+            f.StopPNameList.Clear();
         }
 
-        /// <summary>动态文件的停站点列入测站</summary>
+        /// <summary>动态文件的停站点（文件动态信息中的点名）列入测站</summary>
         public void UpdateDynamicObsfileStationList(ObsFile f)
         {
+            f.StopPNameList = f.OFileHeader.KinematicInfo.Select(k => k.markername).Distinct().ToList();
             foreach (string name in f.StopPNameList)
                 if (GetStation(name) == null)
                     StationList.Add(new Station { StationName = name });

@@ -346,29 +346,54 @@ namespace PostProcess
         }
     }
 
+    /// <summary>
+    /// 动态解算一个历元或一个停站的结果：b、l为WGS84经纬度（弧度），N、E、U为工程坐标系的平面坐标与高；
+    /// Rms与水平、垂直中误差以0.1毫米计，Ratio与Dop放大10倍；Status为解的类型（1单点、2 RTD、4固定、5浮点），
+    /// ResultCk为检核结果（0未解算、1解算失败、2不合格、3合格）
+    /// </summary>
     [Serializable]
-    public class OneEpochResult
+    public class DynamicPointResult
+    {
+        public double N, E, U, b, l, h, Rms;
+        public ushort Std_Hori, Std_Ver, Ratio, Dop;
+        public byte Status;
+        public int ResultCk;
+
+        public string GetStrSolveStaus()
+        {
+            switch (Status)
+            {
+                case 1: return "SINGLE";
+                case 2: return "RTD";
+                case 4: return MELROTOR.Properties.Resources.strFixed;
+                case 5: return MELROTOR.Properties.Resources.strFloat;
+                default: return "";
+            }
+        }
+    }
+
+    [Serializable]
+    public class OneEpochResult : DynamicPointResult
     {
         public GPStime Gt = new GPStime();
-        public double N, E, U, b, l, h, Rms, Std_Hori, Std_Ver;
-        public byte Status;
+        public int SatNum;
         public string ptName = "";
     }
 
     [Serializable]
-    public class OneRTKResult
+    public class OneRTKResult : DynamicPointResult
     {
         public GPStime Gt = new GPStime();
-        public double N, E, U, b, l, h, Rms, Std_Hori, Std_Ver;
-        public ushort Dop;
         public int SateNum;
-        public byte Status;
         public string PtName = "";
     }
 
+    /// <summary>一个停站时段（文件KinematicInfo中的一项）的结果：时段内各历元的平均</summary>
     [Serializable]
-    public class OnePeriodResult
+    public class OnePeriodResult : DynamicPointResult
     {
+        public string PtName = "";
+        public GPStime StTime = new GPStime(), EndTime = new GPStime();
     }
 
     [Serializable]
@@ -411,21 +436,11 @@ namespace PostProcess
     }
 
     [Serializable]
-    public class DynamicLine : BaseLine
+    public partial class DynamicLine : BaseLine
     {
         public DynamicResultManage SolveResultManage = new DynamicResultManage();
 
         public DynamicLine(ObsFile refFile, ObsFile movFile) : base(refFile, movFile) { }
-
-        public void SloveDymLine(string dir)
-        {
-            throw new NotImplementedException("Kinematic baseline solving comes with issue 13.");
-        }
-
-        public void SloveDymLineHome(string dir)
-        {
-            throw new NotImplementedException("Kinematic baseline solving comes with issue 13.");
-        }
     }
 
     /// <summary>重复基线：同一对测站的多条基线</summary>

@@ -47,7 +47,7 @@ namespace PostProcess
             return ((long)epoch * 103 + prn) * 4 + type;
         }
 
-        static SpatialPosition StationPos(ObsFile f)
+        internal static SpatialPosition StationPos(ObsFile f)
         {
             SpatialPosition p = f.ObsStation.WGSSpatialPosition;
             return p.x == 0 && p.y == 0 && p.z == 0 ? f.OFileHeader.ApproxPos : p;
@@ -59,43 +59,9 @@ namespace PostProcess
             SolveConfig cfg = SolveConfig;
             SpatialPosition refPos = StationPos(RefObsfile), movPos = StationPos(MovObsfile).Clone();
 
-            new Satellite();
-            RefObsfile.EphInfo.GPSEphemeris.Concat(MovObsfile.EphInfo.GPSEphemeris).ToList().ForEach(Satellite.PutinBroadcastEphemeris);
-
-            // 共同历元（按整秒对齐），按解算间隔取用，组成单差
-            Dictionary<long, EpochObserv> movEpochs = new Dictionary<long, EpochObserv>();
-            foreach (EpochObserv e in MovObsfile.ReadEpochs(out _))
-                movEpochs[(long)Math.Round(e.EpochTime.Week * 604800.0 + e.EpochTime.Second)] = e;
-            double gap = Math.Max(cfg.SloveEpochGap, EpochInternal);
-            int[] gps = { 1, 0, 0, 0, 0, 0 };
-            UdObsData ua = new UdObsData(cfg.OrbitType, gps, cfg.TroptypeUsed), ub = new UdObsData(cfg.OrbitType, gps, cfg.TroptypeUsed);
-            List<SdObsData> sds = new List<SdObsData>();
-            long last = long.MinValue;
-            EpochObserv mov;
-            foreach (EpochObserv e in RefObsfile.ReadEpochs(out _))
-            {
-                long t = (long)Math.Round(e.EpochTime.Week * 604800.0 + e.EpochTime.Second);
-                if (!movEpochs.TryGetValue(t, out mov) || (last != long.MinValue && t - last < gap - 0.5))
-                    continue;
-                ua.GetFromRaw(e);
-                ua.UpdateDetailInfo(refPos, cfg.eleLimit);
-                ub.GetFromRaw(mov);
-                ub.UpdateDetailInfo(movPos, cfg.eleLimit);
-                SdObsData sd = new SdObsData(cfg.TroptypeUsed);
-                sd.GetDataFromUdObsData(ua, ub);
-                sd.prnForSolve = sd.prnForL1L2AboveCutAngle.Where(p => p < 35).ToList();
-                if (sd.prnForSolve.Count < 2)
-                    continue;
-                sds.Add(sd);
-                last = t;
-            }
-
-            // 参考卫星：出现历元最多、其中高度角之和最大者
-            int refPrn = sds.SelectMany(s => s.prnForSolve).GroupBy(p => p)
-                .OrderByDescending(g => g.Count()).ThenByDescending(g => g.Sum(p => sds.Where(s => s.prnForSolve.Contains(p)).Sum(s => s.BEle[p])))
-                .Select(g => g.Key).FirstOrDefault();
-            sds.RemoveAll(s => !s.prnForSolve.Contains(refPrn) || s.prnForSolve.Count < MinSates);
-            List<int> sates = sds.SelectMany(s => s.prnForSolve).Where(p => p != refPrn).Distinct().OrderBy(p => p).ToList();
+            int refPrn;
+            List<int> sates;
+            List<SdObsData> sds = CommonEpochs(this, Math.Max(cfg.SloveEpochGap, EpochInternal), cfg, refPos, movPos, out refPrn, out sates);
             if (sds.Count < MinEpochs)
             {
                 MELROTOR.Document.ProcessMain.PostProinfoMsg(new ProcessInfoEventArgs(LineName + ": too few common epochs with " + MinSates
@@ -113,17 +79,9 @@ namespace PostProcess
                 rm.StaticResultList.Add(tri);
             }
 
-            // 浮点解：模糊度以首个历元的相位减伪距取整为初值，解其改正数；剔除粗差后重解一次
+            // 浮点解：解模糊度初值的改正数；剔除粗差后重解一次
             int m = sates.Count;
-            double[] n0 = new double[2 * m];
-            for (int k = 0; k < 2 * m; k++)
-            {
-                int prn = sates[k % m], f = k / m;
-                SdObsData s = sds.First(d => d.prnForSolve.Contains(prn));
-                double phase = f == 0 ? s.L1[prn] - s.L1[refPrn] : s.L2[prn] - s.L2[refPrn];
-                double code = f == 0 ? s.CA[prn] - s.CA[refPrn] : s.CY[prn] - s.CY[refPrn];
-                n0[k] = Math.Round(phase - code / Lambda[f]);
-            }
+            double[] n0 = InitialAmbiguities(sds, refPrn, sates);
             HashSet<long> rejected = new HashSet<long>();
             Adjustment flt = Adjust(sds, refPrn, sates, refPos, movPos, n0, null, rejected);
             if (flt == null)
@@ -195,6 +153,68 @@ namespace PostProcess
             MovObsfile.ObsStation.UpdateOneStationPosition(StationPosSourceType.BASELINE, LineName, p2);
         }
 
+        /// <summary>
+        /// 两个文件的共同历元（按整秒对齐），按间隔gap取用，组成单差；参考卫星为出现历元最多、其中高度角之和最大者，
+        /// 没有它或不足MinSates颗卫星的历元不用
+        /// </summary>
+        internal static List<SdObsData> CommonEpochs(BaseLine line, double gap, SolveConfig cfg, SpatialPosition refPos, SpatialPosition movPos, out int refPrn, out List<int> sates)
+        {
+            new Satellite();
+            line.RefObsfile.EphInfo.GPSEphemeris.Concat(line.MovObsfile.EphInfo.GPSEphemeris).ToList().ForEach(Satellite.PutinBroadcastEphemeris);
+
+            // 共同历元（按整秒对齐），按解算间隔取用，组成单差
+            Dictionary<long, EpochObserv> movEpochs = new Dictionary<long, EpochObserv>();
+            foreach (EpochObserv e in line.MovObsfile.ReadEpochs(out _))
+                movEpochs[(long)Math.Round(e.EpochTime.Week * 604800.0 + e.EpochTime.Second)] = e;
+            int[] gps = { 1, 0, 0, 0, 0, 0 };
+            UdObsData ua = new UdObsData(cfg.OrbitType, gps, cfg.TroptypeUsed), ub = new UdObsData(cfg.OrbitType, gps, cfg.TroptypeUsed);
+            List<SdObsData> sds = new List<SdObsData>();
+            long last = long.MinValue;
+            EpochObserv mov;
+            foreach (EpochObserv e in line.RefObsfile.ReadEpochs(out _))
+            {
+                long t = (long)Math.Round(e.EpochTime.Week * 604800.0 + e.EpochTime.Second);
+                if (!movEpochs.TryGetValue(t, out mov) || (last != long.MinValue && t - last < gap - 0.5))
+                    continue;
+                ua.GetFromRaw(e);
+                ua.UpdateDetailInfo(refPos, cfg.eleLimit);
+                ub.GetFromRaw(mov);
+                ub.UpdateDetailInfo(movPos, cfg.eleLimit);
+                SdObsData sd = new SdObsData(cfg.TroptypeUsed);
+                sd.GetDataFromUdObsData(ua, ub);
+                sd.prnForSolve = sd.prnForL1L2AboveCutAngle.Where(p => p < 35).ToList();
+                if (sd.prnForSolve.Count < 2)
+                    continue;
+                sds.Add(sd);
+                last = t;
+            }
+
+            // 参考卫星：出现历元最多、其中高度角之和最大者
+            int r = sds.SelectMany(s => s.prnForSolve).GroupBy(p => p)
+                .OrderByDescending(g => g.Count()).ThenByDescending(g => g.Sum(p => sds.Where(s => s.prnForSolve.Contains(p)).Sum(s => s.BEle[p])))
+                .Select(g => g.Key).FirstOrDefault();
+            sds.RemoveAll(s => !s.prnForSolve.Contains(r) || s.prnForSolve.Count < MinSates);
+            sates = sds.SelectMany(s => s.prnForSolve).Where(p => p != r).Distinct().OrderBy(p => p).ToList();
+            refPrn = r;
+            return sds;
+        }
+
+        /// <summary>各模糊度（先L1各星，后L2各星）的初值：首个历元的相位减伪距，取整（周）</summary>
+        internal static double[] InitialAmbiguities(List<SdObsData> sds, int refPrn, List<int> sates)
+        {
+            int m = sates.Count;
+            double[] n0 = new double[2 * m];
+            for (int k = 0; k < 2 * m; k++)
+            {
+                int prn = sates[k % m], f = k / m;
+                SdObsData s = sds.First(d => d.prnForSolve.Contains(prn));
+                double phase = f == 0 ? s.L1[prn] - s.L1[refPrn] : s.L2[prn] - s.L2[refPrn];
+                double code = f == 0 ? s.CA[prn] - s.CA[refPrn] : s.CY[prn] - s.CY[refPrn];
+                n0[k] = Math.Round(phase - code / Lambda[f]);
+            }
+            return n0;
+        }
+
         /// <summary>一颗卫星（对参考卫星）一类观测值的双差：观测减计算与对坐标的偏导数</summary>
         static bool DoubleDiff(SdObsData sd, int prn, int refPrn, int type, SpatialPosition refPos, SpatialPosition pos, out double omc, out double[] part)
         {
@@ -231,47 +251,7 @@ namespace PostProcess
                 double vpv = 0;
                 int nobs = 0;
                 for (int e = 0; e < sds.Count; e++)
-                    for (int type = 0; type < 4; type++)
-                    {
-                        List<Tuple<long, double[], double>> block = new List<Tuple<long, double[], double>>();
-                        for (int k = 0; k < m; k++)
-                        {
-                            double omc;
-                            double[] part;
-                            if (rejected.Contains(Key(e, sates[k], type)) || !DoubleDiff(sds[e], sates[k], refPrn, type, refPos, pos, out omc, out part))
-                                continue;
-                            double[] row = new double[nu];
-                            Array.Copy(part, row, 3);
-                            if (type < 2)
-                            {
-                                double n = n0[type * m + k] + (fixedN == null ? 0 : fixedN[type * m + k]);
-                                omc -= n * Lambda[type];
-                                if (fixedN == null)
-                                    row[3 + type * m + k] = Lambda[type];
-                            }
-                            block.Add(Tuple.Create(Key(e, sates[k], type), row, omc));
-                        }
-                        // 双差协方差 σsd²(I+J) 的逆为 (I-J/(n+1))/σsd²
-                        int nb = block.Count;
-                        double s2 = 2 * Math.Pow(type < 2 ? SigmaPhase : SigmaCode, 2);
-                        for (int i = 0; i < nb; i++)
-                            for (int j = 0; j < nb; j++)
-                            {
-                                double w = ((i == j ? 1 : 0) - 1.0 / (nb + 1)) / s2;
-                                double[] ri = block[i].Item2, rj = block[j].Item2;
-                                for (int c = 0; c < nu; c++)
-                                {
-                                    if (ri[c] == 0)
-                                        continue;
-                                    for (int d = 0; d < nu; d++)
-                                        if (rj[d] != 0)
-                                            N[c, d] += ri[c] * w * rj[d];
-                                    U[c, 0] += ri[c] * w * block[j].Item3;
-                                }
-                            }
-                        rows.AddRange(block);
-                        nobs += nb;
-                    }
+                    nobs += AddEpoch(sds[e], e, refPrn, sates, 0, refPos, pos, n0, fixedN, rejected, N, U, rows);
                 if (nobs <= nu)
                     return null;
                 Matrix Q = N.InvertGaussJordan();
@@ -309,6 +289,58 @@ namespace PostProcess
                     break;
             }
             return res;
+        }
+
+        /// <summary>
+        /// 一个历元（序号e）firstType至3类双差（0、1为L1、L2相位，2、3为P1、P2伪距）加入法方程N、U，返回加入的个数：
+        /// 未知数为流动站坐标改正，fixedN为空时还有各模糊度（相对n0的改正，周）；同一历元同类双差按单差等权的相关阵定权
+        /// </summary>
+        internal static int AddEpoch(SdObsData sd, int e, int refPrn, List<int> sates, int firstType, SpatialPosition refPos, SpatialPosition pos,
+            double[] n0, double[] fixedN, HashSet<long> rejected, Matrix N, Matrix U, List<Tuple<long, double[], double>> rows)
+        {
+            int m = sates.Count, nu = fixedN == null ? 3 + 2 * m : 3, nobs = 0;
+            for (int type = firstType; type < 4; type++)
+            {
+                List<Tuple<long, double[], double>> block = new List<Tuple<long, double[], double>>();
+                for (int k = 0; k < m; k++)
+                {
+                    double omc;
+                    double[] part;
+                    if (rejected.Contains(Key(e, sates[k], type)) || !DoubleDiff(sd, sates[k], refPrn, type, refPos, pos, out omc, out part))
+                        continue;
+                    double[] row = new double[nu];
+                    Array.Copy(part, row, 3);
+                    if (type < 2)
+                    {
+                        double n = n0[type * m + k] + (fixedN == null ? 0 : fixedN[type * m + k]);
+                        omc -= n * Lambda[type];
+                        if (fixedN == null)
+                            row[3 + type * m + k] = Lambda[type];
+                    }
+                    block.Add(Tuple.Create(Key(e, sates[k], type), row, omc));
+                }
+                // 双差协方差 σsd²(I+J) 的逆为 (I-J/(n+1))/σsd²
+                int nb = block.Count;
+                double s2 = 2 * Math.Pow(type < 2 ? SigmaPhase : SigmaCode, 2);
+                for (int i = 0; i < nb; i++)
+                    for (int j = 0; j < nb; j++)
+                    {
+                        double w = ((i == j ? 1 : 0) - 1.0 / (nb + 1)) / s2;
+                        double[] ri = block[i].Item2, rj = block[j].Item2;
+                        for (int c = 0; c < nu; c++)
+                        {
+                            if (ri[c] == 0)
+                                continue;
+                            for (int d = 0; d < nu; d++)
+                                if (rj[d] != 0)
+                                    N[c, d] += ri[c] * w * rj[d];
+                            U[c, 0] += ri[c] * w * block[j].Item3;
+                        }
+                    }
+                rows.AddRange(block);
+                nobs += nb;
+            }
+            return nobs;
         }
 
         /// <summary>三差解：相邻历元L1相位双差之差，只解流动站坐标（等权）</summary>
@@ -421,7 +453,7 @@ namespace PostProcess
         /// LAMBDA：浮点模糊度a及其协方差Q经LDL分解、整数Z变换降相关后搜索最优与次优整数解；
         /// z为最优解，s为两者的二次型（次优/最优即Ratio）
         /// </summary>
-        static bool Lambda_(double[] a, Matrix Q, out double[] z, out double[] s)
+        internal static bool Lambda_(double[] a, Matrix Q, out double[] z, out double[] s)
         {
             int n = a.Length;
             z = null;
