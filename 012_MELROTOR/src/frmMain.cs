@@ -42,11 +42,12 @@ namespace MELROTOR
             ToolStripMenuItem save = Item("Save", (s, e) => SaveProject());
             ToolStripMenuItem close = Item("Close", ToolStripMenuItem_ClosePro_Click);
             ToolStripMenuItem import = Item(Resources.strImport, ImportFiles_Click);
+            ToolStripMenuItem loops = Item("Loop lines", LoopLines_Click);
             ToolStripMenuItem project = new ToolStripMenuItem("Project");
             project.DropDownItems.AddRange(new ToolStripItem[] {
                 Item(Resources.strNewProject, NewProject_Click),
                 Item(Resources.strOpenProject, OpenProject_Click),
-                save, close, new ToolStripSeparator(), import, new ToolStripSeparator(),
+                save, close, new ToolStripSeparator(), import, loops, new ToolStripSeparator(),
                 Item(Resources.StrSettings, Settings_Click), new ToolStripSeparator(),
                 Item("Exit", (s, e) => Close()) });
             ToolStripMenuItem baseline = new ToolStripMenuItem(Resources.strBaselineSolve);
@@ -59,10 +60,17 @@ namespace MELROTOR
             points.DropDownItems.AddRange(new ToolStripItem[] {
                 Item("Load control points", (s, e) => frmWorkSpace.Instance.cMenuItemCPLoadFromCPFile_Click(s, e)),
                 Item("Save control points", (s, e) => frmWorkSpace.Instance.SaveCPFile()) });
+            ToolStripMenuItem adjust = new ToolStripMenuItem(Resources.strAdjustment);
+            adjust.DropDownItems.AddRange(new ToolStripItem[] {
+                Item(Resources.strAdjust, (s, e) => Adjust(null)),
+                Item(Resources.strFreeAdjustInWGS84, (s, e) => Adjust(NetAdjust.AdjustType.FreeAjust)),
+                Item(Resources.strConstrantAdjustInWGS84, (s, e) => Adjust(NetAdjust.AdjustType.WGS84ConstrantAdjust)),
+                Item(Resources.strConstrant3DNetAdjustInLocal, (s, e) => Adjust(NetAdjust.AdjustType.LocalConstrantAdjust)),
+                Item(Resources.strConstrant2DNetAdjustInLocal, (s, e) => Adjust(NetAdjust.AdjustType.Local2DAdjust)) });
             ToolStripMenuItem view = new ToolStripMenuItem("View");
             view.DropDownItems.Add(Item("Refresh map", (s, e) => frmWorkSpace.Instance.UpdatePlot()));
-            menuStrip1.Items.AddRange(new ToolStripItem[] { project, baseline, points, view });
-            projectItems = new ToolStripItem[] { save, close, import, baseline, points, view };
+            menuStrip1.Items.AddRange(new ToolStripItem[] { project, baseline, points, adjust, view });
+            projectItems = new ToolStripItem[] { save, close, import, loops, baseline, points, adjust, view };
 
             splitContainer1.Dock = DockStyle.Fill;
             splitContainer1.Orientation = Orientation.Horizontal;
@@ -244,6 +252,44 @@ namespace MELROTOR
                 doc.StopLoadObsFile();
             // 取消后读完当前文件才停止，等它结束再刷新
             t.Join();
+            frmWorkSpace.Instance.UPdateAll();
+        }
+
+        /// <summary>闭合环的基线数（最少、最多）：改后重新搜索闭合环</summary>
+        private void LoopLines_Click(object sender, EventArgs e)
+        {
+            using (frmloopLins f = new frmloopLins())
+                if (f.ShowDialog(this) == DialogResult.OK)
+                {
+                    Document.ProcessMain.UpdateRepeatAndLoops();
+                    Document.ProcessMain.IsProjectSaved = false;
+                    frmWorkSpace.Instance.UPdateAll();
+                }
+        }
+
+        /// <summary>
+        /// 网平差：工程的测站与解算合格的静态基线（向量与协方差）交给平差对象，自动平差（type为空）或按type平差，
+        /// 平差的消息进消息栏；之后工作区显示平差结果
+        /// </summary>
+        private void Adjust(NetAdjust.AdjustType? type)
+        {
+            NetAdjust.NetAdjustMain adj = Document.AjustMain;
+            adj.ClearAllAjustData();
+            foreach (Station st in Document.ProcessMain.StationList)
+                adj.AddOneAjustPoint(st.StationName, st.WGSSpatialPosition, st.LocalPlanePosition);
+            foreach (BaseLine b in Document.ProcessMain.BaselineList)
+            {
+                StaticLine l = b as StaticLine;
+                if (l == null || l.isForbidden || !l.SolveResultManage.IsEligible)
+                    continue;
+                StaticSloveBaseResult r = l.SolveResultManage.GetLastResult();
+                adj.AddOne3DLine(l.LineName, l.RefObsfile.ObsStationName, l.MovObsfile.ObsStationName, r.DX, r.DY, r.DZ, r.DXYZ);
+            }
+            if (type == null)
+                adj.BeginAutoAdjust();
+            else
+                adj.BeginOneNetAdjust(type.Value);
+            Document.ProcessMain.IsProjectSaved = false;
             frmWorkSpace.Instance.UPdateAll();
         }
 

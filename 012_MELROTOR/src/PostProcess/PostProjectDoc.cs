@@ -280,8 +280,8 @@ namespace PostProcess
             UpdateRepeatAndLoops();
         }
 
-        /// <summary>由静态基线形成重复基线、同步环与异步环</summary>
-        void UpdateRepeatAndLoops()
+        /// <summary>由静态基线形成重复基线，及基线数在ProInfo.LoopLineNum（最少、最多）之间的同步环与异步环</summary>
+        public void UpdateRepeatAndLoops()
         {
             List<BaseLine> lines = BaselineList.Where(b => b is StaticLine && !b.isForbidden).ToList();
             Func<BaseLine, string, string, bool> joins = (l, s1, s2) =>
@@ -302,27 +302,63 @@ namespace PostProcess
                             RepeateBSNameList = same.Select(l => l.LineName).ToList(),
                             avgLength = same.Average(l => l.LineLength)
                         });
-                    for (int k = j + 1; k < names.Count; k++)
-                    {
-                        Loop synch = new Loop { LoopName = names[i] + "-" + names[j] + "-" + names[k], Lines = BaselineList };
-                        Loop asynch = new Loop { LoopName = synch.LoopName, Lines = BaselineList };
-                        foreach (BaseLine ab in same)
-                            foreach (BaseLine bc in lines.Where(l => joins(l, names[j], names[k])))
-                                foreach (BaseLine ca in lines.Where(l => joins(l, names[k], names[i])))
-                                {
-                                    SingleCel cel = new SingleCel
-                                    {
-                                        ThreeBSNames = new List<string> { ab.LineName, bc.LineName, ca.LineName },
-                                        avgLength = (ab.LineLength + bc.LineLength + ca.LineLength) / 3
-                                    };
-                                    bool together = Math.Max(Seconds(ab.StartTime), Math.Max(Seconds(bc.StartTime), Seconds(ca.StartTime)))
-                                        < Math.Min(Seconds(ab.EndTime), Math.Min(Seconds(bc.EndTime), Seconds(ca.EndTime)));
-                                    (together ? synch : asynch).CelList.Add(cel);
-                                }
-                        if (synch.CelList.Count > 0) SynchLoopList.Add(synch);
-                        if (asynch.CelList.Count > 0) AsynchLoopList.Add(asynch);
-                    }
                 }
+            // 闭合环：每组首尾相连的不同测站，每条边任取一条基线；各基线时段共同重叠的为同步环，否则为异步环
+            for (int size = ProInfo.LoopLineNum[0]; size <= ProInfo.LoopLineNum[1]; size++)
+                foreach (List<string> cycle in Cycles(names, size, (s1, s2) => lines.Exists(l => joins(l, s1, s2))))
+                {
+                    Loop synch = new Loop { LoopName = string.Join("-", cycle), Lines = BaselineList };
+                    Loop asynch = new Loop { LoopName = synch.LoopName, Lines = BaselineList };
+                    List<List<BaseLine>> combos = new List<List<BaseLine>> { new List<BaseLine>() };
+                    for (int e = 0; e < size; e++)
+                    {
+                        string s1 = cycle[e], s2 = cycle[(e + 1) % size];
+                        combos = combos.SelectMany(c => lines.Where(l => joins(l, s1, s2)).Select(l => c.Concat(new[] { l }).ToList())).ToList();
+                    }
+                    foreach (List<BaseLine> ls in combos)
+                    {
+                        SingleCel cel = new SingleCel { ThreeBSNames = ls.Select(l => l.LineName).ToList(), avgLength = ls.Average(l => l.LineLength) };
+                        bool together = ls.Max(l => Seconds(l.StartTime)) < ls.Min(l => Seconds(l.EndTime));
+                        (together ? synch : asynch).CelList.Add(cel);
+                    }
+                    if (synch.CelList.Count > 0) SynchLoopList.Add(synch);
+                    if (asynch.CelList.Count > 0) AsynchLoopList.Add(asynch);
+                }
+        }
+
+        /// <summary>
+        /// size个不同测站首尾相连（edge判断两站间有无基线）的各个环：从其中序号最小的测站出发，第二站序号小于末站，
+        /// 每个环只出一次
+        /// </summary>
+        static List<List<string>> Cycles(List<string> names, int size, Func<string, string, bool> edge)
+        {
+            List<List<string>> cycles = new List<List<string>>();
+            List<int> path = new List<int>();
+            Action extend = null;
+            extend = () =>
+            {
+                int last = path[path.Count - 1];
+                if (path.Count == size)
+                {
+                    if (path[1] < last && edge(names[last], names[path[0]]))
+                        cycles.Add(path.Select(k => names[k]).ToList());
+                    return;
+                }
+                for (int k = path[0] + 1; k < names.Count; k++)
+                    if (!path.Contains(k) && edge(names[last], names[k]))
+                    {
+                        path.Add(k);
+                        extend();
+                        path.RemoveAt(path.Count - 1);
+                    }
+            };
+            for (int start = 0; start < names.Count; start++)
+            {
+                path.Add(start);
+                extend();
+                path.Clear();
+            }
+            return cycles;
         }
 
         public void DeleteObsFile(string binName)
