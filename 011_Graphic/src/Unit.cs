@@ -20,8 +20,6 @@ namespace Graphic
         /// </summary>
         public static string[] PreUnitlable = { "m", "mm", "km" };
 
-        private static readonly double[] MetricRatio = { 1.0, 0.001, 1000.0 };
-
         private static int Index(string unit)
         {
             if (unit == "mm")
@@ -32,22 +30,22 @@ namespace Graphic
         }
 
         /// <summary>
-        /// A value in the metric unit ("m", "mm" or "km") converted into the matching display
-        /// unit: with feet, Convert("m", 0.3048) is 1 and Convert("mm", 25.4) is 1 (inch).
+        /// A length in metres shown in the display unit of its kind ("m", "mm" or "km"):
+        /// Convert("mm", 0.002) is 2; with feet, Convert("m", 0.3048) is 1 and Convert("mm", 0.0254) is 1 (inch).
         /// </summary>
         public static double Convert(string unit, double value)
         {
             int i = Index(unit);
-            return value * MetricRatio[i] / UnitRatio[i];
+            return value / UnitRatio[i];
         }
 
         /// <summary>
-        /// The inverse of Convert: a value in the display unit back into the metric unit.
+        /// The inverse of Convert: a value in the display unit back into metres.
         /// </summary>
         public static double Con2Meter(string unit, double value)
         {
             int i = Index(unit);
-            return value * UnitRatio[i] / MetricRatio[i];
+            return value * UnitRatio[i];
         }
 
         /// <summary>

@@ -308,7 +308,7 @@ namespace MELROTOR
             s.Close();
 
             //生成菜单文件
-            string outPutFile = Path.GetDirectoryName(outputPath) + "\\menu.htm";
+            string outPutFile = Path.GetDirectoryName(outputPath) + "/menu.htm";
             s = new StreamWriter(outPutFile, false, System.Text.Encoding.UTF8);
             s.WriteLine("<HTML>");
             s.WriteLine("<HEAD>");
@@ -382,7 +382,7 @@ namespace MELROTOR
             s.Close();
             
             //生成主要报告文件
-            string outPutFile2 = Path.GetDirectoryName(outputPath) + "\\main.htm";
+            string outPutFile2 = Path.GetDirectoryName(outputPath) + "/main.htm";
             s = new StreamWriter(outPutFile2, false, System.Text.Encoding.UTF8);
             s.WriteLine("<HTML>");
             s.WriteLine("<HEAD>");

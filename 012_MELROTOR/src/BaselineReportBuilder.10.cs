@@ -11,7 +11,6 @@ namespace MELROTOR
 {
     public partial class BaselineReportBuilder:iBuilder
     {
-        public static string myoutputPath = "";
         /// <summary>
         /// Writes the report sections in a fixed order (reference, rover, processing controls,
         /// tracking, baseline solutions, ambiguities), each only if its cfg flag is set. After each
@@ -335,22 +334,22 @@ namespace MELROTOR
                           // The fixed table asks GPSData.Constant.GetSatSys for the system but
                           // subtracts the same offsets (35, 67, 103) as the float table. A change
                           // to satellite numbering has to be made in both places.
-                          if (GPSData.Constant.GetSatSys(AmInfo.Prn) == SatSys.GPS)
+                          if (GPSData.Constant.GetSatSys(AmInfo.Prn) == Constant.SatSys.GPS)
                             {
                                 sys = "GPS";
                                 Amprn = AmInfo.Prn;
                             }
-                            else if (GPSData.Constant.GetSatSys(AmInfo.Prn) == SatSys.GLONASS)
+                            else if (GPSData.Constant.GetSatSys(AmInfo.Prn) == Constant.SatSys.GLO)
                             {
                                 sys = "GLO";
                                 Amprn = AmInfo.Prn - 35;
                             }
-                            else if (GPSData.Constant.GetSatSys(AmInfo.Prn) == SatSys.Compass)
+                            else if (GPSData.Constant.GetSatSys(AmInfo.Prn) == Constant.SatSys.COMBINE)
                             {
                                 sys = "CMP";
                                 Amprn = AmInfo.Prn - 67;
                             }
-                            else if (GPSData.Constant.GetSatSys(AmInfo.Prn) == SatSys.GALILEO)
+                            else if (GPSData.Constant.GetSatSys(AmInfo.Prn) == Constant.SatSys.GAL)
                             {
                                 sys = "GAL";
                                 Amprn = AmInfo.Prn - 103;

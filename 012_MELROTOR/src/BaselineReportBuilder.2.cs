@@ -4,20 +4,8 @@ using System.Windows.Forms;
 using System.IO;
 
 using SideBar;
-using QUADATIA.Control;
-using BaseGPSData;
-using QUADATIACore;
-using CheckLib;
-using QUADATIAPostProcess;
-using QUADATIAGraphic;
-using QUADATIA.Universe;
 using QUADATIA.CoordLib;
-using QUADATIA.CalLib;
-using QUADATIA.BaseGPS;
-using QUADATIA.PostProcess;
 using Graphic;
-using CasNetAdjustLib;
-using QUADATIACoordSys;
 using PostProcess;
 
 namespace MELROTOR

@@ -73,7 +73,7 @@ namespace MELROTOR
             sw.Close();
 
             //菜单
-            string menurep = System.IO.Path.GetDirectoryName(outputPath) + "\\" + Title + "_menu.htm";
+            string menurep = System.IO.Path.GetDirectoryName(outputPath) + "/" + Title + "_menu.htm";
             sw = new System.IO.StreamWriter(menurep, false, Encoding.UTF8);
             sw.WriteLine("<HTML>");
             sw.WriteLine("<HEAD>");
@@ -112,7 +112,7 @@ namespace MELROTOR
             sw.Close();
 
             //此文件
-            string rep = System.IO.Path.GetDirectoryName(outputPath) + "\\" + Title + "_main.htm";
+            string rep = System.IO.Path.GetDirectoryName(outputPath) + "/" + Title + "_main.htm";
             sw = new System.IO.StreamWriter(rep, false, Encoding.UTF8);
             sw.WriteLine("<HTML>");
             sw.WriteLine("<HEAD>");

@@ -3,7 +3,7 @@ using System.Text;
 using PostProcess;
 namespace MELROTOR
 {
-    public class BaselineReportBuilder : iBuilder
+    public partial class BaselineReportBuilder : iBuilder
     {
         /// <summary>
         /// This method writes three files into the folder of outputPath. The first is the frameset
@@ -37,7 +37,7 @@ namespace MELROTOR
 
             // The menu page is placed in the same folder as the frameset, because the frame src
             // uses a bare relative name.
-            string menuUrl = System.IO.Path.GetDirectoryName(outputPath) + "\\" + Title + "_menu.htm";
+            string menuUrl = System.IO.Path.GetDirectoryName(outputPath) + "/" + Title + "_menu.htm";
             sr = new System.IO.StreamWriter(menuUrl, false, Encoding.UTF8);
             sr.WriteLine("<HTML>");
             sr.WriteLine("<HEAD>");
@@ -75,7 +75,7 @@ namespace MELROTOR
 
             // The main page holds all four sections in one file, and the menu jumps to each
             // section by its anchor.
-            string frmUrl = System.IO.Path.GetDirectoryName(outputPath) + "\\" + Title + "_main.htm";
+            string frmUrl = System.IO.Path.GetDirectoryName(outputPath) + "/" + Title + "_main.htm";
             sr = new System.IO.StreamWriter(frmUrl, false, Encoding.UTF8);
             sr.WriteLine("<HTML>");
             sr.WriteLine("<HEAD>");

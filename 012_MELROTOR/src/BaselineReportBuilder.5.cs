@@ -37,7 +37,7 @@ namespace MELROTOR
               // The menu path is built from the directory of outputPath so it lands beside the
               // frameset. It must stay in step with the frame src on line 26, or the left frame
               // will be empty.
-              string outpath1 =Path.GetDirectoryName(outputPath)+"\\"+ Title + "_menu.htm";
+              string outpath1 =Path.GetDirectoryName(outputPath)+"/"+ Title + "_menu.htm";
               w = new StreamWriter(outpath1, false, Encoding.UTF8);
               w.WriteLine("<HTML>");
               w.WriteLine("<HEAD>");
@@ -74,7 +74,7 @@ namespace MELROTOR
 
               // The main file is built from the same directory and Title as the frameset, so it
               // matches the frame src on line 27.
-              string outpath2=Path.GetDirectoryName(outputPath)+"\\"+ Title + "_main.htm" ;
+              string outpath2=Path.GetDirectoryName(outputPath)+"/"+ Title + "_main.htm" ;
               w = new StreamWriter(outpath2, false, Encoding.UTF8);
               w.WriteLine("<HTML>");
               w.WriteLine("<HEAD>");

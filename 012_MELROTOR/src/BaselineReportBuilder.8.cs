@@ -10,7 +10,7 @@ using MELROTOR.Properties;
 
 namespace MELROTOR
 {
-    public class BaselineReportBuilder:iBuilder
+    public partial class BaselineReportBuilder:iBuilder
     {
         /// <summary>
         /// Writes three files that must share the same Title: a frameset page at outputPath, plus
@@ -39,7 +39,7 @@ namespace MELROTOR
             writer.Close();
             // Both file names are built from the directory of outputPath, so they always sit next
             // to the frameset file.
-            string MenuFilePath = Path.GetDirectoryName(outputPath) + "\\" + Title + "_menu.htm";
+            string MenuFilePath = Path.GetDirectoryName(outputPath) + "/" + Title + "_menu.htm";
 
             writer = new StreamWriter(MenuFilePath, false, Encoding.UTF8);
             writer.WriteLine("<HTML>");
@@ -117,7 +117,7 @@ namespace MELROTOR
             writer.Close();
 
 
-            string FilePath = Path.GetDirectoryName(outputPath) + "\\" + Title + "_main.htm";
+            string FilePath = Path.GetDirectoryName(outputPath) + "/" + Title + "_main.htm";
             writer = new StreamWriter(FilePath, false, Encoding.UTF8);
             writer.WriteLine("<HTML>");
             writer.WriteLine("<HEAD>");

@@ -1,10 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Word;
 using PostProcess;
-using StaticLib;
-using CoordSet;
-using Task;
-using CommonDoc;
 
 namespace MELROTOR
 {

@@ -76,7 +76,7 @@ namespace MELROTOR
             sw1.Close();
 
             //2：创立目录标记
-            string strMenu = Path.GetDirectoryName(outputPath) + "\\menu.htm";
+            string strMenu = Path.GetDirectoryName(outputPath) + "/menu.htm";
             sw1 = new StreamWriter(strMenu, false, System.Text.Encoding.UTF8);
             sw1.WriteLine("<HTML>");
             sw1.WriteLine("<HEAD>");
@@ -153,7 +153,7 @@ namespace MELROTOR
             sw1.Close();
 
             //3：基本标记
-            string str1 = Path.GetDirectoryName(outputPath) + "\\main.htm";
+            string str1 = Path.GetDirectoryName(outputPath) + "/main.htm";
             sw1 = new StreamWriter(str1, false, System.Text.Encoding.UTF8);
             sw1.WriteLine("<HTML>");
             sw1.WriteLine("<HEAD>");

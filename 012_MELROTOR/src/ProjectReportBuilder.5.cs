@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using QUADATIACore;
+using QUADATIACore = MELROTOR;
 using QUADATIA.CoordLib;
 using PostProcess;
 using AlgorithmPackage.MathAlgorithm;

@@ -687,7 +687,14 @@ namespace MELROTOR
                             BaselineReportBuilder.OutPutReport(Stl.LineName, Stl, conig, out strReportPath);
                             if (File.Exists(strReportPath))
                             {
-                                System.Diagnostics.Process.Start(strReportPath);
+                                // Without a program for the file (as under Mono) the report stays written.
+                                try
+                                {
+                                    System.Diagnostics.Process.Start(strReportPath);
+                                }
+                                catch (System.ComponentModel.Win32Exception)
+                                {
+                                }
                             }
                         }
                         else

@@ -267,6 +267,10 @@ namespace PostProcess
         /// <summary>截止高度角（弧度）</summary>
         public double eleLimit = 10 * Math.PI / 180;
         public TropAndIon.TropType TroptypeUsed = TropAndIon.TropType.Hopfield;
+        /// <summary>用L1/L2（LC）解算的基线长度下限（m）：解算对各长度都用L1/L2，为0</summary>
+        public double LcModeDistance = 0;
+        /// <summary>单频（L1）固定解的基线长度上限（m）：解算不作单频固定，为0</summary>
+        public double L1FixedDistance = 0;
     }
 
     [Serializable]
@@ -345,6 +349,9 @@ namespace PostProcess
             return line != null && line.SolveResultManage.IsHaveSolved;
         }
     }
+
+    /// <summary>DynamicPointResult.ResultCk的取值</summary>
+    public enum SloveResultCheck { NOTSLOVED = 0, SLOVEFAILED = 1, FAILED = 2, PASS = 3 }
 
     /// <summary>
     /// 动态解算一个历元或一个停站的结果：b、l为WGS84经纬度（弧度），N、E、U为工程坐标系的平面坐标与高；
