@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
-using BaseGPSData;
 using BaseObsData;
 using Position;
 using QUADATIA.CoordLib;
@@ -326,16 +325,16 @@ namespace MELROTOR
                     // with the next byte.
                     try
                     {
-                        // This is a small state machine. Bytes are ignored until the first CR (13)
-                        // and then LF (10), which ends the text header line. After that, only
-                        // binary records are read.
+                        // This is a small state machine. Bytes are ignored until the first LF (10),
+                        // which ends the text header line (CR LF on Windows, LF alone on Linux).
+                        // After that, only binary records are read.
                         switch (hasRead)
                         {
                             case 0:
                                 {
-                                    if (13 == listBuffer[i])
+                                    if (10 == listBuffer[i])
                                     {
-                                        hasRead = 1;
+                                        hasRead = 2;
                                     }
 
                                     break;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using BaseObsData;
 using QUADATIA.CoordLib;
 using QUADATIA.Data;
-using WordTableGenerator;
 
 namespace MELROTOR
 {
@@ -122,7 +121,7 @@ namespace MELROTOR
                         double XX = 0, YY = 0, HH = 0, north2=0, east2=0, xx = 0, yy = 0, zz = 0, hhh = 0;
                         // The ground BLH is projected with the source ellipsoid and the projection
                         // parameters, which gives the WGS84 plane columns below.
-                        Coord.Btox(myDatumPar.ProjModel, myTempPar.pEllipser[myDatumPar.SouceEllips].A,
+                        Coord.Btox((Coord.ProjectionEnum)myDatumPar.ProjModel, myTempPar.pEllipser[myDatumPar.SouceEllips].A,
                             myTempPar.pEllipser[myDatumPar.SouceEllips].F, myDatumPar.PPs, raw.getGroundBLH().B,
                             raw.getGroundBLH().L, ref HH, ref XX, ref YY, myDatumPar.PPs.North, myDatumPar.PPs.Eath);
                         // The local N, E, Z are converted to local BLH. Only north2, east2 and hhh
@@ -186,7 +185,7 @@ namespace MELROTOR
 
                             // XX, YY and HH are overwritten with the base projection here, after
                             // the rover's XX and YY have already been written.
-                            Coord.Btox(myDatumPar.ProjModel, myTempPar.pEllipser[myDatumPar.SouceEllips].A, myTempPar.pEllipser[myDatumPar.SouceEllips].F,
+                            Coord.Btox((Coord.ProjectionEnum)myDatumPar.ProjModel, myTempPar.pEllipser[myDatumPar.SouceEllips].A, myTempPar.pEllipser[myDatumPar.SouceEllips].F,
                                 myDatumPar.PPs, raw.getBaseBlh().B, raw.getBaseBlh().L, ref HH, ref XX, ref YY, myDatumPar.PPs.North, myDatumPar.PPs.Eath);
 
                             HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, XX) + "</TD>");

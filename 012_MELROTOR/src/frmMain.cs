@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using PostProcess;
+using BaseObsData;
 using MELROTOR.Properties;
 
 namespace MELROTOR
@@ -58,7 +61,9 @@ namespace MELROTOR
             ToolStripMenuItem points = new ToolStripMenuItem(Resources.strPoints);
             points.DropDownItems.AddRange(new ToolStripItem[] {
                 Item("Load control points", (s, e) => frmWorkSpace.Instance.cMenuItemCPLoadFromCPFile_Click(s, e)),
-                Item("Save control points", (s, e) => frmWorkSpace.Instance.SaveCPFile()) });
+                Item("Save control points", (s, e) => frmWorkSpace.Instance.SaveCPFile()), new ToolStripSeparator(),
+                Item("Open raw point file", OpenRawFile_Click),
+                Item("Update raw points from PPK file", UpdateRawPoints_Click) });
             ToolStripMenuItem view = new ToolStripMenuItem("View");
             view.DropDownItems.Add(Item("Refresh map", (s, e) => frmWorkSpace.Instance.UpdatePlot()));
             menuStrip1.Items.AddRange(new ToolStripItem[] { project, baseline, points, view });
@@ -245,6 +250,100 @@ namespace MELROTOR
             // 取消后读完当前文件才停止，等它结束再刷新
             t.Join();
             frmWorkSpace.Instance.UPdateAll();
+        }
+
+        /// <summary>打开RTK原始点文件（手簿的测量点文件）到工程，点的顺序先在frmhisurveyFileOption中选定</summary>
+        private void OpenRawFile_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Title = "Open raw point file";
+            dlg.InitialDirectory = Document.defaultLoadFileDir;
+            if (dlg.ShowDialog(this) != DialogResult.OK)
+                return;
+            using (frmhisurveyFileOption f = new frmhisurveyFileOption())
+                if (f.ShowDialog(this) != DialogResult.OK)
+                    return;
+            OpenRawFile(dlg.FileName);
+        }
+
+        private void OpenRawFile(string path)
+        {
+            GPSRawdataCollection raw = new GPSRawdataCollection();
+            if (!raw.loadFile(path))
+            {
+                RawPointMessage("Not a raw point file: " + path, ProInfoType.Error, path);
+                return;
+            }
+            Document.ProcessMain.rawfile = path;
+            SetRawPoints(raw);
+        }
+
+        /// <summary>
+        /// 由已解算的动态基线导出的PPK文件（工作区的“导出PPK文件”）更新原始点：时间相同的点换成PPK的坐标与解的类型，
+        /// 原始点文件随之保存；没有相同的点时什么也不改并在消息栏说明
+        /// </summary>
+        private void UpdateRawPoints_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Filter = "*.PPK|*.PPK";
+            dlg.InitialDirectory = Document.ProcessMain.ProInfo.ReportMoveDirect;
+            if (dlg.ShowDialog(this) == DialogResult.OK)
+                UpdateRawPoints(dlg.FileName);
+        }
+
+        private void UpdateRawPoints(string ppkFile)
+        {
+            PostProjectDoc doc = Document.ProcessMain;
+            Dictionary<string, PPKData> ppk = new Dictionary<string, PPKData>();
+            if (!RawDataProcess.loadPPKData(ppkFile, ref ppk))
+            {
+                RawPointMessage("No PPK results in " + ppkFile, ProInfoType.Error, ppkFile);
+                return;
+            }
+            // PPK文件与原始点的时间都是观测文件的时间，不加时区
+            int count = 0;
+            GPSRawdataCollection raw = RawDataProcess.update(doc.rawfile, 0, Document.lang, ppk.Values.ToList(), doc.ProInfo.myDatumPar, doc.ProInfo.myTempPar, ref count);
+            if (raw == null)
+                RawPointMessage((count == -1 ? "Could not save the raw point file " : "Could not read the raw point file ") + doc.rawfile, ProInfoType.Error, ppkFile);
+            else if (count == 0)
+                RawPointMessage("No raw point has the time of a result in " + ppkFile + ": nothing was changed", ProInfoType.Alarm, ppkFile);
+            else
+            {
+                SetRawPoints(raw);
+                RawPointMessage(count + " raw points updated from " + ppkFile, ProInfoType.Content, ppkFile);
+            }
+        }
+
+        /// <summary>
+        /// 原始点放入工程并列在工作区的原始点表中：平面坐标与高程由工程的坐标系算得，点按观测时间升序或降序
+        /// （frmhisurveyFileOption的选择）
+        /// </summary>
+        private void SetRawPoints(GPSRawdataCollection raw)
+        {
+            List<GPSRawData> points = new List<GPSRawData>();
+            for (int i = 0; i < raw.size(); i++)
+            {
+                GPSRawData p = raw.get(i);
+                Blh g = p.getGroundBLH();
+                Position.PlanePosition xy = Document.ProcessMain.ToPlane(new Position.GeoPosition(g.B, g.L, g.H));
+                NEZ nez = new NEZ(xy.n, xy.e, xy.u);
+                p.setNEZ0(nez);
+                if (p.isUseSlopeCorrect())
+                    p.slopeCorrect();
+                else
+                    p.setNEZ(nez);
+                points.Add(p);
+            }
+            BaseCollection<GPSRawData> ordered = new BaseCollection<GPSRawData>();
+            foreach (GPSRawData p in frmhisurveyFileOption.IsAscendingOrder ? points.OrderBy(q => q.getRecTime()) : points.OrderByDescending(q => q.getRecTime()))
+                ordered.add(p);
+            Document.ProcessMain.rawdata = ordered;
+            frmWorkSpace.Instance.UPdateRawFile();
+        }
+
+        private static void RawPointMessage(string msg, ProInfoType type, string source)
+        {
+            Document.ProcessMain.PostProinfoMsg(new ProcessInfoEventArgs(msg, type, ProInfoSourceType.App, source));
         }
 
         private void Settings_Click(object sender, EventArgs e)

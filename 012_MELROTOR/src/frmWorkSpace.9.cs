@@ -494,7 +494,7 @@ namespace MELROTOR
         private void btnCSV_Click(object sender, EventArgs e)
         {
             // The output goes beside the raw file with the same base name.
-            string csvfilefullname = Path.GetDirectoryName(Document.ProcessMain.rawfile) + "\\" + Path.GetFileNameWithoutExtension(Document.ProcessMain.rawfile);
+            string csvfilefullname = Path.Combine(Path.GetDirectoryName(Document.ProcessMain.rawfile), Path.GetFileNameWithoutExtension(Document.ProcessMain.rawfile));
             csvfilefullname += ".csv";
             if (DataExchanger<GPSRawData>.rawToCsv(Document.ProcessMain.rawdata, false, csvfilefullname,
                 Document.tzHour + Document.tzMinute / 60d))
@@ -510,7 +510,7 @@ namespace MELROTOR
 
         private void btnHTML_Click(object sender, EventArgs e)
         {
-            string htmlfilefullname = Path.GetDirectoryName(Document.ProcessMain.rawfile) + "\\" + Path.GetFileNameWithoutExtension(Document.ProcessMain.rawfile);
+            string htmlfilefullname = Path.Combine(Path.GetDirectoryName(Document.ProcessMain.rawfile), Path.GetFileNameWithoutExtension(Document.ProcessMain.rawfile));
             htmlfilefullname += ".html";
             // The last argument is the file name without its directory.
             if (RTKRawReportBuilder<GPSRawData>.OutPutHtmlReport(Document.ProcessMain.rawdata, Document.ProcessMain.ProInfo.myDatumPar,

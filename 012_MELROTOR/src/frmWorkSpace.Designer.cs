@@ -430,9 +430,9 @@ namespace MELROTOR
             SetupGrid(this.dataGridViewRaw, this.tabPage14);
             AddColumns(this.dataGridViewRaw, 45, "序号");
             AddColumns(this.dataGridViewRaw, 100, "点名", "B", "L");
-            AddColumns(this.dataGridViewRaw, 85, "H(m)", "RCX", "RCY", "RCZ", "NEU", "基站x(m)", "基站y(m)", "基站h(m)");
+            AddColumns(this.dataGridViewRaw, 85, "H(m)", "x(m)", "y(m)", "h(m)", "天线H(m)", "基站x(m)", "基站y(m)", "基站h(m)");
             AddColumns(this.dataGridViewRaw, 100, "基站B", "基站L");
-            AddColumns(this.dataGridViewRaw, 85, "基站H(m)", "天线高(m)", "量高方式", "HQ", "IC", "SC", "EC", "AIC", "BC");
+            AddColumns(this.dataGridViewRaw, 85, "基站H(m)", "天线高(m)", "量高方式", "解类型", "IC", "SC", "EC", "AIC", "BC");
             AddColumns(this.dataGridViewRaw, 130, "时间");
             this.tabPage14.Controls.Add(this.panelRawTools);
             // 
