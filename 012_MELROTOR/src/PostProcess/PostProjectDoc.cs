@@ -156,6 +156,8 @@ namespace PostProcess
             }
             ObsFile of = new ObsFile();
             of.OFileHeader = head;
+            of.frmRinexBuilderSetS = head.startTime.datetime;
+            of.frmRinexBuilderSetE = head.endTime.datetime;
             of.FileFullPath = file;
             of.ObsFileName = Path.GetFileName(file);
             of.ObsBinName = UniqueName(Path.GetFileName(file), n => ObsFileList.Exists(o => o.ObsBinName == n));
