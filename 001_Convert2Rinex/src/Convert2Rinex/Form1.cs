@@ -17,7 +17,6 @@ namespace Convert2Rinex
     /// </summary>
     public class Form1 : Form
     {
-        private Button btConvert = new Button();
         private Label lbMsg = new Label();
         private ProgressBar pbStep = new ProgressBar();
 
@@ -25,6 +24,7 @@ namespace Convert2Rinex
         {
             Text = "Convert2Rinex";
             ClientSize = new Size(420, 84);
+            Button btConvert = new Button();
             btConvert.SetBounds(12, 12, 120, 26);
             btConvert.Text = "Convert...";
             btConvert.Click += btConvert_Click;
@@ -81,7 +81,6 @@ namespace Convert2Rinex
                 RinexBuilder.RnxPath = Path.Combine(Path.GetDirectoryName(paths[0]), "Rinex");
             if (new MELROTOR.frmRinexBuilderOption().ShowDialog() != DialogResult.OK)
                 return;
-            btConvert.Enabled = false;
             new Thread(() =>
             {
                 try
@@ -94,11 +93,7 @@ namespace Convert2Rinex
                 {
                     MessageBox.Show(ex.Message);
                 }
-                BeginInvoke(new Action(() =>
-                {
-                    btConvert.Enabled = true;
-                    lbMsg.Text = "Finished: " + RinexBuilder.RnxPath;
-                }));
+                BeginInvoke(new Action(() => lbMsg.Text = "Finished: " + RinexBuilder.RnxPath));
             }).Start();
         }
     }
