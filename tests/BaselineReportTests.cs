@@ -77,7 +77,7 @@ public class BaselineReportTests : IDisposable
     }
 
     // Runs action while a timer handles the modal windows it opens.
-    static void Handling(Action<Form> handle, Action action)
+    internal static void Handling(Action<Form> handle, Action action)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
         timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(handle);

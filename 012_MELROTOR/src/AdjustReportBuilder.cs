@@ -5,7 +5,6 @@ using System.IO;
 using NetAdjust;
 using GPSData;
 using Graphic;
-using QUADATIATools;
 
 namespace MELROTOR
 {

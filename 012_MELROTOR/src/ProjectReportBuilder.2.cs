@@ -1,20 +1,11 @@
 using System;
 using System.Text;
 using NetAdjust;
-using QUADATIA.Wuhan.ADJ;
-using QUADATIA.BaseLine;
 using System.IO;
-using QUADATIACore;
-using HgoToolLib;
 using System.Windows.Forms;
 using PostProcess;
 using System.Windows;
 using QUADATIA.CoordLib;
-using QUADATIA.Exceptions;
-using QUADATIA.DBManagement;
-using QUADATIA.DXF;
-using QUADATIAWord;
-using QUADATIAPath;
 using Graphic;
 
 

@@ -1,9 +1,5 @@
 using System;
 using System.Text;
-using QUADATIA.CoordSysT;
-using QUADATIA.GPSInterface;
-using QUADATIA.PostSolve1;
-using QUADATIA.NetWork1;
 
 using Graphic;
 using System.IO;

@@ -5,14 +5,9 @@ using System.IO;
 using System.Text;
 
 
-using CoordLib;
-using NetAjust;
 using Graphic;
 using QUADATIA;
 using MELROTOR.Properties;
-
-using Vec2 = QUADATIA.Core.Vec2;
-using Vec3 = QUADATIA.Core.Vec3;
 #endregion
 
 namespace MELROTOR

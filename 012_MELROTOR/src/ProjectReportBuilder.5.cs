@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using QUADATIACore = MELROTOR;
 using QUADATIA.CoordLib;
 using PostProcess;
-using AlgorithmPackage.MathAlgorithm;
 using NetAdjust;
 using Graphic;
 
@@ -14,7 +13,7 @@ namespace MELROTOR
     /// <summary>
     /// 工程报告生成类
     /// </summary>
-    public class ProjectReportBuilder : iBuilder
+    public partial class ProjectReportBuilder : iBuilder
     {
 
         /// <summary>

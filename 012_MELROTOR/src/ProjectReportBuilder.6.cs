@@ -10,7 +10,6 @@ namespace MELROTOR
     public partial class ProjectReportBuilder:iBuilder
     {
 
-        public static string myoutputPath = "";
         public static  void OutPutPDFReport(string Title,PostProjectDoc ProcessMain, NetAdjustMain AjustMain, string outputPath,NetAdjustConfig adjcfg)
         {
             PrjReportArgs ReportArgs = new PrjReportArgs();

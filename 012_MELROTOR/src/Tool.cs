@@ -529,4 +529,19 @@ namespace MELROTOR
         public StaticLine line;
         public BaselineReportConfig cfg;
     }
+    public class PrjReportArgs
+    {
+        public enum OutReportType { TxtType, HtmType, WordType, PDFType }
+        public string Title;
+        public PostProjectDoc ProcessMain;
+        public NetAdjust.NetAdjustMain AjustMain;
+        public NetAdjust.NetAdjustConfig adjcfg;
+    }
+    public class AdjReportArgs
+    {
+        public string Title;
+        public NetAdjust.AdjustBaseResult result;
+        public AdjustReportConfig cfg;
+        public NetAdjust.NetAdjustConfig adjcfg;
+    }
 }

@@ -72,10 +72,20 @@ namespace MELROTOR
                 Item(Resources.strConstrantAdjustInWGS84, (s, e) => Adjust(NetAdjust.AdjustType.WGS84ConstrantAdjust)),
                 Item(Resources.strConstrant3DNetAdjustInLocal, (s, e) => Adjust(NetAdjust.AdjustType.LocalConstrantAdjust)),
                 Item(Resources.strConstrant2DNetAdjustInLocal, (s, e) => Adjust(NetAdjust.AdjustType.Local2DAdjust)) });
+            ToolStripMenuItem adjustReport = new ToolStripMenuItem("Adjustment report");
+            adjustReport.DropDownItems.AddRange(new ToolStripItem[] {
+                Item(Resources.strFreeAdjustInWGS84, (s, e) => AdjustReport(Document.AjustMain.AdjustResultMa.AdjustResultFree, Resources.strFreeAdjustInWGS84)),
+                Item(Resources.strConstrantAdjustInWGS84, (s, e) => AdjustReport(Document.AjustMain.AdjustResultMa.AdjustResult84Cont, Resources.strConstrantAdjustInWGS84)),
+                Item(Resources.strConstrant3DNetAdjustInLocal, (s, e) => AdjustReport(Document.AjustMain.AdjustResultMa.AdjustResultLocalCont, Resources.strConstrant3DNetAdjustInLocal)),
+                Item(Resources.strConstrant2DNetAdjustInLocal, (s, e) => AdjustReport(Document.AjustMain.AdjustResultMa.AdjustResult2D, Resources.strConstrant2DNetAdjustInLocal)) });
+            ToolStripMenuItem report = new ToolStripMenuItem(Resources.strReport);
+            report.DropDownItems.AddRange(new ToolStripItem[] {
+                adjustReport, Item(Resources.strProjectReport, ProjectReport_Click), new ToolStripSeparator(),
+                Item(Resources.strReportOptions, btBaselineReportOptions_Click) });
             ToolStripMenuItem view = new ToolStripMenuItem("View");
             view.DropDownItems.Add(Item("Refresh map", (s, e) => frmWorkSpace.Instance.UpdatePlot()));
-            menuStrip1.Items.AddRange(new ToolStripItem[] { project, baseline, points, adjust, view });
-            projectItems = new ToolStripItem[] { save, close, import, loops, baseline, points, adjust, view };
+            menuStrip1.Items.AddRange(new ToolStripItem[] { project, baseline, points, adjust, report, view });
+            projectItems = new ToolStripItem[] { save, close, import, loops, baseline, points, adjust, report, view };
 
             splitContainer1.Dock = DockStyle.Fill;
             splitContainer1.Orientation = Orientation.Horizontal;
@@ -296,6 +306,60 @@ namespace MELROTOR
                 adj.BeginOneNetAdjust(type.Value);
             Document.ProcessMain.IsProjectSaved = false;
             frmWorkSpace.Instance.UPdateAll();
+        }
+
+        /// <summary>平差报告：一种平差的结果，格式（TXT、HTML、Word）随报表设置，写在工程目录下，标题与文件名是平差的名称</summary>
+        private void AdjustReport(NetAdjust.AdjustBaseResult result, string title)
+        {
+            if (result == null)
+            {
+                MessageBox.Show(Resources.strAdjustResultNotFind);
+                return;
+            }
+            AdjustReportConfig cfg = new AdjustReportConfig();
+            cfg.format = frmBaselineReportOptions.Instance.config.format;
+            string path;
+            AdjustReportBuilder.OutPutReport(title, result, cfg, out path, Document.AjustMain.AjustConfig);
+            OpenReport(path);
+        }
+
+        /// <summary>工程报告：保存对话框的文件类型选择格式（文本、HTML、Word、PDF），文件名是报告的标题</summary>
+        private void ProjectReport_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog dlg = new SaveFileDialog();
+            dlg.Title = Resources.strProjectReport;
+            dlg.Filter = Resources.strProReportTxt + "|" + Resources.strProReportHtm + "|" + Resources.strProReportWord + "|" + Resources.strProReportPDF;
+            dlg.InitialDirectory = Document.ProcessMain.ProInfo.ReportDirect;
+            dlg.FileName = Document.ProcessMain.ProInfo.ProName;
+            if (dlg.ShowDialog(this) == DialogResult.OK)
+                ProjectReport(dlg.FilterIndex - 1, Path.GetFileNameWithoutExtension(dlg.FileName));
+        }
+
+        /// <summary>
+        /// 工程报告（type为PrjReportArgs.OutReportType）写在工程的报告目录下；Word与由它转成的PDF所含的部分先在frmExportWordOption中选定
+        /// </summary>
+        private void ProjectReport(int type, string title)
+        {
+            if (type >= (int)PrjReportArgs.OutReportType.WordType)
+                using (frmExportWordOption f = new frmExportWordOption())
+                    if (f.ShowDialog(this) != DialogResult.OK)
+                        return;
+            string path;
+            ProjectReportBuilder.OutPutReport(type, title, Document.ProcessMain, Document.AjustMain, out path, Document.AjustMain.AjustConfig);
+            OpenReport(path);
+        }
+
+        /// <summary>打开写好的报告；没有打开它的程序时（如Mono下）报告照样留着</summary>
+        private static void OpenReport(string path)
+        {
+            if (File.Exists(path))
+                try
+                {
+                    System.Diagnostics.Process.Start(path);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                }
         }
 
         /// <summary>打开RTK原始点文件（手簿的测量点文件）到工程，点的顺序先在frmhisurveyFileOption中选定</summary>

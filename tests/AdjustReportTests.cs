@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MELROTOR;
+using NetAdjust;
+using PostProcess;
+using Xunit;
+
+// The report menu's adjustment and project reports of three stations 1 km apart (tests/data/melrotor), their three
+// lines solved and adjusted from the adjustment menu as MelrotorAdjustTests does. The Word reports are the Word
+// stand-in's RTF, whose text stands as written.
+public class AdjustReportTests : IDisposable
+{
+    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
+    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(AdjustReportTests).Assembly.Location), "data", "melrotor");
+    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotorar" + Guid.NewGuid().ToString("N"));
+    readonly string settings = Path.Combine(Bin, "Settings.txt");
+    readonly string savedSettings;
+    readonly CultureInfo ui = Thread.CurrentThread.CurrentUICulture, culture = Thread.CurrentThread.CurrentCulture;
+    readonly PostProjectDoc doc;
+
+    public AdjustReportTests()
+    {
+        Directory.CreateDirectory(dir);
+        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
+        // as the program starts: its cultures, then its settings and ellipsoid table
+        Document.ReadLang();
+        Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(Document.GetUILanguageString());
+        Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
+        Document.Read();
+        frmMain.Instance.Show();
+        doc = new PostProjectDoc(dir, "A");
+        Call("SetProject", doc);
+        doc.ProInfo.myDatumPar.PPs.Lo = 114 * Math.PI / 180;
+        doc.LoadObsFile(new[] { "site1.20o", "site2.20o", "site3.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
+        doc.BaselineList.ForEach(l => ((StaticLine)l).SloveStaticLineEx());
+        frmWorkSpace.Instance.UPdateAll();
+        Call("Adjust", (AdjustType?)AdjustType.FreeAjust);
+    }
+
+    public void Dispose()
+    {
+        doc.IsProjectSaved = true;
+        frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
+        frmBaselineReportOptions.Instance.config = new BaselineReportConfig();
+        ProjectReportBuilder.isOutputnetadjust = true;
+        if (savedSettings != null)
+            File.WriteAllText(settings, savedSettings);
+        Thread.CurrentThread.CurrentUICulture = ui;
+        Thread.CurrentThread.CurrentCulture = culture;
+        Directory.Delete(dir, true);
+    }
+
+    static object Call(string method, params object[] args)
+    {
+        return typeof(frmMain).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, args);
+    }
+
+    // What a report of the adjusted network holds: each line's name and adjusted vector (m), each station's adjusted
+    // latitude, longitude (d:m:s) and height (m).
+    static List<string> Network(AdjustBaseResult r)
+    {
+        List<string> s = r.Lines.SelectMany(l => new[] { l.LineName, l.DX_Adjusted.ToString("f4"), l.DY_Adjusted.ToString("f4"), l.DZ_Adjusted.ToString("f4") }).ToList();
+        foreach (AdjustPoint p in r.Points)
+        {
+            Position.GeoPosition g = p.WGS84PosAjusted.ConvertToGeoPosition();
+            s.AddRange(new[] { p.PName, QUADATIA.CoordLib.Coord.Radian2DMS(3, g.b, true, true), QUADATIA.CoordLib.Coord.Radian2DMS(3, g.l, true, false), g.h.ToString("f4") });
+        }
+        return s;
+    }
+
+    // Runs the project report of the given type, the timer handling frmExportWordOption with handle.
+    static void ProjectReport(int type, Action<frmExportWordOption> handle)
+    {
+        BaselineReportTests.Handling(f => { if (f is frmExportWordOption) handle((frmExportWordOption)f); }, () => Call("ProjectReport", type, "P"));
+    }
+
+    // The free adjustment's report from the report menu in the format the report options set, under its name in the
+    // project folder; an adjustment not yet run gets the program's message and no report.
+    [Fact]
+    public void TheAdjustmentReportInTextHtmlAndWordHoldsTheAdjustedNetwork()
+    {
+        System.Resources.ResourceManager res = new System.Resources.ResourceManager("MELROTOR.Properties.Resources", typeof(Document).Assembly);
+        string shown = null;
+        BaselineReportTests.Handling(f =>
+        {
+            shown = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+            f.Close();
+        }, () => Call("AdjustReport", Document.AjustMain.AdjustResultMa.AdjustResult2D, "2D"));
+        Assert.Equal(res.GetString("strAdjustResultNotFind"), shown);
+        Assert.Empty(Directory.GetFiles(doc.ProInfo.ProMainDirect, "2D*"));
+
+        AdjustBaseResult free = Document.AjustMain.AdjustResultMa.AdjustResultFree;
+        string title = res.GetString("strFreeAdjustInWGS84");
+        string path = doc.ProInfo.ProMainDirect + title;
+        foreach (string format in new[] { "txt", "html", "word" })
+        {
+            frmBaselineReportOptions.Instance.config.format = format;
+            Call("AdjustReport", free, title);
+            string report = File.ReadAllText(path + (format == "txt" ? ".txt" : format == "word" ? ".doc" : ".htm"));
+            if (format == "html")
+            {
+                Assert.Contains("main.htm", report);
+                report = File.ReadAllText(doc.ProInfo.ProMainDirect + "main.htm");
+            }
+            Assert.All(Network(free), s => Assert.Contains(s, report));
+        }
+    }
+
+    // The project report in text, HTML and Word (all sections of frmExportWordOption): the project's lines, its loop and
+    // the adjusted network.
+    [Fact]
+    public void TheProjectReportInTextHtmlAndWordHoldsLinesLoopsAndAdjustedCoordinates()
+    {
+        List<string> held = Network(Document.AjustMain.AdjustResultMa.AdjustResultFree);
+        held.AddRange(doc.SynchLoopList.Select(l => l.LoopName));
+        Assert.NotEmpty(doc.SynchLoopList);
+        string path = doc.ProInfo.ReportDirect + "P";
+        for (int type = 0; type < 3; type++)
+        {
+            ProjectReport(type, f => ((Button)f.Controls.Find("btOk", true)[0]).PerformClick());
+            string report = File.ReadAllText(path + new[] { ".txt", ".htm", ".doc" }[type]);
+            if (type == 1)
+                report = File.ReadAllText(doc.ProInfo.ReportDirect + "main.htm");
+            Assert.All(held, s => Assert.Contains(s, report));
+        }
+    }
+
+    // The PDF goes through the Word report of the sections frmExportWordOption leaves checked, converted by the Word
+    // stand-in: its contents page and body; the temporary Word file is gone.
+    [Fact]
+    public void TheProjectReportAsPdf()
+    {
+        ProjectReport(3, f =>
+        {
+            ((CheckBox)f.Controls.Find("cbnetadjust", true)[0]).Checked = false;
+            ((Button)f.Controls.Find("btOk", true)[0]).PerformClick();
+        });
+        Assert.False(ProjectReportBuilder.isOutputnetadjust);
+        Assert.Equal(new[] { "P.pdf" }, Directory.GetFiles(doc.ProInfo.ReportDirect).Select(Path.GetFileName));
+        Assert.InRange(PdfSharp.Pdf.IO.PdfReader.Open(doc.ProInfo.ReportDirect + "P.pdf", PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount, 2, 100);
+    }
+}
