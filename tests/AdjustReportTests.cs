@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MELROTOR;
 using NetAdjust;
@@ -14,28 +12,13 @@ using Xunit;
 // The report menu's adjustment and project reports of three stations 1 km apart (tests/data/melrotor), their three
 // lines solved and adjusted from the adjustment menu as MelrotorAdjustTests does. The Word reports are the Word
 // stand-in's RTF, whose text stands as written.
-public class AdjustReportTests : IDisposable
+public class AdjustReportTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(AdjustReportTests).Assembly.Location), "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotorar" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
-    readonly CultureInfo ui = Thread.CurrentThread.CurrentUICulture, culture = Thread.CurrentThread.CurrentCulture;
     readonly PostProjectDoc doc;
 
     public AdjustReportTests()
     {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
-        // as the program starts: its cultures, then its settings and ellipsoid table
-        Document.ReadLang();
-        Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(Document.GetUILanguageString());
-        Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
-        Document.Read();
-        frmMain.Instance.Show();
-        doc = new PostProjectDoc(dir, "A");
-        Call("SetProject", doc);
+        doc = Project("A");
         doc.ProInfo.myDatumPar.PPs.Lo = 114 * Math.PI / 180;
         doc.LoadObsFile(new[] { "site1.20o", "site2.20o", "site3.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
         doc.BaselineList.ForEach(l => ((StaticLine)l).SloveStaticLineEx());
@@ -43,22 +26,16 @@ public class AdjustReportTests : IDisposable
         Call("Adjust", (AdjustType?)AdjustType.FreeAjust);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        doc.IsProjectSaved = true;
-        frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
         frmBaselineReportOptions.Instance.config = new BaselineReportConfig();
         ProjectReportBuilder.isOutputnetadjust = true;
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        Thread.CurrentThread.CurrentUICulture = ui;
-        Thread.CurrentThread.CurrentCulture = culture;
-        Directory.Delete(dir, true);
+        base.Dispose();
     }
 
     static object Call(string method, params object[] args)
     {
-        return typeof(frmMain).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, args);
+        return Call(frmMain.Instance, method, args);
     }
 
     // What a report of the adjusted network holds: each line's name and adjusted vector (m), each station's adjusted

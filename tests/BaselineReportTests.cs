@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MELROTOR;
 using PostProcess;
@@ -13,49 +11,12 @@ using Xunit;
 // Baseline reports from the workspace's report button, in the format the report options set: the static line of
 // site1/site2 and the kinematic line of ROVE against BASE (with its RSP stops), solved as MelrotorStaticSolveTests
 // and MelrotorKinematicTests do. The Word report is the Word stand-in's RTF, whose numbers stand as written.
-public class BaselineReportTests : IDisposable
+public class BaselineReportTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(BaselineReportTests).Assembly.Location), "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotorrp" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
-    readonly CultureInfo ui = Thread.CurrentThread.CurrentUICulture, culture = Thread.CurrentThread.CurrentCulture;
-
-    public BaselineReportTests()
+    public override void Dispose()
     {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
-        // As the program starts: the cultures of the settings' language, then the settings with the ellipsoid table.
-        Document.ReadLang();
-        Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(Document.GetUILanguageString());
-        Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
-        Document.Read();
-        frmMain.Instance.Show();
-    }
-
-    public void Dispose()
-    {
-        if (Document.ProcessMain != null)
-        {
-            Document.ProcessMain.IsProjectSaved = true;
-            frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
-        }
         frmBaselineReportOptions.Instance.config = new BaselineReportConfig();
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        Thread.CurrentThread.CurrentUICulture = ui;
-        Thread.CurrentThread.CurrentCulture = culture;
-        Directory.Delete(dir, true);
-    }
-
-    PostProjectDoc Project(params string[] files)
-    {
-        PostProjectDoc doc = new PostProjectDoc(dir, "R");
-        frmMain.Instance.GetType().GetMethod("SetProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, new object[] { doc });
-        doc.LoadObsFile(files.Select(f => Path.Combine(Data, f)).ToArray());
-        frmWorkSpace.Instance.UPdateAll();
-        return doc;
+        base.Dispose();
     }
 
     // The report button for the selected line in the given format; the text of what it wrote: the text file, the
@@ -89,7 +50,7 @@ public class BaselineReportTests : IDisposable
     [Fact]
     public void TheStaticReportInTextHtmlAndWordHoldsTheSolve()
     {
-        PostProjectDoc doc = Project("site1.20o", "site2.20o", "brdc0010.20n");
+        PostProjectDoc doc = Project("R", "site1.20o", "site2.20o", "brdc0010.20n");
         StaticLine line = (StaticLine)doc.BaselineList.Single();
         line.SloveStaticLineEx();
         line.IsSelected = true;
@@ -117,7 +78,7 @@ public class BaselineReportTests : IDisposable
     [Fact]
     public void RtdStopAndGoAndPpkReportsInTheThreeFormatsHoldTheirPoints()
     {
-        PostProjectDoc doc = Project("base0010.20o", "rove0010.20o", "brdc0010.20n");
+        PostProjectDoc doc = Project("R", "base0010.20o", "rove0010.20o", "brdc0010.20n");
         doc.ChangObsFileSubType("rove0010.20o", 2);
         ObsFile rover = doc.ObsFileList.Single(f => f.IsDynamic);
         doc.ClearDynamicObsfileStationList(rover);
@@ -153,7 +114,7 @@ public class BaselineReportTests : IDisposable
     [Fact]
     public void TheReportOptionsChooseTheFormatAndAnUnsolvedLineGetsTheMessage()
     {
-        PostProjectDoc doc = Project("site1.20o", "site2.20o", "brdc0010.20n");
+        PostProjectDoc doc = Project("R", "site1.20o", "site2.20o", "brdc0010.20n");
         StaticLine line = (StaticLine)doc.BaselineList.Single();
         line.IsSelected = true;
         string shown = null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MELROTOR;
 using NetAdjust;
@@ -12,45 +11,14 @@ using Xunit;
 
 // Three stations 1 km apart (tests/data/melrotor), their three lines solved; the project's datum a Gauss projection
 // on the 114° meridian.
-public class MelrotorAdjustTests : IDisposable
+public class MelrotorAdjustTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MelrotorAdjustTests).Assembly.Location), "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotoradj" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
-    readonly System.Globalization.CultureInfo ui = System.Threading.Thread.CurrentThread.CurrentUICulture, culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-    PostProjectDoc doc;
+    readonly PostProjectDoc doc;
 
     public MelrotorAdjustTests()
     {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
-        // as the program starts: its cultures, then its settings and ellipsoid table
-        Document.ReadLang();
-        System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetUILanguageString());
-        System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
-        Document.Read();
-        frmMain.Instance.Show();
-        doc = new PostProjectDoc(dir, "A");
-        Call(frmMain.Instance, "SetProject", doc);
+        doc = Project("A");
         doc.ProInfo.myDatumPar.PPs.Lo = 114 * Math.PI / 180;
-    }
-
-    public void Dispose()
-    {
-        doc.IsProjectSaved = true;
-        frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        System.Threading.Thread.CurrentThread.CurrentUICulture = ui;
-        System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-        Directory.Delete(dir, true);
-    }
-
-    static object Call(object target, string method, params object[] args)
-    {
-        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
     }
 
     void Solved()
@@ -87,8 +55,7 @@ public class MelrotorAdjustTests : IDisposable
         SpatialPosition a = Used(free, "SIT1").WGS84PosAjusted, c = Used(free, "SIT3").WGS84PosAjusted;
         Assert.InRange(Math.Abs(SpatialPosition.Distance(a, c) - SpatialPosition.Distance(Truth("SIT1"), Truth("SIT3"))), 0, 0.02);
         Assert.InRange(Used(free, "SIT2").Dxyh[0, 0], double.Epsilon, 1e-3);
-        for (int i = 0; i < 10; i++)   // the message bar adds its rows through the window's message loop
-            Application.DoEvents();
+        Pump();
         Assert.True(frmMessageBar.Instance.Controls.Find("dataGridView2", true).Cast<DataGridView>().Single().Rows.Count > before);
 
         doc.StationList.ForEach(s => s.IsSelected = s.StationName == "SIT1");

@@ -11,37 +11,18 @@ using Xunit;
 
 // A static reference file (BASE) and a moving file (ROVE) of 10 minutes at 5 s: ROVE stands at STPA for 2 minutes,
 // drives 180 s to STPB, stands there 2 minutes and drives on; rove_track.txt holds its true position at each second.
-public class MelrotorKinematicTests : IDisposable
+public class MelrotorKinematicTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MelrotorKinematicTests).Assembly.Location), "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotordl" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
     readonly Dictionary<double, SpatialPosition> track = File.ReadAllLines(Path.Combine(Data, "rove_track.txt"))
         .Select(l => l.Split(' ').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray())
         .ToDictionary(v => v[0], v => new SpatialPosition(v[1], v[2], v[3]));
-    PostProjectDoc doc;
+    readonly PostProjectDoc doc;
 
     public MelrotorKinematicTests()
     {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
-        frmMain.Instance.Show();
-        doc = new PostProjectDoc(dir, "K");
-        frmMain.Instance.GetType().GetMethod("SetProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, new object[] { doc });
-        doc.LoadObsFile(new[] { "base0010.20o", "rove0010.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
+        doc = Project("K", "base0010.20o", "rove0010.20o", "brdc0010.20n");
         doc.ChangObsFileSubType("rove0010.20o", 2);
         frmWorkSpace.Instance.UPdateAll();
-    }
-
-    public void Dispose()
-    {
-        doc.IsProjectSaved = true;
-        frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        Directory.Delete(dir, true);
     }
 
     DynamicLine Solve(DynamicSloveMode mode)
@@ -174,15 +155,6 @@ public class MelrotorKinematicTests : IDisposable
         {
             Environment.SetEnvironmentVariable("systemdrive", null);
             Document.IsProbation = false;
-        }
-    }
-
-    static void Pump()
-    {
-        for (int i = 0; i < 20; i++)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(50);
         }
     }
 }

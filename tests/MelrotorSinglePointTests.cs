@@ -8,55 +8,22 @@ using PostProcess;
 using Position;
 using Xunit;
 
-public class MelrotorSinglePointTests : IDisposable
+public class MelrotorSinglePointTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MelrotorSinglePointTests).Assembly.Location), "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotorspp" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
-
-    public MelrotorSinglePointTests()
-    {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
-    }
-
-    public void Dispose()
-    {
-        if (Document.ProcessMain != null)
-        {
-            Document.ProcessMain.IsProjectSaved = true;
-            frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
-        }
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        Directory.Delete(dir, true);
-    }
-
-    static object Call(object target, string method)
-    {
-        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
-    }
-
     // Realistic RINEX 2 files of two stations 10 minutes long and their broadcast ephemerides; positions.txt holds the
     // true positions. The SPP runs from the observation-file menu, its OK pressed on the settings dialog.
     [Fact]
     public void SinglePointPositionIsNearTheTruthLoggedAndAppliedToTheStation()
     {
-        frmMain.Instance.Show();
-        PostProjectDoc doc = new PostProjectDoc(dir, "S");
-        frmMain.Instance.GetType().GetMethod("SetProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, new object[] { doc });
-        doc.LoadObsFile(new[] { "site1.20o", "site2.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
+        PostProjectDoc doc = Project("S", "site1.20o", "site2.20o", "brdc0010.20n");
         frmWorkSpace ws = frmWorkSpace.Instance;
-        ws.UPdateAll();
         ObsFile file = doc.ObsFileList[0];
         file.IsSelected = true;
 
         System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 200 };
         ok.Tick += (s, e) => Application.OpenForms.OfType<frmSinglePosSetting>().ToList().ForEach(f => f.AcceptButton.PerformClick());
         ok.Start();
-        Call(ws, "tMenuSinglePos_Click");
+        Call(ws, "tMenuSinglePos_Click", null, EventArgs.Empty);
         ok.Stop();
 
         double[] t = File.ReadAllLines(Path.Combine(Data, "positions.txt"))[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Skip(1)
@@ -73,7 +40,7 @@ public class MelrotorSinglePointTests : IDisposable
         Assert.Contains("Total Epochs num: 11", File.ReadAllText(log));
         Assert.Equal(10 + 11, File.ReadAllLines(log).Length);
 
-        Call(ws, "btApplySiglePos_Click");
+        Call(ws, "btApplySiglePos_Click", null, EventArgs.Empty);
         Assert.InRange(SpatialPosition.Distance(file.ObsStation.WGSSpatialPosition, mean), 0, 1e-6);
         Assert.InRange(SpatialPosition.Distance(file.OFileHeader.ApproxPos, mean), 0, 1e-6);
     }

@@ -2,59 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MELROTOR;
 using PostProcess;
 using Position;
 using Xunit;
 
-public class MelrotorStaticSolveTests : IDisposable
+public class MelrotorStaticSolveTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MelrotorStaticSolveTests).Assembly.Location), "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotorbs" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
-
-    public MelrotorStaticSolveTests()
-    {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
-    }
-
-    public void Dispose()
-    {
-        if (Document.ProcessMain != null)
-        {
-            Document.ProcessMain.IsProjectSaved = true;
-            frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
-        }
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        Directory.Delete(dir, true);
-    }
-
-    // A project of the given files, set in the main window; messages collects what the project posts.
+    // A project of the given files; messages collects what the project posts.
     PostProjectDoc Project(List<ProcessInfoEventArgs> messages, params string[] files)
     {
-        frmMain.Instance.Show();
-        PostProjectDoc doc = new PostProjectDoc(dir, "B");
-        frmMain.Instance.GetType().GetMethod("SetProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, new object[] { doc });
+        PostProjectDoc doc = Project("B");
         doc.ProInfoMsg += (s, e) => messages.Add(e);
         doc.LoadObsFile(files);
         frmWorkSpace.Instance.UPdateAll();
         return doc;
-    }
-
-    // The solve thread's last grid updates wait for the window's message loop, which runs on after the progress bar.
-    static void Pump()
-    {
-        for (int i = 0; i < 20; i++)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(50);
-        }
     }
 
     static SpatialPosition Truth(int line)

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using BaseObsData;
 using MELROTOR;
@@ -14,49 +12,24 @@ using Xunit;
 
 // rove_points.txt: three RTK points of the moving receiver of rove0010.20o (times in its GPS time): STPA (a single
 // solution over 10-110 s of the first stop), P180 (an RTD solution at 180 s) and STPB (already fixed, 310-410 s).
-public class RawPointTests : IDisposable
+public class RawPointTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(RawPointTests).Assembly.Location), "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "melrotorraw" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
-    readonly CultureInfo ui = Thread.CurrentThread.CurrentUICulture, data = Thread.CurrentThread.CurrentCulture;
     readonly string raw;
     readonly List<ProcessInfoEventArgs> messages = new List<ProcessInfoEventArgs>();
-    PostProjectDoc doc;
+    readonly PostProjectDoc doc;
 
     public RawPointTests()
     {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
         raw = Path.Combine(dir, "rove_points.txt");
         File.Copy(Path.Combine(Data, "rove_points.txt"), raw);
-        // the cultures, settings and ellipsoid table of the program's start
-        Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(Document.GetUILanguageString());
-        Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
-        Document.Read();
-        frmMain.Instance.Show();
-        doc = new PostProjectDoc(dir, "R");
-        Call(frmMain.Instance, "SetProject", doc);
+        doc = Project("R");
         doc.ProInfoMsg += (s, e) => messages.Add(e);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         frmhisurveyFileOption.IsAscendingOrder = true;
-        Document.ProcessMain.IsProjectSaved = true;
-        frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        Directory.Delete(dir, true);
-        Thread.CurrentThread.CurrentUICulture = ui;
-        Thread.CurrentThread.CurrentCulture = data;
-    }
-
-    static object Call(object target, string method, params object[] args)
-    {
-        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        base.Dispose();
     }
 
     // The workspace's raw point grid (tab 14), a row of text a point.

@@ -16,25 +16,14 @@ using Xunit;
 
 // site1.20o (21 epochs of 8 GPS satellites, 30 s, 00:00-00:10 of 2020-01-01; C1 L1 P2 L2 S1 S2) with brdc0010.20n,
 // converted to RINEX by the workspace's conversion and by the two programs of 001.
-public class RinexConversionTests : IDisposable
+public class RinexConversionTests : MelrotorFixture
 {
-    static readonly string Bin = Path.GetDirectoryName(typeof(Document).Assembly.Location);
-    static readonly string Data = Path.Combine(Bin, "data", "melrotor");
-    readonly string dir = Path.Combine(Path.GetTempPath(), "rinex14" + Guid.NewGuid().ToString("N"));
-    readonly string settings = Path.Combine(Bin, "Settings.txt");
-    readonly string savedSettings;
     readonly PostProjectDoc doc;
     readonly ObsFile file;
 
     public RinexConversionTests()
     {
-        Directory.CreateDirectory(dir);
-        savedSettings = File.Exists(settings) ? File.ReadAllText(settings) : null;
-        frmMain.Instance.Show();
-        doc = new PostProjectDoc(dir, "R");
-        frmMain.Instance.GetType().GetMethod("SetProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmMain.Instance, new object[] { doc });
-        doc.LoadObsFile(new[] { Path.Combine(Data, "site1.20o"), Path.Combine(Data, "brdc0010.20n") });
-        frmWorkSpace.Instance.UPdateAll();
+        doc = Project("R", "site1.20o", "brdc0010.20n");
         file = doc.ObsFileList.Single();
         RinexBuilder.RnxPath = "";
         RinexBuilder.Interval = 0;
@@ -46,14 +35,10 @@ public class RinexConversionTests : IDisposable
         RinexBuilder.EndTime = file.frmRinexBuilderSetE;
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         RinexBuilder.RnxPath = "";
-        doc.IsProjectSaved = true;
-        frmMain.Instance.ToolStripMenuItem_ClosePro_Click(null, EventArgs.Empty);
-        if (savedSettings != null)
-            File.WriteAllText(settings, savedSettings);
-        Directory.Delete(dir, true);
+        base.Dispose();
     }
 
     // The workspace's conversion of the selected file with the options the RINEX dialog sets (its folder ends in "\").
