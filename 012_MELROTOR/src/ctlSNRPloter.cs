@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Windows.Forms;
 using GPSData;
 using PostProcess;
 
@@ -11,53 +10,9 @@ namespace MELROTOR
     /// SNR曲线图：各卫星信噪比随高度角的变化（横轴高度角0-90度，纵轴SNR dB-Hz），
     /// 同一卫星相邻历元连成曲线，颜色按系统区分
     /// </summary>
-    public class ctlSNRPloter : UserControl
+    public class ctlSNRPloter : ctlSateTrackPloter
     {
-        public SateTrackList data;
-        /// <summary>曲线已画入缓存；置false后Draw重画</summary>
-        public bool IstrackDrew;
-
-        Bitmap bmp;
-        /// <summary>缓存所画的数据：换了数据即重画</summary>
-        SateTrackList drawnData;
-
-        public ctlSNRPloter()
-        {
-            DoubleBuffered = true;
-            BackColor = Color.White;
-        }
-
-        public void Draw()
-        {
-            if (!IstrackDrew || bmp == null || bmp.Size != ClientSize || drawnData != data)
-            {
-                if (bmp != null)
-                    bmp.Dispose();
-                bmp = null;
-                if (ClientSize.Width > 0 && ClientSize.Height > 0)
-                {
-                    bmp = new Bitmap(ClientSize.Width, ClientSize.Height);
-                    using (Graphics g = Graphics.FromImage(bmp))
-                        DrawCurves(g);
-                }
-                drawnData = data;
-                IstrackDrew = true;
-            }
-            Invalidate();
-        }
-
-        static Color SysColor(string prn)
-        {
-            switch (prn.Length > 0 ? prn[0] : ' ')
-            {
-                case 'G': return Color.Green;
-                case 'R': return Color.Red;
-                case 'C': return Color.Blue;
-                default: return Color.DarkOrange;
-            }
-        }
-
-        void DrawCurves(Graphics g)
+        protected override void DrawCache(Graphics g)
         {
             g.Clear(BackColor);
             int fh = Font.Height;
@@ -110,13 +65,6 @@ namespace MELROTOR
                         }
                     }
             g.ResetClip();
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            if (bmp != null)
-                e.Graphics.DrawImage(bmp, 0, 0);
         }
     }
 }

@@ -11,44 +11,12 @@ namespace MELROTOR
     /// 天空图：极坐标网格（圆心天顶，外圈高度角0度，上方为北），各卫星全程的轨迹，
     /// 以及currentgpstime所在历元的卫星位置与PRN
     /// </summary>
-    public class ctlSkyPloter : UserControl
+    public class ctlSkyPloter : ctlSateTrackPloter
     {
-        public SateTrackList data;
         public GPStime startgpstime = new GPStime();
         public GPStime currentgpstime = new GPStime();
         /// <summary>时间滚动条一格对应的秒数</summary>
         public double interval;
-        /// <summary>网格与轨迹已画入缓存；置false后Draw重画它们</summary>
-        public bool IstrackDrew;
-
-        Bitmap trackBmp;
-        /// <summary>缓存所画的数据：换了数据即重画</summary>
-        SateTrackList drawnData;
-
-        public ctlSkyPloter()
-        {
-            DoubleBuffered = true;
-            BackColor = Color.White;
-        }
-
-        public void Draw()
-        {
-            if (!IstrackDrew || trackBmp == null || trackBmp.Size != ClientSize || drawnData != data)
-            {
-                if (trackBmp != null)
-                    trackBmp.Dispose();
-                trackBmp = null;
-                if (ClientSize.Width > 0 && ClientSize.Height > 0)
-                {
-                    trackBmp = new Bitmap(ClientSize.Width, ClientSize.Height);
-                    using (Graphics g = Graphics.FromImage(trackBmp))
-                        DrawTracks(g);
-                }
-                drawnData = data;
-                IstrackDrew = true;
-            }
-            Invalidate();
-        }
 
         float radius, cx, cy;
 
@@ -59,18 +27,8 @@ namespace MELROTOR
             return new PointF(cx + (float)(r * Math.Sin(a)), cy - (float)(r * Math.Cos(a)));
         }
 
-        static Color SysColor(string prn)
-        {
-            switch (prn.Length > 0 ? prn[0] : ' ')
-            {
-                case 'G': return Color.Green;
-                case 'R': return Color.Red;
-                case 'C': return Color.Blue;
-                default: return Color.DarkOrange;
-            }
-        }
-
-        void DrawTracks(Graphics g)
+        /// <summary>底图：网格与各卫星全程的轨迹</summary>
+        protected override void DrawCache(Graphics g)
         {
             g.Clear(BackColor);
             int fh = Font.Height;
@@ -134,10 +92,9 @@ namespace MELROTOR
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (trackBmp == null)
+            if (cache == null)
                 return;
             Graphics g = e.Graphics;
-            g.DrawImage(trackBmp, 0, 0);
             OneEpochSateTrack ep = CurrentEpoch();
             if (ep == null)
                 return;

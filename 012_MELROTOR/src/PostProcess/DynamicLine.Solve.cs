@@ -60,12 +60,12 @@ namespace PostProcess
 
             // 停站时段：其中各历元的平均
             List<OneKinematic> stops = MovObsfile.OFileHeader.KinematicInfo;
-            Func<int, OneKinematic> stopAt = e => stops.FirstOrDefault(k => sds[e].EpochTime - k.starttime >= -0.5 && k.endtime - sds[e].EpochTime >= -0.5);
+            List<OneKinematic> stopAt = sds.Select(sd => stops.FirstOrDefault(k => sd.EpochTime - k.starttime >= -0.5 && k.endtime - sd.EpochTime >= -0.5)).ToList();
             DynamicSloveBaseResult result = rm.SolveMode == DynamicSloveMode.RTD ? new DynamicSloveRTDResult()
                 : rm.SolveMode == DynamicSloveMode.StopAndGo ? (DynamicSloveBaseResult)new DynamicSloveStopAndGoResult() : new DynamicSlovePPKResult();
             foreach (OneKinematic k in stops)
             {
-                List<Fix> inStop = fixes.Where((f, e) => f != null && stopAt(e) == k).ToList();
+                List<Fix> inStop = fixes.Where((f, e) => f != null && stopAt[e] == k).ToList();
                 OnePeriodResult pr = new OnePeriodResult { PtName = k.markername, StTime = k.starttime.Clone(), EndTime = k.endtime.Clone(), ResultCk = 1 };
                 if (inStop.Count > 0)
                 {
@@ -95,7 +95,7 @@ namespace PostProcess
             {
                 if (fixes[e] == null)
                     continue;
-                OneKinematic stop = stopAt(e);
+                OneKinematic stop = stopAt[e];
                 string name = stop == null ? "" : stop.markername;
                 if (result is DynamicSloveRTDResult)
                 {
@@ -196,15 +196,7 @@ namespace PostProcess
         {
             GeoPosition g = f.Pos.ConvertToGeoPosition();
             PlanePosition p = MELROTOR.Document.ProcessMain.ToPlane(g);
-            Matrix R = new Matrix(3, 3);
-            for (int k = 0; k < 3; k++)
-            {
-                PlanePosition axis = new SpatialPosition(f.Pos.x + (k == 0 ? 1 : 0), f.Pos.y + (k == 1 ? 1 : 0), f.Pos.z + (k == 2 ? 1 : 0)).ConvertToZxdp(f.Pos);
-                R[0, k] = axis.n;
-                R[1, k] = axis.e;
-                R[2, k] = axis.u;
-            }
-            Matrix D = R * f.Q * R.Transpose();
+            Matrix D = StaticLine.ToNeu(f.Pos, f.Q);
             Func<double, ushort> tenth = v => (ushort)Math.Min(ushort.MaxValue, Math.Round(v * 10));
             r.b = g.b;
             r.l = g.l;

@@ -401,15 +401,7 @@ namespace PostProcess
             for (int i = 0; i < 3; i++)
                 for (int j = 0; j < 3; j++)
                     r.DXYZ[i, j] = adj.Q[i, j] * adj.Sigma0 * adj.Sigma0;
-            Matrix R = new Matrix(3, 3);
-            for (int k = 0; k < 3; k++)
-            {
-                PlanePosition axis = new SpatialPosition(refPos.x + (k == 0 ? 1 : 0), refPos.y + (k == 1 ? 1 : 0), refPos.z + (k == 2 ? 1 : 0)).ConvertToZxdp(refPos);
-                R[0, k] = axis.n;
-                R[1, k] = axis.e;
-                R[2, k] = axis.u;
-            }
-            r.DxyH = R * r.DXYZ * R.Transpose();
+            r.DxyH = ToNeu(refPos, r.DXYZ);
             r.StdPos = Math.Sqrt(r.DXYZ[0, 0] + r.DXYZ[1, 1] + r.DXYZ[2, 2]);
             r.Linelength = Math.Sqrt(r.DX * r.DX + r.DY * r.DY + r.DZ * r.DZ);
             r.LineH = adj.Pos.ConvertToGeoPosition().h - refPos.ConvertToGeoPosition().h;
@@ -423,6 +415,20 @@ namespace PostProcess
                     r.Residuals[prn] = new SortedList<GPStime, double>();
                 r.Residuals[prn][sds[e].EpochTime] = p.Value;
             }
+        }
+
+        /// <summary>X、Y、Z方向的协方差dxyz转到位置at的北、东、高方向</summary>
+        internal static Matrix ToNeu(SpatialPosition at, Matrix dxyz)
+        {
+            Matrix R = new Matrix(3, 3);
+            for (int k = 0; k < 3; k++)
+            {
+                PlanePosition axis = new SpatialPosition(at.x + (k == 0 ? 1 : 0), at.y + (k == 1 ? 1 : 0), at.z + (k == 2 ? 1 : 0)).ConvertToZxdp(at);
+                R[0, k] = axis.n;
+                R[1, k] = axis.e;
+                R[2, k] = axis.u;
+            }
+            return R * dxyz * R.Transpose();
         }
 
         /// <summary>各模糊度的卫星、时段、取值与所属相位双差的个数、剔除数与残差</summary>
