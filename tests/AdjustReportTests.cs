@@ -54,7 +54,7 @@ public class AdjustReportTests : MelrotorFixture
     // Runs the project report of the given type, the timer handling frmExportWordOption with handle.
     static void ProjectReport(int type, Action<frmExportWordOption> handle)
     {
-        BaselineReportTests.Handling(f => { if (f is frmExportWordOption) handle((frmExportWordOption)f); }, () => Call("ProjectReport", type, "P"));
+        Handling(f => { if (f is frmExportWordOption) handle((frmExportWordOption)f); }, () => Call("ProjectReport", type, "P"));
     }
 
     // The free adjustment's report from the report menu in the format the report options set, under its name in the
@@ -64,7 +64,7 @@ public class AdjustReportTests : MelrotorFixture
     {
         System.Resources.ResourceManager res = new System.Resources.ResourceManager("MELROTOR.Properties.Resources", typeof(Document).Assembly);
         string shown = null;
-        BaselineReportTests.Handling(f =>
+        Handling(f =>
         {
             shown = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
             f.Close();

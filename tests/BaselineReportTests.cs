@@ -37,16 +37,6 @@ public class BaselineReportTests : MelrotorFixture
         return File.ReadAllText(path + "_main.htm");
     }
 
-    // Runs action while a timer handles the modal windows it opens.
-    internal static void Handling(Action<Form> handle, Action action)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-        timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(handle);
-        timer.Start();
-        action();
-        timer.Stop();
-    }
-
     [Fact]
     public void TheStaticReportInTextHtmlAndWordHoldsTheSolve()
     {

@@ -110,11 +110,8 @@ public class MelrotorAdjustTests : MelrotorFixture
 
         ControlPoint kept = Document.AjustMain.ControlPoints[0];
         doc.StationList.ForEach(s => s.IsSelected = s.StationName == "SIT1");
-        Timer no = new Timer { Interval = 200 };
-        no.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).SelectMany(f => f.Controls.OfType<Button>()).Where(b => b.Text == "No").ToList().ForEach(b => b.PerformClick());
-        no.Start();
-        Call(frmWorkSpace.Instance, "cMenuItemConvertToControl_Click", null, EventArgs.Empty);
-        no.Stop();
+        Handling(f => f.Controls.OfType<Button>().Where(b => b.Text == "No").ToList().ForEach(b => b.PerformClick()),
+            () => Call(frmWorkSpace.Instance, "cMenuItemConvertToControl_Click", null, EventArgs.Empty));
         Assert.Same(kept, Document.AjustMain.ControlPoints[0]);
         Assert.Equal(2, Document.AjustMain.ControlPoints.Count);
     }
@@ -133,16 +130,14 @@ public class MelrotorAdjustTests : MelrotorFixture
         Assert.Equal(4, doc.BaselineList.Count);
         Assert.Empty(doc.AsynchLoopList);
 
-        Timer t = new Timer { Interval = 200 };
-        t.Tick += (s, e) => Application.OpenForms.OfType<frmloopLins>().Where(f => f.Modal).ToList().ForEach(f =>
+        Handling(f =>
         {
+            if (!(f is frmloopLins))
+                return;
             f.Controls.Find("textBox1", true)[0].Text = "3";
             f.Controls.Find("textBox2", true)[0].Text = "4";
             ((Button)f.Controls.Find("button1", true)[0]).PerformClick();
-        });
-        t.Start();
-        Call(frmMain.Instance, "LoopLines_Click", null, EventArgs.Empty);
-        t.Stop();
+        }, () => Call(frmMain.Instance, "LoopLines_Click", null, EventArgs.Empty));
         Assert.Equal(new[] { 3, 4 }, doc.ProInfo.LoopLineNum);
         Loop loop = Assert.Single(doc.AsynchLoopList);
         Assert.Equal("A001-B001-C001-D001", loop.LoopName);

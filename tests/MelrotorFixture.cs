@@ -60,6 +60,16 @@ public abstract class MelrotorFixture : IDisposable
         return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
     }
 
+    // Runs action while a timer hands each modal window it opens (message boxes, dialogs) to handle.
+    internal static void Handling(Action<Form> handle, Action action)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(handle);
+        timer.Start();
+        action();
+        timer.Stop();
+    }
+
     // Lets the window's message loop run what the workspace, the message bar and the solve thread posted to it.
     protected static void Pump()
     {

@@ -20,11 +20,7 @@ public class MelrotorSinglePointTests : MelrotorFixture
         ObsFile file = doc.ObsFileList[0];
         file.IsSelected = true;
 
-        System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 200 };
-        ok.Tick += (s, e) => Application.OpenForms.OfType<frmSinglePosSetting>().ToList().ForEach(f => f.AcceptButton.PerformClick());
-        ok.Start();
-        Call(ws, "tMenuSinglePos_Click", null, EventArgs.Empty);
-        ok.Stop();
+        Handling(f => { if (f is frmSinglePosSetting) f.AcceptButton.PerformClick(); }, () => Call(ws, "tMenuSinglePos_Click", null, EventArgs.Empty));
 
         double[] t = File.ReadAllLines(Path.Combine(Data, "positions.txt"))[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Skip(1)
             .Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();

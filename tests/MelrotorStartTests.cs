@@ -52,20 +52,6 @@ public class MelrotorStartTests : IDisposable
         return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
     }
 
-    // Runs action while a timer handles the modal windows it opens (message boxes, dialogs).
-    static void Handling(Action<Form> handle, Action action)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-        timer.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                handle(f);
-        };
-        timer.Start();
-        action();
-        timer.Stop();
-    }
-
     // A project with two stations' observation files and a navigation file, imported through the
     // progress dialog and set in the main window.
     frmWorkSpace OpenProjectWithFiles()
@@ -132,7 +118,7 @@ public class MelrotorStartTests : IDisposable
     public void SettingsAreAppliedAndSavedAndTheProjectReopensAtTheNextStart()
     {
         frmWorkSpace ws = OpenProjectWithFiles();
-        Handling(f =>
+        MelrotorFixture.Handling(f =>
         {
             Find<RadioButton>(f, "rbUnitEN").Checked = true;
             Find<RadioButton>(f, "rbGridType1").Checked = true;
@@ -182,7 +168,7 @@ public class MelrotorStartTests : IDisposable
 
         grid.ClearSelection();
         grid.Rows[1].Selected = true;
-        Handling(f => f.DialogResult = DialogResult.Yes, () => Call(ws, "cMenuObsfileDelete_Click", null, EventArgs.Empty));
+        MelrotorFixture.Handling(f => f.DialogResult = DialogResult.Yes, () => Call(ws, "cMenuObsfileDelete_Click", null, EventArgs.Empty));
         Assert.Equal(1, grid.Rows.Count);
         Assert.Equal(1, Find<DataGridView>(ws, "dataGridViewStation").Rows.Count);
         Assert.Empty(ws.dataGridView3.Rows);

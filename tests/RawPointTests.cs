@@ -162,12 +162,11 @@ public class RawPointTests : MelrotorFixture
         Call(frmMain.Instance, "OpenRawFile", raw);
         List<string[]> rows = Tab14();
         int boxes = 0;
-        System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 200 };
-        ok.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { f.Close(); boxes++; });
-        ok.Start();
-        Call(frmWorkSpace.Instance, "btnCSV_Click", null, EventArgs.Empty);
-        Call(frmWorkSpace.Instance, "btnHTML_Click", null, EventArgs.Empty);
-        ok.Stop();
+        Handling(f => { f.Close(); boxes++; }, () =>
+        {
+            Call(frmWorkSpace.Instance, "btnCSV_Click", null, EventArgs.Empty);
+            Call(frmWorkSpace.Instance, "btnHTML_Click", null, EventArgs.Empty);
+        });
         Assert.Equal(2, boxes);
         string[] csv = File.ReadAllLines(Path.Combine(dir, "rove_points.csv"));
         Assert.Equal("Name,B,L,H,N,E,Z,Solution,Time", csv[0]);
