@@ -71,6 +71,13 @@ namespace Tests
                 Assert.Equal(new System.Drawing.Point(32, 156), p);
                 Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(p.X, p.Y).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(p.X, p.Y - 3).ToArgb());
+                // the line's middle, north 30 east 20, and the circle's east side, north 30 east 50 + 5
+                System.Drawing.Point line = convertor.Grid2Screen(30.0, 20.0), circle = convertor.Grid2Screen(30.0, 55.0);
+                Assert.Equal(new System.Drawing.Point(60, 100), line);
+                Assert.Equal(new System.Drawing.Point(130, 100), circle);
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(line.X, line.Y).ToArgb());
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(circle.X, circle.Y).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(circle.X - 10, circle.Y).ToArgb());
             }
         }
 

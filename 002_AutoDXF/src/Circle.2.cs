@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using Graphic;
 
 namespace AutoDXF
@@ -93,6 +94,15 @@ namespace AutoDXF
             // The value read under code 10 becomes y and the one under 20 becomes x; Save swaps
             // them back so a round trip is unchanged.
             return new Circle(y, x1, z, radius, color, ly);
+        }
+
+        public override void Draw(Graphics g, Pen pen, Brush brush, Font font, Convertor convertor)
+        {
+            int X = 0;
+            int Y = 0;
+            convertor.Grid2Screen(x, y, ref X, ref Y);
+            float radius1 = (float)(this.radius * convertor.k);
+            g.DrawEllipse(pen, X - radius1, Y - radius1, radius1 * 2, radius1 * 2);
         }
 
         public override void Save(System.IO.StreamWriter sw)

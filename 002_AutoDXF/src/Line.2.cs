@@ -122,6 +122,14 @@ public class Line: AutoDXF.Geometry
         return ABC.Point2LineDistance(x1, y1, x2, y2, x, y);
     }
 
+    public override void Draw(Graphics g, Pen pen, Brush brush, Font font, Convertor convertor)
+    {
+        int X1 = 0, Y1 = 0, X2 = 0, Y2 = 0;
+        convertor.Grid2Screen(x1, y1, ref X1, ref Y1);
+        convertor.Grid2Screen(x2, y2, ref X2, ref Y2);
+        g.DrawLine(pen, X1, Y1, X2, Y2);
+    }
+
     public override void Save(StreamWriter sw)
     {
         sw.WriteLine("0");
