@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using QUADATIA.CoordLib;
 using QUADATIA.CoordSetCE;
@@ -116,6 +117,28 @@ namespace Tests
                 Assert.True(p.WaitForExit(30000));
                 Assert.Equal(0, p.ExitCode);
             }
+        }
+
+        [Fact]
+        public void DormeNiaReportsAPointFileItCannotReadAndLeavesIt()
+        {
+            string path = Path.Combine(NewDir("dormenia-bad"), "known.GNS");
+            File.WriteAllText(path, File.ReadAllText(Path.Combine(Bin, "sample.GNS")) + "Q4,35OO300.1,498000.0,50.0,\n");
+            string text = File.ReadAllText(path), shown = null;
+            DormeNia.Mainfrm points = null;
+            MelrotorFixture.Handling(f =>
+            {
+                shown = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                f.Close();
+            }, () => points = new DormeNia.Mainfrm(path));
+            using (points)
+            {
+                points.Show();
+                Assert.Equal(new System.Resources.ResourceManager("DormeNia.Properties.Resources", typeof(DormeNia.Mainfrm).Assembly).GetString("strFailed2Read") + path, shown);
+                Assert.Equal(0, points.pointGrid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                Assert.False(points.SaveFile());
+            }
+            Assert.Equal(text, File.ReadAllText(path));
         }
     }
 }

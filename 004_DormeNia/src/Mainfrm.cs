@@ -14,6 +14,8 @@ namespace DormeNia
     public class Mainfrm : Form
     {
         private readonly string filePath;
+        /// <summary>The .GNS file could not be read; Save leaves it as it is.</summary>
+        private readonly bool unread;
         public CoordSetCE coordSet;
         public DataGridView pointGrid;
 
@@ -48,7 +50,11 @@ namespace DormeNia
                 pointGrid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = true };
                 foreach (string column in new[] { "Name", "N", "E", "U", "Comment" })
                     pointGrid.Columns.Add(column, column);
-                foreach (ControlPoint cp in CPFileStream.ReadCPFile(GnsFileType, sourcefile) ?? new List<ControlPoint>())
+                List<ControlPoint> points = CPFileStream.ReadCPFile(GnsFileType, sourcefile);
+                unread = points == null;
+                if (unread)
+                    MessageBox.Show(Properties.Resources.strFailed2Read + sourcefile);
+                foreach (ControlPoint cp in points ?? new List<ControlPoint>())
                     pointGrid.Rows.Add(cp.PointName, cp.LocalPos.n, cp.LocalPos.e, cp.LocalPos.u, cp.Comment);
                 Controls.Add(pointGrid);
             }
@@ -68,6 +74,8 @@ namespace DormeNia
                     coordSet.datumPar.DataTextOut(sw, null, true);
                 return true;
             }
+            if (unread)
+                return false;
             List<ControlPoint> points = new List<ControlPoint>();
             foreach (DataGridViewRow row in pointGrid.Rows)
             {
