@@ -53,6 +53,21 @@ public class RinexConversionTests : MelrotorFixture
         typeof(frmWorkSpace).GetMethod("RinexConvertThread", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmWorkSpace.Instance, new object[] { null });
     }
 
+    // Without the options dialog the files land in the open project's Rinex folder, also after another project's
+    // dialog had set its own.
+    [Fact]
+    public void AConversionWithoutTheOptionsDialogLandsInTheOpenProjectsRinexFolder()
+    {
+        RinexBuilder.RnxPath = doc.ProInfo.RinexDirect + "\\";
+        PostProjectDoc other = Project("S", "site1.20o", "brdc0010.20n");
+        other.ObsFileList.Single().IsSelected = true;
+        typeof(frmWorkSpace).GetMethod("RinexConvertThread", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmWorkSpace.Instance, new object[] { null });
+
+        Assert.True(File.Exists(Path.Combine(other.ProInfo.RinexDirect, "site1.20o")));
+        Assert.True(File.Exists(Path.Combine(other.ProInfo.RinexDirect, "site1.20n")));
+        Assert.Empty(Directory.GetFiles(doc.ProInfo.RinexDirect));
+    }
+
     static double[] Values(GpsObsev o)
     {
         return new[] { o.C1, o.P1, o.P2, o.P5, o.L1, o.L2, o.L5, o.D1, o.D2, o.D5, o.S1, o.S2, o.S5 };

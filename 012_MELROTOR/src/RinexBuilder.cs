@@ -17,7 +17,7 @@ namespace MELROTOR.Code
     }
 
     /// <summary>
-    /// 把观测文件的历元写成RINEX观测文件（2.11或3.02），星历写成同一版本的导航文件（每个系统一个），存入RnxPath。
+    /// 把观测文件的历元写成RINEX观测文件（2.11或3.02），星历写成同一版本的导航文件（每个系统一个），存入RnxPath（空时为打开的工程的Rinex目录）。
     /// 选项由frmRinexBuilderOption设置：时段StartTime..EndTime，采样间隔Interval（0为文件原来的间隔），
     /// 系统UsedSys（GPS、GLONASS、北斗、Galileo），是否写信噪比、多普勒与2.11的第三频点，天线高AntHeightType（0参考点，1 L1相位中心）
     /// </summary>
@@ -92,7 +92,7 @@ namespace MELROTOR.Code
             if (!v3) types.Keys.ToList().ForEach(s => types[s] = new SortedSet<int>(all));
 
             ObsFileHeader h = file.OFileHeader;
-            string dir = RnxPath.TrimEnd('\\') + Path.DirectorySeparatorChar;
+            string dir = RnxPath == "" ? Document.ProcessMain.ProInfo.RinexDirect : RnxPath.TrimEnd('\\') + Path.DirectorySeparatorChar;
             string name = Path.GetFileNameWithoutExtension(file.ObsBinName) + "." + used[0].EpochTime.datetime.ToString("yy", Inv);
             Directory.CreateDirectory(dir);
             double height = h.trueAntiHeight + (AntHeightType == 1 && h.ant.isHaveAntaData ? h.ant.B_N[0].biasU : 0);
@@ -119,6 +119,9 @@ namespace MELROTOR.Code
                 Head(sw, Math.Max(Interval, h.Internal).ToString("0.000", Inv).PadLeft(10), "INTERVAL");
                 Head(sw, Time(used[0].EpochTime, HeadTime), "TIME OF FIRST OBS");
                 Head(sw, Time(used[used.Count - 1].EpochTime, HeadTime), "TIME OF LAST OBS");
+                // 3.02的相位周跳改正：每个系统一行，系统字母与其第一个载波相位类型，改正值空（未改正）
+                if (v3) foreach (KeyValuePair<char, SortedSet<int>> t in types)
+                    Head(sw, t.Key + " " + t.Value.Where(k => k >= 4 && k < 7).Select(k => Types3[t.Key][k]).FirstOrDefault(), "SYS / PHASE SHIFT");
                 Head(sw, "", "END OF HEADER");
                 for (int i = 0; i < used.Count; i++)
                 {

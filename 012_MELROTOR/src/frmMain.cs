@@ -142,12 +142,13 @@ namespace MELROTOR
         }
 
         /// <summary>
-        /// 设为当前工程：平差对象用工程的坐标系参数，读入工程目录里保存的控制点与平差数据；消息栏接收工程消息，工作区显示工程。
+        /// 设为当前工程：RINEX转换的目录回到工程的Rinex目录，平差对象用工程的坐标系参数，读入工程目录里保存的控制点与平差数据；消息栏接收工程消息，工作区显示工程。
         /// </summary>
         private void SetProject(PostProjectDoc doc)
         {
             doc.ProInfo.myTempPar = Document.myTempPar;
             Document.ProcessMain = doc;
+            Code.RinexBuilder.RnxPath = "";
             Document.AjustMain = new NetAdjust.NetAdjustMain();
             Document.AjustMain.myDatumPar = doc.ProInfo.myDatumPar;
             Document.AjustMain.myTempPar = doc.ProInfo.myTempPar;

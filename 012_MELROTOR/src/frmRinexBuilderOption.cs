@@ -115,9 +115,9 @@ namespace MELROTOR
 
             Code.RinexBuilder.AntHeightType = cbAntHeightType.SelectedIndex;
             Code.RinexBuilder.RnxPath = tBRnxPath.Text;
-            // The stored folder always ends with a backslash, so a file name can be appended
-            // directly.
-            if(!Code.RinexBuilder.RnxPath.EndsWith("\\"))
+            // A stored folder always ends with a backslash, so a file name can be appended
+            // directly; an empty one stays empty (the project's Rinex folder).
+            if(Code.RinexBuilder.RnxPath != "" && !Code.RinexBuilder.RnxPath.EndsWith("\\"))
                 Code.RinexBuilder.RnxPath += "\\";
             this.DialogResult = DialogResult.OK;
         }

@@ -57,24 +57,31 @@ namespace Convert2Rinex
                 Convert(dlg.FileNames);
         }
 
-        /// <summary>二进制观测文件在工程的数据目录中，工程文件在其上一级目录</summary>
+        /// <summary>二进制观测文件在工程的数据目录中，工程文件在其上一级目录；不在工程中或不在其文件表中时为null</summary>
         private static ObsFile Open(string path, List<EpochObserv> epochs)
         {
             if (Path.GetExtension(path).ToLower() != ".bin")
                 return new ObsFile { ObsBinName = Path.GetFileName(path), OFileHeader = RinexReader.ReadObs(path, epochs) };
-            string project = Directory.GetFiles(Path.GetDirectoryName(Path.GetDirectoryName(path)), "*" + PostProjectDoc.ProjectFileExtension)[0];
-            ObsFile f = PostProjectDoc.OpenProject(project).ObsFileList.Find(o => Path.GetFileName(o.FileProjectPath) == Path.GetFileName(path));
+            string project = Directory.GetFiles(Path.GetDirectoryName(Path.GetDirectoryName(path)), "*" + PostProjectDoc.ProjectFileExtension).FirstOrDefault();
+            ObsFile f = project == null ? null : PostProjectDoc.OpenProject(project).ObsFileList.Find(o => Path.GetFileName(o.FileProjectPath) == Path.GetFileName(path));
+            if (f == null)
+                return null;
             f.FileProjectPath = path;
             double interval;
             epochs.AddRange(f.ReadEpochs(out interval));
             return f;
         }
 
-        /// <summary>选项窗口的时段取文件的时段，没有RINEX目录时取文件旁的Rinex目录</summary>
+        /// <summary>选项窗口的时段取文件的时段，没有RINEX目录时取文件旁的Rinex目录；有不能转换的文件（不在工程或其文件表中，没有历元）时只显示MELROTOR的RINEX转换消息，不写文件</summary>
         private void Convert(string[] paths)
         {
             List<EpochObserv>[] epochs = paths.Select(p => new List<EpochObserv>()).ToArray();
             ObsFile[] files = paths.Select((p, i) => Open(p, epochs[i])).ToArray();
+            if (files.Contains(null) || epochs.Any(e => e.Count == 0))
+            {
+                MessageBox.Show(new System.Resources.ResourceManager("MELROTOR.Properties.Resources", typeof(RinexBuilder).Assembly).GetString("strRinexConvert"));
+                return;
+            }
             RinexBuilder.StartTime = files.Min(f => f.OFileHeader.startTime.datetime);
             RinexBuilder.EndTime = files.Max(f => f.OFileHeader.endTime.datetime);
             if (RinexBuilder.RnxPath == "")

@@ -83,7 +83,7 @@ namespace PostProcess
                         head.RoverID = line.Substring(0, 20).Trim();
                         head.rover = new Receiver(line.Substring(20, 20).Trim(), line.Substring(40, 20).Trim(), "");
                     }
-                    else if (label == "ANT # / TYPE") head.ant = new Antenna(line.Substring(20, 20).Trim());
+                    else if (label == "ANT # / TYPE") head.ant = new Antenna(line.Substring(20, 20).Trim()) { SERIAL_No = line.Substring(0, 20).Trim() };
                     else if (label == "APPROX POSITION XYZ") head.ApproxPos = new SpatialPosition(Num(line, 0, 14), Num(line, 14, 14), Num(line, 28, 14));
                     else if (label == "ANTENNA: DELTA H/E/N")
                     {
