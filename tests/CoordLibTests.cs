@@ -64,6 +64,20 @@ namespace Tests
             Coord.processingmode = 0;
         }
 
+        // Gauss-Kruger 5° from the central meridian: the grid coordinates go back to the same latitude within a millimetre
+        // (the longitude series ends at the fifth order, about 1 cm off there)
+        [Fact]
+        public void GaussKrugerFiveDegreesOffTheMeridianGoesForwardAndBack()
+        {
+            QUADATIATempPar tp = Ellipsoids();
+            QUADATIADatumPar gk = new QUADATIADatumPar { SouceEllips = 0, LocalEllips = 0 };
+            gk.PPs.Lo = 114 * D;
+            double x = 0, y = 0, h = 0, B = 0, L = 0, H = 0;
+            Coord.BLHtoxyh(gk, tp, 34.25 * D, 109 * D, 400, ref x, ref y, ref h);
+            Coord.xyhtoBLH(gk, tp, x, y, h, ref B, ref L, ref H);
+            Assert.InRange(Math.Abs(B - 34.25 * D) * 6378137, 0, 0.001);
+        }
+
         [Fact]
         public void EncryptedDatumPastItsDateIsRefused()
         {

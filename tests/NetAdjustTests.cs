@@ -129,6 +129,23 @@ namespace Tests
             Assert.Null(main.AdjustResultMa.AdjustResult2D);
         }
 
+        // An adjusted baseline is the difference of its adjusted points (the observed vector less its residual)
+        [Fact]
+        public void AdjustedVectorIsTheDifferenceOfItsAdjustedPoints()
+        {
+            NetAdjustMain main = Network(Dir("vector"));
+            main.ControlPoints.Add(new ControlPoint("B", Xyz(1), new PlanePosition()));
+            main.BeginAutoAdjust();
+            AdjustBaseResult r = main.AdjustResultMa.AdjustResult84Cont;
+            foreach (Adjust3DLine l in r.Used3dLines)
+            {
+                SpatialPosition a = r.UsedPoints.Single(p => p.PName == l.stPoint).WGS84PosAjusted, b = r.UsedPoints.Single(p => p.PName == l.endPoint).WGS84PosAjusted;
+                Assert.Equal(b.x - a.x, l.DX_Adjusted, 4);
+                Assert.Equal(b.y - a.y, l.DY_Adjusted, 4);
+                Assert.Equal(b.z - a.z, l.DZ_Adjusted, 4);
+            }
+        }
+
         [Fact]
         public void LocalConstrainedAdjustmentAndItsDatum()
         {

@@ -233,8 +233,8 @@ namespace QUADATIA.CoordLib
             B = a / Math.Sqrt(1 - e2 * Math.Pow(Math.Sin(Bf), 2));
             B2 = Math.Sqrt(1 + t);
             m_B = Bf - 0.5 * Math.Pow(B2, 2) * p * Math.Pow(y / B, 2)
-                + 1.0 / 24 * (5 + 3 * Math.Pow(p, 2) + t - 9 * Math.Pow(t, 2)) * Math.Pow(B2, 2) * p * Math.Pow(y / B, 4)
-                - 1.0 / 720 * (61 + 90 * Math.Pow(p, 2) + 45 * Math.Pow(t, 2)) * Math.Pow(B2, 2) * p * Math.Pow(y / B, 6);
+                + 1.0 / 24 * (5 + 3 * Math.Pow(p, 2) + t - 9 * t * Math.Pow(p, 2)) * Math.Pow(B2, 2) * p * Math.Pow(y / B, 4)
+                - 1.0 / 720 * (61 + 90 * Math.Pow(p, 2) + 45 * Math.Pow(p, 4)) * Math.Pow(B2, 2) * p * Math.Pow(y / B, 6);
             l = 1.0 / Math.Cos(Bf) * y / B
                 - 1.0 / 6 * (1 + 2 * Math.Pow(p, 2) + t) * (1.0 / Math.Cos(Bf)) * Math.Pow(y / B, 3)
                 + 1.0 / 120 * (5 + 28 * Math.Pow(p, 2) + 24 * Math.Pow(p, 4) + 6 * t + 8 * t * Math.Pow(p, 2)) * (1.0 / Math.Cos(Bf)) * Math.Pow(y / B, 5);

@@ -988,8 +988,8 @@ namespace NetAdjust
                     residual[1, 0] -= de * rotationCorrection;
                     residualNorm += (residual.Transpose() * residual)[0, 0];
                     sigma0 += ((residual.Transpose() * weights[k]) * residual)[0, 0];
-                    result.Ajust2DLines[k].Dx_Adjusted = result.Ajust2DLines[k].Dx + residual[0, 0];
-                    result.Ajust2DLines[k].Dy_Adjusted = result.Ajust2DLines[k].Dy + residual[1, 0];
+                    result.Ajust2DLines[k].Dx_Adjusted = result.Ajust2DLines[k].Dx - residual[0, 0];
+                    result.Ajust2DLines[k].Dy_Adjusted = result.Ajust2DLines[k].Dy - residual[1, 0];
                     Matrix adjustedCovariance = ((design * cofactor) * lastSigma0) * lastSigma0;
                     adjustedCovariance = adjustedCovariance * design.Transpose();
                     Matrix observationCovariance = new Matrix(2, 2);
@@ -1381,9 +1381,9 @@ namespace NetAdjust
                     residual[2, 0] = (used3dLines[k].DZ - dz) - ((((dz * scaleCorrection) - (dy * rotationX)) + (dx * rotationY)) + (0.0 * rotationZ));
                     residualNorm += (residual.Transpose() * residual)[0, 0];
                     sigma0 += ((residual.Transpose() * weights[k]) * residual)[0, 0];
-                    used3dLines[k].DX_Adjusted = used3dLines[k].DX + residual[0, 0];
-                    used3dLines[k].DY_Adjusted = used3dLines[k].DY + residual[1, 0];
-                    used3dLines[k].DZ_Adjusted = used3dLines[k].DZ + residual[2, 0];
+                    used3dLines[k].DX_Adjusted = used3dLines[k].DX - residual[0, 0];
+                    used3dLines[k].DY_Adjusted = used3dLines[k].DY - residual[1, 0];
+                    used3dLines[k].DZ_Adjusted = used3dLines[k].DZ - residual[2, 0];
                     Matrix adjustedCovariance = ((design * cofactor) * lastSigma0) * lastSigma0;
                     adjustedCovariance = adjustedCovariance * design.Transpose();
                     Matrix observationCovariance = new Matrix(3, 3);
@@ -1806,9 +1806,9 @@ namespace NetAdjust
                     residual[2, 0] = used3dLines[m].DZ - (usedPoints[endIndex].WGS84PosAjusted.z - usedPoints[startIndex].WGS84PosAjusted.z);
                     residualNorm += (residual.Transpose() * residual)[0, 0];
                     sigma0 += ((residual.Transpose() * weights[m]) * residual)[0, 0];
-                    used3dLines[m].DX_Adjusted = used3dLines[m].DX + residual[0, 0];
-                    used3dLines[m].DY_Adjusted = used3dLines[m].DY + residual[1, 0];
-                    used3dLines[m].DZ_Adjusted = used3dLines[m].DZ + residual[2, 0];
+                    used3dLines[m].DX_Adjusted = used3dLines[m].DX - residual[0, 0];
+                    used3dLines[m].DY_Adjusted = used3dLines[m].DY - residual[1, 0];
+                    used3dLines[m].DZ_Adjusted = used3dLines[m].DZ - residual[2, 0];
                     Matrix adjustedCovariance = ((design * cofactor) * lastSigma0) * lastSigma0;
                     adjustedCovariance = adjustedCovariance * design.Transpose();
                     Matrix observationCovariance = new Matrix(3, 3);

@@ -1194,7 +1194,7 @@ namespace MELROTOR
                                     Tool.myPadCenter(Unit.Convert("mm", cp.WGS84ControlStd[0]).ToString(iBuilder.precision_mm), 20) +
                                     Tool.myPadCenter(QUADATIA.CoordLib.Coord.Radian2DMS(3, cp.WGS84GeoPos.l, true, false), 20) +
                                     Tool.myPadCenter(Unit.Convert("mm", cp.WGS84ControlStd[1]).ToString(iBuilder.precision_mm), 20) +
-                                    Tool.myPadCenter(Unit.Convert("m", cp.WGS84SpaPos.z).ToString("f4"), 20) +
+                                    Tool.myPadCenter(Unit.Convert("m", cp.WGS84GeoPos.h).ToString("f4"), 20) +
                                     Tool.myPadCenter(Unit.Convert("mm", cp.WGS84ControlStd[2]).ToString(iBuilder.precision_mm), 20));
                             }
                         }
