@@ -119,13 +119,13 @@ namespace IonoMultipath
             sData.listOfSvWithNoObs = new List<short>();
             sData.svData = new List<SvData>();
             if (obsData == null || obsData.Count == 0)
-                return Fail(sData, -7, "No observation epochs to check.");
+                return Fail(sData, -7, Texts.GetString("strQcNoEpochs"));
             if (staCoor == null)
-                return Fail(sData, -3, "The station position is unknown.");
+                return Fail(sData, -3, Texts.GetString("strQcNoPosition"));
             sData.X = staCoor.x;
             sData.Y = staCoor.y;
             sData.Z = staCoor.z;
-            Post(0, 4, "Ephemerides");
+            Post(0, 4, Texts.GetString("strQcEphemerides"));
             new Satellite();
             foreach (NavData nav in gpsNavData ?? new List<NavData>())
                 Satellite.PutinBroadcastEphemeris(nav);
@@ -142,7 +142,7 @@ namespace IonoMultipath
 
             // The epochs with the satellites that have an ephemeris, elevation and azimuth filled
             // in, and those that have none.
-            Post(1, 4, "Elevations");
+            Post(1, 4, Texts.GetString("strQcElevations"));
             List<EpochGnssObserv> withNav = new List<EpochGnssObserv>(), noNav = new List<EpochGnssObserv>();
             double dt = double.MaxValue;
             for (int n = 0; n < obsData.Count; n++)
@@ -174,14 +174,14 @@ namespace IonoMultipath
             sData.startEpoch = obsData[0].EpochTime.Clone();
             sData.endEpoch = obsData[obsData.Count - 1].EpochTime.Clone();
 
-            Post(2, 4, "Completeness");
+            Post(2, 4, Texts.GetString("strQcCompleteness"));
             int code = GnssDataCompleteness.GetTriDataUseRatio(withNav, noNav, sData.startEpoch, sData.endEpoch, sData.dt, staCoor, ref sData, sysMark, gpsFrequencyNum, cmpFrequencyNum, gloFrequencyNum);
             if (code != 0)
-                return Fail(sData, (short)code, "The completeness of the data could not be computed.");
+                return Fail(sData, (short)code, Texts.GetString("strQcNoCompleteness"));
             if (sData.numOfPossObsAboveEM == 0)
-                return Fail(sData, -7, "No satellite with an ephemeris is above the elevation mask of " + sData.degElevationMask + " degrees.");
+                return Fail(sData, -7, string.Format(Texts.GetString("strQcNoSatAboveMask"), sData.degElevationMask));
 
-            Post(3, 4, "Multipath and ionosphere");
+            Post(3, 4, Texts.GetString("strQcMultipath"));
             GnssIonMp.GetIonTriMp(withNav, ref sData, sysMark, gpsFrequencyNum, cmpFrequencyNum, gloFrequencyNum);
             SnrInfo snr;
             GnssDataCompleteness.GetTriSNR(withNav, out snr, sysMark);
@@ -193,8 +193,8 @@ namespace IonoMultipath
                 || (sData.mp3limit > 0 && sData.meanRmsMp3 > sData.mp3limit)
                 || (sData.maxslip1000obs > 0 && slipsPer1000 > sData.maxslip1000obs);
             sData.errCode = 0;
-            sData.errMsg = (sData.abNormal ? "Quality check: data out of limits" : "Quality check: data within limits")
-                + string.Format(" (use {0:0.0}%, MP1 {1:0.00} m, MP2 {2:0.00} m, {3:0.0} slips per 1000 obs)", sData.dataUseRatio, sData.meanRmsMp1, sData.meanRmsMp2, slipsPer1000);
+            sData.errMsg = Texts.GetString(sData.abNormal ? "strQcOutOfLimits" : "strQcWithinLimits")
+                + string.Format(Texts.GetString("strQcSummary"), sData.dataUseRatio, sData.meanRmsMp1, sData.meanRmsMp2, slipsPer1000);
             sData.showExtendInfo = Param.showExtendInfo;
             Post(4, 4, sData.errMsg);
             return 0;
@@ -366,6 +366,9 @@ namespace IonoMultipath
             return 0;
         }
         #endregion
+
+        /// <summary>检核的消息与进度文字（Properties/Resources.resx，英文在Resources.en.resx）</summary>
+        private static readonly System.Resources.ResourceManager Texts = new System.Resources.ResourceManager("IonoMultipath.Properties.Resources", typeof(BRANOVOCore).Assembly);
 
         private static void Post(int step, int total, string info)
         {

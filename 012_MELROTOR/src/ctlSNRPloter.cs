@@ -41,7 +41,7 @@ namespace MELROTOR
             }
             g.DrawRectangle(Pens.Black, box);
             g.DrawString("SNR (dB-Hz)", Font, Brushes.Black, box.Left, 0);
-            string xlabel = "Elevation (deg)";
+            string xlabel = Properties.Resources.strElevationDeg;
             g.DrawString(xlabel, Font, Brushes.Black, box.Right - g.MeasureString(xlabel, Font).Width, box.Bottom + fh + 2);
             if (data == null)
                 return;

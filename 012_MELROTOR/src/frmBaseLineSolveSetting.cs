@@ -43,7 +43,7 @@ namespace MELROTOR
             Controls.Add(lbLines);
             y += 30;
             cbOrbit.DropDownStyle = ComboBoxStyle.DropDownList;
-            cbOrbit.Items.AddRange(new object[] { "广播星历", Resources.strPrecise });
+            cbOrbit.Items.AddRange(new object[] { Resources.strBroadcastEphemeris, Resources.strPrecise });
             AddRow(Resources.lbOrbittype, cbOrbit);
             Control[] rows = { nudGap, nudEle, nudRatio, nudEdit, cbTrop, cbMode };
             string[] texts = { Resources.lbInterval, Resources.lbElevationmask, Resources.lbMinimumratio, Resources.lbEditmultiplier,

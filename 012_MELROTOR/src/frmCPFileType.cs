@@ -24,7 +24,7 @@ namespace MELROTOR
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(344, 150);
-            string[] names = { "TORDAZA 控制点文件 (*.cp)", "csv/txt：点名,B,L,H (WGS84)", "csv/txt：点名,N,E,U", "csv/txt：点名,E,N,U" };
+            string[] names = { Resources.strCPFileCp, "csv/txt: " + Resources.Str_pointname + ",B,L,H (WGS84)", "csv/txt: " + Resources.Str_pointname + ",N,E,U", "csv/txt: " + Resources.Str_pointname + ",E,N,U" };
             for (int i = 0; i < 4; i++)
             {
                 rbType[i] = new RadioButton();

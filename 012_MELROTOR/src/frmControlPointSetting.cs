@@ -62,7 +62,7 @@ namespace MELROTOR
             {
                 if (i == 3)
                 {
-                    cbLocal.Text = "地方坐标";
+                    cbLocal.Text = Resources.strLocalCoordinate;
                     cbLocal.SetBounds(12, y, 200, 22);
                     Controls.Add(cbLocal);
                     y += 26;

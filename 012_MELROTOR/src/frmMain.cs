@@ -42,29 +42,29 @@ namespace MELROTOR
             ClientSize = new Size(1200, 800);
             StartPosition = FormStartPosition.CenterScreen;
 
-            ToolStripMenuItem save = Item("Save", (s, e) => SaveProject());
-            ToolStripMenuItem close = Item("Close", ToolStripMenuItem_ClosePro_Click);
+            ToolStripMenuItem save = Item(Resources.strSave, (s, e) => SaveProject());
+            ToolStripMenuItem close = Item(Resources.strClose, ToolStripMenuItem_ClosePro_Click);
             ToolStripMenuItem import = Item(Resources.strImport, ImportFiles_Click);
-            ToolStripMenuItem loops = Item("Loop lines", LoopLines_Click);
-            ToolStripMenuItem project = new ToolStripMenuItem("Project");
+            ToolStripMenuItem loops = Item(Resources.strLoopLines, LoopLines_Click);
+            ToolStripMenuItem project = new ToolStripMenuItem(Resources.strProjectMenu);
             project.DropDownItems.AddRange(new ToolStripItem[] {
                 Item(Resources.strNewProject, NewProject_Click),
                 Item(Resources.strOpenProject, OpenProject_Click),
                 save, close, new ToolStripSeparator(), import, loops, new ToolStripSeparator(),
                 Item(Resources.StrSettings, Settings_Click), new ToolStripSeparator(),
-                Item("Exit", (s, e) => Close()) });
+                Item(Resources.strExit, (s, e) => Close()) });
             ToolStripMenuItem baseline = new ToolStripMenuItem(Resources.strBaselineSolve);
             baseline.DropDownItems.AddRange(new ToolStripItem[] {
                 Item(Resources.strBaselineSolveSelected, (s, e) => frmWorkSpace.Instance.btSolveBaseline_Click(s, e)),
                 Item(Resources.strReport, (s, e) => frmWorkSpace.Instance.btReport_Click(s, e)),
                 Item(Resources.strReportOptions, btBaselineReportOptions_Click),
-                Item("Load RSP file", (s, e) => frmWorkSpace.Instance.ToolStripMenuItem_loadRSP_Click(s, e)) });
+                Item(Resources.strLoadRSPFile, (s, e) => frmWorkSpace.Instance.ToolStripMenuItem_loadRSP_Click(s, e)) });
             ToolStripMenuItem points = new ToolStripMenuItem(Resources.strPoints);
             points.DropDownItems.AddRange(new ToolStripItem[] {
-                Item("Load control points", (s, e) => frmWorkSpace.Instance.cMenuItemCPLoadFromCPFile_Click(s, e)),
-                Item("Save control points", (s, e) => frmWorkSpace.Instance.SaveCPFile()), new ToolStripSeparator(),
-                Item("Open raw point file", OpenRawFile_Click),
-                Item("Update raw points from PPK file", UpdateRawPoints_Click) });
+                Item(Resources.strLoadControlPoints, (s, e) => frmWorkSpace.Instance.cMenuItemCPLoadFromCPFile_Click(s, e)),
+                Item(Resources.strSaveControlPoints, (s, e) => frmWorkSpace.Instance.SaveCPFile()), new ToolStripSeparator(),
+                Item(Resources.strOpenRawFile, OpenRawFile_Click),
+                Item(Resources.strUpdateRawPoints, UpdateRawPoints_Click) });
             ToolStripMenuItem adjust = new ToolStripMenuItem(Resources.strAdjustment);
             adjust.DropDownItems.AddRange(new ToolStripItem[] {
                 Item(Resources.strAdjust, (s, e) => Adjust(null)),
@@ -72,7 +72,7 @@ namespace MELROTOR
                 Item(Resources.strConstrantAdjustInWGS84, (s, e) => Adjust(NetAdjust.AdjustType.WGS84ConstrantAdjust)),
                 Item(Resources.strConstrant3DNetAdjustInLocal, (s, e) => Adjust(NetAdjust.AdjustType.LocalConstrantAdjust)),
                 Item(Resources.strConstrant2DNetAdjustInLocal, (s, e) => Adjust(NetAdjust.AdjustType.Local2DAdjust)) });
-            ToolStripMenuItem adjustReport = new ToolStripMenuItem("Adjustment report");
+            ToolStripMenuItem adjustReport = new ToolStripMenuItem(Resources.strAdjustReport);
             adjustReport.DropDownItems.AddRange(new ToolStripItem[] {
                 Item(Resources.strFreeAdjustInWGS84, (s, e) => AdjustReport(Document.AjustMain.AdjustResultMa.AdjustResultFree, Resources.strFreeAdjustInWGS84)),
                 Item(Resources.strConstrantAdjustInWGS84, (s, e) => AdjustReport(Document.AjustMain.AdjustResultMa.AdjustResult84Cont, Resources.strConstrantAdjustInWGS84)),
@@ -82,8 +82,8 @@ namespace MELROTOR
             report.DropDownItems.AddRange(new ToolStripItem[] {
                 adjustReport, Item(Resources.strProjectReport, ProjectReport_Click), new ToolStripSeparator(),
                 Item(Resources.strReportOptions, btBaselineReportOptions_Click) });
-            ToolStripMenuItem view = new ToolStripMenuItem("View");
-            view.DropDownItems.Add(Item("Refresh map", (s, e) => frmWorkSpace.Instance.UpdatePlot()));
+            ToolStripMenuItem view = new ToolStripMenuItem(Resources.strView);
+            view.DropDownItems.Add(Item(Resources.strRefreshMap, (s, e) => frmWorkSpace.Instance.UpdatePlot()));
             menuStrip1.Items.AddRange(new ToolStripItem[] { project, baseline, points, adjust, report, view });
             projectItems = new ToolStripItem[] { save, close, import, loops, baseline, points, adjust, report, view };
 
@@ -178,7 +178,7 @@ namespace MELROTOR
                 return true;
             if (!Document.ProcessMain.IsProjectSaved)
             {
-                DialogResult r = MessageBox.Show("Save the project " + Document.ProcessMain.ProInfo.ProName + "?", Resources.strNotice,
+                DialogResult r = MessageBox.Show(string.Format(Resources.strSaveProjectAsk, Document.ProcessMain.ProInfo.ProName), Resources.strNotice,
                     MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (r == DialogResult.Cancel)
                     return false;
@@ -366,7 +366,7 @@ namespace MELROTOR
         private void OpenRawFile_Click(object sender, EventArgs e)
         {
             OpenFileDialog dlg = new OpenFileDialog();
-            dlg.Title = "Open raw point file";
+            dlg.Title = Resources.strOpenRawFile;
             dlg.InitialDirectory = Document.defaultLoadFileDir;
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;
@@ -381,7 +381,7 @@ namespace MELROTOR
             GPSRawdataCollection raw = new GPSRawdataCollection();
             if (!raw.loadFile(path))
             {
-                RawPointMessage("Not a raw point file: " + path, ProInfoType.Error, path);
+                RawPointMessage(string.Format(Resources.strNotRawFile, path), ProInfoType.Error, path);
                 return;
             }
             Document.ProcessMain.rawfile = path;
@@ -407,20 +407,20 @@ namespace MELROTOR
             Dictionary<string, PPKData> ppk = new Dictionary<string, PPKData>();
             if (!RawDataProcess.loadPPKData(ppkFile, ref ppk))
             {
-                RawPointMessage("No PPK results in " + ppkFile, ProInfoType.Error, ppkFile);
+                RawPointMessage(string.Format(Resources.strNoPPKResults, ppkFile), ProInfoType.Error, ppkFile);
                 return;
             }
             // PPK文件与原始点的时间都是观测文件的时间，不加时区
             int count = 0;
             GPSRawdataCollection raw = RawDataProcess.update(doc.rawfile, 0, Document.lang, ppk.Values.ToList(), doc.ProInfo.myDatumPar, doc.ProInfo.myTempPar, ref count);
             if (raw == null)
-                RawPointMessage((count == -1 ? "Could not save the raw point file " : "Could not read the raw point file ") + doc.rawfile, ProInfoType.Error, ppkFile);
+                RawPointMessage(string.Format(count == -1 ? Resources.strRawFileSaveFailed : Resources.strRawFileReadFailed, doc.rawfile), ProInfoType.Error, ppkFile);
             else if (count == 0)
-                RawPointMessage("No raw point has the time of a result in " + ppkFile + ": nothing was changed", ProInfoType.Alarm, ppkFile);
+                RawPointMessage(string.Format(Resources.strNoRawPointMatched, ppkFile), ProInfoType.Alarm, ppkFile);
             else
             {
                 SetRawPoints(raw);
-                RawPointMessage(count + " raw points updated from " + ppkFile, ProInfoType.Content, ppkFile);
+                RawPointMessage(string.Format(Resources.strRawPointsUpdated, count, ppkFile), ProInfoType.Content, ppkFile);
             }
         }
 

@@ -35,7 +35,7 @@ namespace MELROTOR
             tbName = AddRow(Resources.Str_pointname).Item2;
             tbComment = AddRow(Resources.strDescription).Item2;
             rbWGS84.Text = "WGS84 (B,L,H)";
-            rbLocal.Text = "地方坐标 (N,E,U)";
+            rbLocal.Text = Resources.strLocalCoordinate + " (N,E,U)";
             rbWGS84.SetBounds(12, y, 150, 22);
             rbLocal.SetBounds(170, y, 160, 22);
             rbWGS84.Checked = true;

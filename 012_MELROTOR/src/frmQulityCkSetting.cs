@@ -47,10 +47,10 @@ namespace MELROTOR
                 Controls.Add(cbSys[i]);
             }
             y += 54;
-            tbRatio = AddRow("数据完整率下限(%)");
-            tbMp1 = AddRow("MP1上限(m)");
-            tbMp2 = AddRow("MP2上限(m)");
-            tbSlips = AddRow("每千个观测值周跳数上限");
+            tbRatio = AddRow(Resources.strMinDataRatio);
+            tbMp1 = AddRow(Resources.strMP1Limit);
+            tbMp2 = AddRow(Resources.strMP2Limit);
+            tbSlips = AddRow(Resources.strSlipsLimit);
 
             Button btOK = new Button();
             Button btCancel = new Button();

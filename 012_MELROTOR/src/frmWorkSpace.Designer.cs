@@ -195,20 +195,20 @@ namespace MELROTOR
                 page.Size = new Size(769, 614);
                 page.UseVisualStyleBackColor = true;
             }
-            this.tabPage1.Text = "网图";
-            this.tabPage2.Text = "单点定位";
-            this.tabPage3.Text = "天空图";
-            this.tabPage4.Text = "观测文件";
+            this.tabPage1.Text = MELROTOR.Properties.Resources.strNetworkMap;
+            this.tabPage2.Text = MELROTOR.Properties.Resources.Single;
+            this.tabPage3.Text = MELROTOR.Properties.Resources.strSkyplot;
+            this.tabPage4.Text = MELROTOR.Properties.Resources.strObsFiles;
             this.tabPage5.Text = MELROTOR.Properties.Resources.strPoints;
-            this.tabPage6.Text = "已知点";
+            this.tabPage6.Text = MELROTOR.Properties.Resources.strKnownPoints;
             this.tabPage7.Text = MELROTOR.Properties.Resources.strBaselines;
             this.tabPage8.Text = MELROTOR.Properties.Resources.strRepeatBaseline;
             this.tabPage9.Text = MELROTOR.Properties.Resources.strSyncLoop;
             this.tabPage10.Text = MELROTOR.Properties.Resources.strAsyncLoop;
-            this.tabPage11.Text = "星历";
-            this.tabPage12.Text = "观测数据";
-            this.tabPage13.Text = "基线残差";
-            this.tabPage14.Text = "原始点";
+            this.tabPage11.Text = MELROTOR.Properties.Resources.strEphemeris;
+            this.tabPage12.Text = MELROTOR.Properties.Resources.strObsData;
+            this.tabPage13.Text = MELROTOR.Properties.Resources.strBaselineResiduals;
+            this.tabPage14.Text = MELROTOR.Properties.Resources.strRawPoints;
             this.tabPage2.AutoScroll = true;
             this.tabPage3.SizeChanged += new System.EventHandler(this.tabPage3_SizeChanged);
             this.tabPage5.Click += new System.EventHandler(this.tabPage5_Click);
@@ -219,15 +219,15 @@ namespace MELROTOR
             // 
             this.panelMapTools.Dock = DockStyle.Top;
             this.panelMapTools.Height = 36;
-            this.SetupToolButton(this.btnone, 0, MELROTOR.Properties.Resources.cursor_16x16, "选择", this.btnone_Click);
-            this.SetupToolButton(this.btPan, 1, MELROTOR.Properties.Resources.cursor_hand_16x16, "平移", this.btPan_Click);
-            this.SetupToolButton(this.btZoomIn, 2, MELROTOR.Properties.Resources.magnifier_zoom_in_16x16, "放大", this.btZoomIn_Click);
-            this.SetupToolButton(this.btZoomOut, 3, MELROTOR.Properties.Resources.magnifier_zoom_out_16x16, "缩小", this.btZoomOut_Click);
-            this.SetupToolButton(this.btZoomInRegion, 4, MELROTOR.Properties.Resources.selection_16x16, "区域放大", this.btZoomInRegion_Click);
-            this.SetupToolButton(this.btZoomall, 5, MELROTOR.Properties.Resources.window_fullscreen_16x16, "全图", this.btZoomall_Click);
-            this.SetupToolButton(this.btIsDrawGrid, 6, MELROTOR.Properties.Resources.grid_16x16, "格网", this.btIsDrawGrid_Click);
-            this.SetupToolButton(this.btIsDrawErrorEllip, 7, MELROTOR.Properties.Resources.ellip, "误差椭圆", this.btIsDrawErrorEllip_Click);
-            this.SetupToolButton(this.btIsDrawgoPts, 8, MELROTOR.Properties.Resources.klines, "动态点", this.btIsDrawgoPts_Click);
+            this.SetupToolButton(this.btnone, 0, MELROTOR.Properties.Resources.cursor_16x16, MELROTOR.Properties.Resources.strSelect, this.btnone_Click);
+            this.SetupToolButton(this.btPan, 1, MELROTOR.Properties.Resources.cursor_hand_16x16, MELROTOR.Properties.Resources.strPan, this.btPan_Click);
+            this.SetupToolButton(this.btZoomIn, 2, MELROTOR.Properties.Resources.magnifier_zoom_in_16x16, MELROTOR.Properties.Resources.strZoomIn, this.btZoomIn_Click);
+            this.SetupToolButton(this.btZoomOut, 3, MELROTOR.Properties.Resources.magnifier_zoom_out_16x16, MELROTOR.Properties.Resources.strZoomOut, this.btZoomOut_Click);
+            this.SetupToolButton(this.btZoomInRegion, 4, MELROTOR.Properties.Resources.selection_16x16, MELROTOR.Properties.Resources.strZoomInRegion, this.btZoomInRegion_Click);
+            this.SetupToolButton(this.btZoomall, 5, MELROTOR.Properties.Resources.window_fullscreen_16x16, MELROTOR.Properties.Resources.strZoomAll, this.btZoomall_Click);
+            this.SetupToolButton(this.btIsDrawGrid, 6, MELROTOR.Properties.Resources.grid_16x16, MELROTOR.Properties.Resources.strGrid, this.btIsDrawGrid_Click);
+            this.SetupToolButton(this.btIsDrawErrorEllip, 7, MELROTOR.Properties.Resources.ellip, MELROTOR.Properties.Resources.strErrorEllipse, this.btIsDrawErrorEllip_Click);
+            this.SetupToolButton(this.btIsDrawgoPts, 8, MELROTOR.Properties.Resources.klines, MELROTOR.Properties.Resources.strKinematicPoints, this.btIsDrawgoPts_Click);
             this.mapViewer1.Dock = DockStyle.Fill;
             this.mapViewer1.MouseClick += new MouseEventHandler(this.mapViewer1_MouseClick);
             this.mapViewer1.DoubleClick += new System.EventHandler(this.ctlMap1_DoubleClick);
@@ -263,20 +263,20 @@ namespace MELROTOR
                 box.ReadOnly = true;
                 this.tabPage2.Controls.Add(box);
             }
-            this.SetupButton(this.btRecomputeSinglePos, "重新计算", this.btRecomputeSinglePos_Click, this.tabPage2);
-            this.SetupButton(this.btApplySiglePos, "应用", this.btApplySiglePos_Click, this.tabPage2);
-            this.SetupButton(this.btOutput, "输出", this.btOutput_Click, this.tabPage2);
-            this.gbqulitycheck.Text = "质量检查";
+            this.SetupButton(this.btRecomputeSinglePos, MELROTOR.Properties.Resources.strRecompute, this.btRecomputeSinglePos_Click, this.tabPage2);
+            this.SetupButton(this.btApplySiglePos, MELROTOR.Properties.Resources.strApply, this.btApplySiglePos_Click, this.tabPage2);
+            this.SetupButton(this.btOutput, MELROTOR.Properties.Resources.strOutput, this.btOutput_Click, this.tabPage2);
+            this.gbqulitycheck.Text = MELROTOR.Properties.Resources.strQualityCheck;
             this.tbQCContent.Multiline = true;
             this.tbQCContent.ReadOnly = true;
             this.tbQCContent.WordWrap = false;
             this.tbQCContent.ScrollBars = ScrollBars.Both;
             this.tbQCContent.Font = new Font(FontFamily.GenericMonospace, 9F);
             this.gbqulitycheck.Controls.Add(this.tbQCContent);
-            this.SetupButton(this.btReQualityCk, "质检", this.btReQualityCk_Click, this.gbqulitycheck);
-            this.SetupButton(this.btQckHtmlReport, "HTML报告", this.btQualityReport_Click, this.gbqulitycheck);
-            this.SetupButton(this.btQkReportDic, "报告目录", this.btQkReportDic_Click, this.gbqulitycheck);
-            this.SetupButton(this.btQckSfileReport, "S文件", this.btQckSfileReport_Click, this.gbqulitycheck);
+            this.SetupButton(this.btReQualityCk, MELROTOR.Properties.Resources.strQC, this.btReQualityCk_Click, this.gbqulitycheck);
+            this.SetupButton(this.btQckHtmlReport, MELROTOR.Properties.Resources.strHtmlReport, this.btQualityReport_Click, this.gbqulitycheck);
+            this.SetupButton(this.btQkReportDic, MELROTOR.Properties.Resources.strReportFolder, this.btQkReportDic_Click, this.gbqulitycheck);
+            this.SetupButton(this.btQckSfileReport, MELROTOR.Properties.Resources.strSFile, this.btQckSfileReport_Click, this.gbqulitycheck);
             this.tabPage2.Controls.Add(this.ctlTimeSerialPloter1);
             this.tabPage2.Controls.Add(this.ctlStation1);
             this.tabPage2.Controls.Add(this.gbqulitycheck);
@@ -286,7 +286,7 @@ namespace MELROTOR
             this.ctlSkyPloter1.Size = new Size(300, 300);
             this.ctlSNRPloter1.Size = new Size(300, 300);
             this.label16.AutoSize = true;
-            this.label16.Text = "天空图";
+            this.label16.Text = MELROTOR.Properties.Resources.strSkyplot;
             this.timesb.Scroll += new ScrollEventHandler(this.timesb_Scroll);
             this.tabPage3.Controls.Add(this.ctlSkyPloter1);
             this.tabPage3.Controls.Add(this.ctlSNRPloter1);
@@ -297,15 +297,15 @@ namespace MELROTOR
             // 
             SetupGrid(this.dataGridView1, this.tabPage4);
             this.dataGridView1.ReadOnly = false;
-            AddColumns(this.dataGridView1, 110, "文件名", "点名");
-            AddColumns(this.dataGridView1, 50, "类型");
-            AddColumns(this.dataGridView1, 130, "开始时间", "结束时间");
-            AddColumns(this.dataGridView1, 70, "时长", "历元数", "间隔(s)");
-            AddColumns(this.dataGridView1, 110, "纬度", "经度");
-            AddColumn(this.dataGridView1, new DataGridViewComboBoxColumn(), "天线类型", 140);
-            AddColumns(this.dataGridView1, 110, "接收机类型");
-            AddColumn(this.dataGridView1, new DataGridViewComboBoxColumn(), "量高方式", 120);
-            AddColumns(this.dataGridView1, 80, "天线高(m)", "相位中心高(m)");
+            AddColumns(this.dataGridView1, 110, MELROTOR.Properties.Resources.strFileName, MELROTOR.Properties.Resources.Str_pointname);
+            AddColumns(this.dataGridView1, 50, MELROTOR.Properties.Resources.strType);
+            AddColumns(this.dataGridView1, 130, MELROTOR.Properties.Resources.strStartTime, MELROTOR.Properties.Resources.strEndTime);
+            AddColumns(this.dataGridView1, 70, MELROTOR.Properties.Resources.strDuration, MELROTOR.Properties.Resources.strEpochNum, MELROTOR.Properties.Resources.strInterval + "(s)");
+            AddColumns(this.dataGridView1, 110, MELROTOR.Properties.Resources.strLatitude, MELROTOR.Properties.Resources.strLongitude);
+            AddColumn(this.dataGridView1, new DataGridViewComboBoxColumn(), MELROTOR.Properties.Resources.strAntennaType, 140);
+            AddColumns(this.dataGridView1, 110, MELROTOR.Properties.Resources.strReceiverType);
+            AddColumn(this.dataGridView1, new DataGridViewComboBoxColumn(), MELROTOR.Properties.Resources.strMeasureType, 120);
+            AddColumns(this.dataGridView1, 80, MELROTOR.Properties.Resources.Str_AntH, MELROTOR.Properties.Resources.strPhaseCenterHeight);
             foreach (DataGridViewColumn column in this.dataGridView1.Columns)
             {
                 column.ReadOnly = column.Index != 1 && column.Index != 10 && column.Index != 12 && column.Index != 13;
@@ -320,7 +320,7 @@ namespace MELROTOR
             // 
             SetupGrid(this.dataGridViewStation, this.tabPage5);
             AddColumn(this.dataGridViewStation, new DataGridViewImageColumn(), "", 30);
-            AddColumns(this.dataGridViewStation, 110, "点名");
+            AddColumns(this.dataGridViewStation, 110, MELROTOR.Properties.Resources.Str_pointname);
             AddColumns(this.dataGridViewStation, 120, "X(m)", "Y(m)", "Z(m)", "N(m)", "E(m)", "H(m)");
             this.dataGridViewStation.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewStation_RowEnter);
             this.dataGridViewStation.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridViewStation_CellMouseDoubleClick);
@@ -329,8 +329,8 @@ namespace MELROTOR
             // tabPage6: control points
             // 
             SetupGrid(this.dataGridViewControl, this.tabPage6);
-            AddColumns(this.dataGridViewControl, 110, "点名");
-            AddColumns(this.dataGridViewControl, 120, "N(m)", "E(m)", "H(m)", "X(m)", "Y(m)", "Z(m)", "控制类型");
+            AddColumns(this.dataGridViewControl, 110, MELROTOR.Properties.Resources.Str_pointname);
+            AddColumns(this.dataGridViewControl, 120, "N(m)", "E(m)", "H(m)", "X(m)", "Y(m)", "Z(m)", MELROTOR.Properties.Resources.strControlType);
             this.dataGridViewControl.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewControl_RowEnter);
             this.dataGridViewControl.CellDoubleClick += new DataGridViewCellEventHandler(this.dataGridViewControl_CellDoubleClick);
             this.dataGridViewControl.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridViewControl_CellMouseUp);
@@ -338,13 +338,13 @@ namespace MELROTOR
             // tabPage7: baselines
             // 
             SetupGrid(this.dataGridView3, this.tabPage7);
-            AddColumns(this.dataGridView3, 45, "启用");
-            AddColumns(this.dataGridView3, 110, "基线名");
-            AddColumns(this.dataGridView3, 50, "类型");
-            AddColumns(this.dataGridView3, 80, "起点", "终点", "时长(分)", "状态");
-            AddColumns(this.dataGridView3, 100, "解类型");
+            AddColumns(this.dataGridView3, 45, MELROTOR.Properties.Resources.strEnable);
+            AddColumns(this.dataGridView3, 110, MELROTOR.Properties.Resources.strBaselineName);
+            AddColumns(this.dataGridView3, 50, MELROTOR.Properties.Resources.strType);
+            AddColumns(this.dataGridView3, 80, MELROTOR.Properties.Resources.strStartPoint, MELROTOR.Properties.Resources.strEndPoint, MELROTOR.Properties.Resources.strDurationMin, MELROTOR.Properties.Resources.strStatus);
+            AddColumns(this.dataGridView3, 100, MELROTOR.Properties.Resources.strSolutionType);
             AddColumns(this.dataGridView3, 60, "Ratio");
-            AddColumns(this.dataGridView3, 85, "RMS(m)", "DX(m)", "DY(m)", "DZ(m)", "精度(m)", "长度(m)", "水平长度(m)", "高差(m)", "相对误差");
+            AddColumns(this.dataGridView3, 85, "RMS(m)", "DX(m)", "DY(m)", "DZ(m)", MELROTOR.Properties.Resources.strErrorStd + "(m)", MELROTOR.Properties.Resources.strLength + "(m)", MELROTOR.Properties.Resources.strHorizontalLength + "(m)", MELROTOR.Properties.Resources.strHeightDiff + "(m)", MELROTOR.Properties.Resources.strRelativeError);
             this.dataGridView3.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridView3_CellMouseUp);
             this.dataGridView3.RowEnter += new DataGridViewCellEventHandler(this.dataGridView3_RowEnter);
             this.dataGridView3.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridView3_CellMouseDoubleClick);
@@ -352,9 +352,9 @@ namespace MELROTOR
             // tabPage8: repeated baselines
             // 
             SetupGrid(this.dataGridViewRepeatedBaselines, this.tabPage8);
-            AddColumns(this.dataGridViewRepeatedBaselines, 120, "名称");
-            AddColumns(this.dataGridViewRepeatedBaselines, 60, "状态");
-            AddColumns(this.dataGridViewRepeatedBaselines, 85, "dX(mm)", "dY(mm)", "dZ(mm)", "dL(mm)", "平均长度(m)", "限差(mm)", "相对误差");
+            AddColumns(this.dataGridViewRepeatedBaselines, 120, MELROTOR.Properties.Resources.strName);
+            AddColumns(this.dataGridViewRepeatedBaselines, 60, MELROTOR.Properties.Resources.strStatus);
+            AddColumns(this.dataGridViewRepeatedBaselines, 85, "dX(mm)", "dY(mm)", "dZ(mm)", "dL(mm)", MELROTOR.Properties.Resources.strAvgLength, MELROTOR.Properties.Resources.strTol + "(mm)", MELROTOR.Properties.Resources.strRelativeError);
             this.dataGridViewRepeatedBaselines.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewRepeatedBaselines_RowEnter);
             this.dataGridViewRepeatedBaselines.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridViewRepeatedBaselines_CellMouseUp);
             // 
@@ -363,9 +363,9 @@ namespace MELROTOR
             foreach (DataGridView grid in new DataGridView[] { this.dataGridViewSyncLoop, this.dataGridViewAsyncLoop })
             {
                 SetupGrid(grid, grid == this.dataGridViewSyncLoop ? this.tabPage9 : this.tabPage10);
-                AddColumns(grid, 120, "环名");
-                AddColumns(grid, 60, "状态");
-                AddColumns(grid, 85, "Wx(mm)", "Wy(mm)", "Wz(mm)", "Ws(mm)", "总长度(m)", "分量限差(mm)", "全长限差(mm)", "相对误差(ppm)");
+                AddColumns(grid, 120, MELROTOR.Properties.Resources.strLoopName);
+                AddColumns(grid, 60, MELROTOR.Properties.Resources.strStatus);
+                AddColumns(grid, 85, "Wx(mm)", "Wy(mm)", "Wz(mm)", "Ws(mm)", MELROTOR.Properties.Resources.strLoopTotalLength, MELROTOR.Properties.Resources.strComponentTol + "(mm)", MELROTOR.Properties.Resources.strLengthTol + "(mm)", MELROTOR.Properties.Resources.strRelativeError + "(ppm)");
             }
             this.dataGridViewSyncLoop.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewSyncLoop_RowEnter);
             this.dataGridViewAsyncLoop.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewAsyncLoop_RowEnter);
@@ -373,14 +373,14 @@ namespace MELROTOR
             // tabPage11: ephemerides
             // 
             SetupGrid(this.dataGridViewEphemeris, this.tabPage11);
-            AddColumns(this.dataGridViewEphemeris, 120, "名称", "类型", "GPS", "GLONASS", "BDS", "Galileo");
+            AddColumns(this.dataGridViewEphemeris, 120, MELROTOR.Properties.Resources.strName, MELROTOR.Properties.Resources.strType, "GPS", "GLONASS", "BDS", "Galileo");
             this.dataGridViewEphemeris.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewEphemeris_RowEnter);
             this.dataGridViewEphemeris.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridViewEphemeris_CellMouseUp);
             // 
             // tabPage12: observation data plot with its ruler and start/end labels
             // 
-            this.SetupButton(this.btctlDataPloter_Back, "撤销", this.btctlDataPloter_Back_Click, this.tabPage12);
-            this.SetupButton(this.btctlDataPloter_ClearAll, "清除", this.btctlDataPloter_ClearAll_Click, this.tabPage12);
+            this.SetupButton(this.btctlDataPloter_Back, MELROTOR.Properties.Resources.strUndo, this.btctlDataPloter_Back_Click, this.tabPage12);
+            this.SetupButton(this.btctlDataPloter_ClearAll, MELROTOR.Properties.Resources.strClear, this.btctlDataPloter_ClearAll_Click, this.tabPage12);
             this.ctlDataPloter1.Bounds = new Rectangle(10, 44, 749, 490);
             this.ctlDataPloter1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.ctlDataPloter1.SizeChanged += new System.EventHandler(this.ctlDataPloter1_SizeChanged);
@@ -414,10 +414,10 @@ namespace MELROTOR
             this.SetupLabel(this.labelSolveResult, 345, 14, AnchorStyles.Top | AnchorStyles.Left, this.tabPage13);
             this.labelSolvelineName.Text = "";
             this.labelSolveResult.Text = "";
-            this.SetupButton(this.btBsSetting, "设置", this.btBsSetting_Click, this.tabPage13);
-            this.SetupButton(this.button1, "处理", this.button1_Click, this.tabPage13);
-            this.SetupButton(this.btctlBSDataPloter1_back, "撤销", this.btctlBSDataPloter1_back_Click, this.tabPage13);
-            this.SetupButton(this.btctlBSDataPloter1_ClearAll, "清除", this.btctlBSDataPloter1_ClearAll_Click, this.tabPage13);
+            this.SetupButton(this.btBsSetting, MELROTOR.Properties.Resources.StrSettings, this.btBsSetting_Click, this.tabPage13);
+            this.SetupButton(this.button1, MELROTOR.Properties.Resources.strProcessing, this.button1_Click, this.tabPage13);
+            this.SetupButton(this.btctlBSDataPloter1_back, MELROTOR.Properties.Resources.strUndo, this.btctlBSDataPloter1_back_Click, this.tabPage13);
+            this.SetupButton(this.btctlBSDataPloter1_ClearAll, MELROTOR.Properties.Resources.strClear, this.btctlBSDataPloter1_ClearAll_Click, this.tabPage13);
             // 
             // tabPage14: raw RTK points
             // 
@@ -428,81 +428,81 @@ namespace MELROTOR
             this.btnCSV.Bounds = new Rectangle(6, 6, 80, 28);
             this.btnHTML.Bounds = new Rectangle(92, 6, 80, 28);
             SetupGrid(this.dataGridViewRaw, this.tabPage14);
-            AddColumns(this.dataGridViewRaw, 45, "序号");
-            AddColumns(this.dataGridViewRaw, 100, "点名", "B", "L");
-            AddColumns(this.dataGridViewRaw, 85, "H(m)", "x(m)", "y(m)", "h(m)", "天线H(m)", "基站x(m)", "基站y(m)", "基站h(m)");
-            AddColumns(this.dataGridViewRaw, 100, "基站B", "基站L");
-            AddColumns(this.dataGridViewRaw, 85, "基站H(m)", "天线高(m)", "量高方式", "解类型", "IC", "SC", "EC", "AIC", "BC");
-            AddColumns(this.dataGridViewRaw, 130, "时间");
+            AddColumns(this.dataGridViewRaw, 45, MELROTOR.Properties.Resources.strIndex);
+            AddColumns(this.dataGridViewRaw, 100, MELROTOR.Properties.Resources.Str_pointname, "B", "L");
+            AddColumns(this.dataGridViewRaw, 85, "H(m)", "x(m)", "y(m)", "h(m)", MELROTOR.Properties.Resources.strAntenna + "H(m)", MELROTOR.Properties.Resources.strBaseStation + "x(m)", MELROTOR.Properties.Resources.strBaseStation + "y(m)", MELROTOR.Properties.Resources.strBaseStation + "h(m)");
+            AddColumns(this.dataGridViewRaw, 100, MELROTOR.Properties.Resources.strBaseStation + "B", MELROTOR.Properties.Resources.strBaseStation + "L");
+            AddColumns(this.dataGridViewRaw, 85, MELROTOR.Properties.Resources.strBaseStation + "H(m)", MELROTOR.Properties.Resources.Str_AntH, MELROTOR.Properties.Resources.strMeasureType, MELROTOR.Properties.Resources.strSolutionType, "IC", "SC", "EC", "AIC", "BC");
+            AddColumns(this.dataGridViewRaw, 130, MELROTOR.Properties.Resources.strDateTime);
             this.tabPage14.Controls.Add(this.panelRawTools);
             // 
             // contextMenuStrip_Obsfile
             // 
             ToolStripMenuItem toolStripMenuItem2 = new ToolStripMenuItem("RINEX", null, this.toolStripMenuItem2_Click, "toolStripMenuItem2");
             toolStripMenuItem2.DropDownItems.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("转换为RINEX", null, this.ToolStripMenuItem_ConvertRinex_Click, "ToolStripMenuItem_ConvertRinex"),
-                new ToolStripMenuItem("转换设置", null, this.ToolStripMenuItem_RinexConvertSet_Click, "ToolStripMenuItem_RinexConvertSet"),
-                new ToolStripMenuItem("打开RINEX目录", null, this.ToolStripMenuItem_OpenRinexFolder_Click, "ToolStripMenuItem_OpenRinexFolder")});
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strConvertToRinex, null, this.ToolStripMenuItem_ConvertRinex_Click, "ToolStripMenuItem_ConvertRinex"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strConvertSettings, null, this.ToolStripMenuItem_RinexConvertSet_Click, "ToolStripMenuItem_RinexConvertSet"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strOpenRinexFolder, null, this.ToolStripMenuItem_OpenRinexFolder_Click, "ToolStripMenuItem_OpenRinexFolder")});
             this.contextMenuStrip_Obsfile.Items.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("属性", null, this.cMenuObsfileSetting_Click, "cMenuObsfileSetting"),
-                new ToolStripMenuItem("打开文件", null, this.tMenuOpenFile_Click, "tMenuOpenFile"),
-                new ToolStripMenuItem("静态/动态切换", null, this.TStripMenuItem_ConvertSDType_Click, "TStripMenuItem_ConvertSDType"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strProperties, null, this.cMenuObsfileSetting_Click, "cMenuObsfileSetting"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strOpenFile, null, this.tMenuOpenFile_Click, "tMenuOpenFile"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strSwitchStaticDynamic, null, this.TStripMenuItem_ConvertSDType_Click, "TStripMenuItem_ConvertSDType"),
                 new ToolStripSeparator(),
-                new ToolStripMenuItem("单点定位", null, this.tMenuSinglePos_Click, "tMenuSinglePos"),
-                new ToolStripMenuItem("单点定位结果", null, this.tMenuShowSinglePosResult_Click, "tMenuShowSinglePosResult"),
-                new ToolStripMenuItem("质量检查", null, this.tMenuReQcCheck_Click, "tMenuReQcCheck"),
-                new ToolStripMenuItem("观测数据图", null, this.tMenuObsPlot_Click, "tMenuObsPlot"),
-                new ToolStripMenuItem("天空图", null, this.tMenuSkyPlot_Click, "tMenuSkyPlot"),
-                new ToolStripMenuItem("重读卫星并显示天空图", null, this.toolStripMenuSkyPlot_Click, "toolStripMenuSkyPlot"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.Single, null, this.tMenuSinglePos_Click, "tMenuSinglePos"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strSinglePosResult, null, this.tMenuShowSinglePosResult_Click, "tMenuShowSinglePosResult"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strQualityCheck, null, this.tMenuReQcCheck_Click, "tMenuReQcCheck"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strObsDataPlot, null, this.tMenuObsPlot_Click, "tMenuObsPlot"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strSkyplot, null, this.tMenuSkyPlot_Click, "tMenuSkyPlot"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strRereadSkyplot, null, this.toolStripMenuSkyPlot_Click, "toolStripMenuSkyPlot"),
                 new ToolStripSeparator(),
                 toolStripMenuItem2,
-                new ToolStripMenuItem("加载RSP文件", null, this.ToolStripMenuItem_loadRSP_Click, "ToolStripMenuItem_loadRSP"),
-                new ToolStripMenuItem("查看走停信息", null, this.ToolStripMenuItem_ViewGoStopInfo_Click, "ToolStripMenuItem_ViewGoStopInfo"),
-                new ToolStripMenuItem("删除走停信息", null, this.ToolStripMenuItem_DeGoStopInfo_Click, "ToolStripMenuItem_DeGoStopInfo"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strLoadRSPFile, null, this.ToolStripMenuItem_loadRSP_Click, "ToolStripMenuItem_loadRSP"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strViewStopGo, null, this.ToolStripMenuItem_ViewGoStopInfo_Click, "ToolStripMenuItem_ViewGoStopInfo"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strDeleteStopGo, null, this.ToolStripMenuItem_DeGoStopInfo_Click, "ToolStripMenuItem_DeGoStopInfo"),
                 new ToolStripSeparator(),
-                new ToolStripMenuItem("删除", null, this.cMenuObsfileDelete_Click, "cMenuObsfileDelete")});
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strDelete, null, this.cMenuObsfileDelete_Click, "cMenuObsfileDelete")});
             // 
             // contextMenu_Station
             // 
             this.contextMenu_Station.Items.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("属性", null, this.cMenuItemProparty_Click, "cMenuItemProparty"),
-                new ToolStripMenuItem("转为已知点", null, this.cMenuItemConvertToControl_Click, "cMenuItemConvertToControl"),
-                new ToolStripMenuItem("删除已知点", null, this.ToolStripMenuItem_DeletControlPoint_Click, "ToolStripMenuItem_DeletControlPoint"),
-                new ToolStripMenuItem("输出误差椭圆", null, this.ToolStripMenuItem_ErrEli_Click, "ToolStripMenuItem_ErrEli"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strProperties, null, this.cMenuItemProparty_Click, "cMenuItemProparty"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strConvertToControl, null, this.cMenuItemConvertToControl_Click, "cMenuItemConvertToControl"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strDeleteControlPoint, null, this.ToolStripMenuItem_DeletControlPoint_Click, "ToolStripMenuItem_DeletControlPoint"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strExportErrorEllipse, null, this.ToolStripMenuItem_ErrEli_Click, "ToolStripMenuItem_ErrEli"),
                 new ToolStripSeparator(),
-                new ToolStripMenuItem("删除", null, this.cMenuItemDeleteStation_Click, "cMenuItemDeleteStation")});
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strDelete, null, this.cMenuItemDeleteStation_Click, "cMenuItemDeleteStation")});
             // 
             // contextMenu_ControlPoint
             // 
             this.contextMenu_ControlPoint.Items.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("属性", null, this.cMenuItemCPProperty_Click, "cMenuItemCPProperty"),
-                new ToolStripMenuItem("新建", null, this.cMenuItemCPNewCP_Click, "cMenuItemCPNewCP"),
-                new ToolStripMenuItem("导入", null, this.cMenuItemCPLoadFromCPFile_Click, "cMenuItemCPLoadFromCPFile"),
-                new ToolStripMenuItem("保存", null, this.cMenuItemCPSave_Click, "cMenuItemCPSave"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strProperties, null, this.cMenuItemCPProperty_Click, "cMenuItemCPProperty"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strNew, null, this.cMenuItemCPNewCP_Click, "cMenuItemCPNewCP"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strImport, null, this.cMenuItemCPLoadFromCPFile_Click, "cMenuItemCPLoadFromCPFile"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strSave, null, this.cMenuItemCPSave_Click, "cMenuItemCPSave"),
                 new ToolStripSeparator(),
-                new ToolStripMenuItem("删除", null, this.cMenuItemCPDelete_Click, "cMenuItemCPDelete")});
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strDelete, null, this.cMenuItemCPDelete_Click, "cMenuItemCPDelete")});
             // 
             // contextMenuStrip_SingleBaseline
             // 
             this.contextMenuStrip_SingleBaseline.Items.AddRange(new ToolStripItem[] {
-                new ToolStripMenuItem("处理基线", null, this.btSolveBaseline_Click, "btSolveBaseline"),
-                new ToolStripMenuItem("处理设置", null, this.btBaselineSolveSetting_Click, "btBaselineSolveSetting"),
-                new ToolStripMenuItem("反转方向", null, this.btchangestartend_Click, "btchangestartend"),
-                new ToolStripMenuItem("禁用", null, this.btDisable_Click, "btDisable"),
-                new ToolStripMenuItem("启用", null, this.btEnable_Click, "btEnable"),
-                new ToolStripMenuItem("观测数据图", null, this.ToolStripMenuItem_BsObsPlot_Click, "ToolStripMenuItem_BsObsPlot"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strSolveBaseline, null, this.btSolveBaseline_Click, "btSolveBaseline"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strProcessingOptions, null, this.btBaselineSolveSetting_Click, "btBaselineSolveSetting"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strReverse, null, this.btchangestartend_Click, "btchangestartend"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strDisable, null, this.btDisable_Click, "btDisable"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strEnable, null, this.btEnable_Click, "btEnable"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strObsDataPlot, null, this.ToolStripMenuItem_BsObsPlot_Click, "ToolStripMenuItem_BsObsPlot"),
                 new ToolStripSeparator(),
-                new ToolStripMenuItem("基线报告", null, this.btReport_Click, "btReport"),
-                new ToolStripMenuItem("报告设置", null, this.btReportOption_Click, "btReportOption"),
-                new ToolStripMenuItem("导出动态坐标", null, this.btDynamicExport_Click, "btDynamicExport"),
-                new ToolStripMenuItem("导出PPK文件", null, this.btDynamicExportforHiRTK_Click, "btDynamicExportforHiRTK"),
-                new ToolStripMenuItem("打开报告目录", null, this.btOpenReportFolder_Click, "btOpenReportFolder"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strBaselineReport, null, this.btReport_Click, "btReport"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strReportOptions, null, this.btReportOption_Click, "btReportOption"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strExportKinematicCoord, null, this.btDynamicExport_Click, "btDynamicExport"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strExportPPKFile, null, this.btDynamicExportforHiRTK_Click, "btDynamicExportforHiRTK"),
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strOpenReportFolder, null, this.btOpenReportFolder_Click, "btOpenReportFolder"),
                 new ToolStripSeparator(),
-                new ToolStripMenuItem("删除", null, this.btDelete_Click, "btDelete")});
+                new ToolStripMenuItem(MELROTOR.Properties.Resources.strDelete, null, this.btDelete_Click, "btDelete")});
             // 
             // contextMenuStrip_Map
             // 
-            this.contextMenuStrip_Map.Items.Add(new ToolStripMenuItem("保存图片", null, this.savepicToolStripMenuItem_Click, "savepicToolStripMenuItem"));
+            this.contextMenuStrip_Map.Items.Add(new ToolStripMenuItem(MELROTOR.Properties.Resources.strSavePicture, null, this.savepicToolStripMenuItem_Click, "savepicToolStripMenuItem"));
             // 
             // frmWorkSpace
             // 
@@ -511,7 +511,7 @@ namespace MELROTOR
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.splitter1);
             this.Controls.Add(this.treeView1);
-            this.Text = "工作区";
+            this.Text = MELROTOR.Properties.Resources.strWorkSpace;
             this.Load += new System.EventHandler(this.frmWorkSpace_Load);
             this.FormClosing += new FormClosingEventHandler(this.frmWorkSpace_FormClosing);
             this.tabControl1.ResumeLayout(false);

@@ -32,7 +32,7 @@ namespace PostProcess
             List<SdObsData> sds = StaticLine.CommonEpochs(this, EpochInternal, cfg, refPos, movPos, out refPrn, out sates);
             if (sds.Count == 0)
             {
-                MELROTOR.Document.ProcessMain.PostProinfoMsg(new ProcessInfoEventArgs(LineName + ": no common epochs with 4 or more satellites; the baseline is not solved.",
+                MELROTOR.Document.ProcessMain.PostProinfoMsg(new ProcessInfoEventArgs(string.Format(MELROTOR.Properties.Resources.strNoCommonEpochs, LineName),
                     ProInfoType.Error, ProInfoSourceType.QCGridViewTxt, LineName));
                 return;
             }

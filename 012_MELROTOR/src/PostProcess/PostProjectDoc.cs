@@ -116,13 +116,13 @@ namespace PostProcess
                     double version;
                     char type, system;
                     if (!RinexReader.ReadType(file, out version, out type, out system))
-                        Message("Not a RINEX file: " + file, ProInfoType.Error, file);
+                        Message(string.Format(MELROTOR.Properties.Resources.strNotRinexFile, file), ProInfoType.Error, file);
                     else if (type == 'O')
                         AddObsFile(file);
                     else if (type == 'N' || type == 'G' || type == 'C' || type == 'L' || type == 'E')
                         AddNavFile(file);
                     else
-                        Message("RINEX type " + type + " is not read: " + file, ProInfoType.Alarm, file);
+                        Message(string.Format(MELROTOR.Properties.Resources.strRinexTypeNotRead, type, file), ProInfoType.Alarm, file);
                 }
                 catch (Exception ex)
                 {
@@ -151,7 +151,7 @@ namespace PostProcess
             ObsFileHeader head = RinexReader.ReadObs(file, epochs);
             if (epochs.Count == 0)
             {
-                Message("No epochs in " + file, ProInfoType.Error, file);
+                Message(string.Format(MELROTOR.Properties.Resources.strNoEpochs, file), ProInfoType.Error, file);
                 return;
             }
             ObsFile of = new ObsFile();

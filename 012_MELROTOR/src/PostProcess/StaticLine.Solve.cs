@@ -64,8 +64,7 @@ namespace PostProcess
             List<SdObsData> sds = CommonEpochs(this, Math.Max(cfg.SloveEpochGap, EpochInternal), cfg, refPos, movPos, out refPrn, out sates);
             if (sds.Count < MinEpochs)
             {
-                MELROTOR.Document.ProcessMain.PostProinfoMsg(new ProcessInfoEventArgs(LineName + ": too few common epochs with " + MinSates
-                    + " or more satellites (" + sds.Count + ", at least " + MinEpochs + " needed); the baseline is not solved.",
+                MELROTOR.Document.ProcessMain.PostProinfoMsg(new ProcessInfoEventArgs(string.Format(MELROTOR.Properties.Resources.strFewCommonEpochs, LineName, MinSates, sds.Count, MinEpochs),
                     ProInfoType.Error, ProInfoSourceType.QCGridViewTxt, LineName));
                 return;
             }

@@ -5031,5 +5031,1215 @@ namespace MELROTOR.Properties
                 return ((global::System.Drawing.Bitmap) (obj));
                 }
             }
+
+        /// <summary>
+        ///   查找类似 网图 的本地化字符串。
+        /// </summary>
+        internal static string strNetworkMap
+            {
+            get
+                {
+                return ResourceManager.GetString("strNetworkMap", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 观测文件 的本地化字符串。
+        /// </summary>
+        internal static string strObsFiles
+            {
+            get
+                {
+                return ResourceManager.GetString("strObsFiles", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 已知点 的本地化字符串。
+        /// </summary>
+        internal static string strKnownPoints
+            {
+            get
+                {
+                return ResourceManager.GetString("strKnownPoints", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 星历 的本地化字符串。
+        /// </summary>
+        internal static string strEphemeris
+            {
+            get
+                {
+                return ResourceManager.GetString("strEphemeris", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 观测数据 的本地化字符串。
+        /// </summary>
+        internal static string strObsData
+            {
+            get
+                {
+                return ResourceManager.GetString("strObsData", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 基线残差 的本地化字符串。
+        /// </summary>
+        internal static string strBaselineResiduals
+            {
+            get
+                {
+                return ResourceManager.GetString("strBaselineResiduals", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 原始点 的本地化字符串。
+        /// </summary>
+        internal static string strRawPoints
+            {
+            get
+                {
+                return ResourceManager.GetString("strRawPoints", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 选择 的本地化字符串。
+        /// </summary>
+        internal static string strSelect
+            {
+            get
+                {
+                return ResourceManager.GetString("strSelect", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 平移 的本地化字符串。
+        /// </summary>
+        internal static string strPan
+            {
+            get
+                {
+                return ResourceManager.GetString("strPan", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 放大 的本地化字符串。
+        /// </summary>
+        internal static string strZoomIn
+            {
+            get
+                {
+                return ResourceManager.GetString("strZoomIn", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 缩小 的本地化字符串。
+        /// </summary>
+        internal static string strZoomOut
+            {
+            get
+                {
+                return ResourceManager.GetString("strZoomOut", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 区域放大 的本地化字符串。
+        /// </summary>
+        internal static string strZoomInRegion
+            {
+            get
+                {
+                return ResourceManager.GetString("strZoomInRegion", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 全图 的本地化字符串。
+        /// </summary>
+        internal static string strZoomAll
+            {
+            get
+                {
+                return ResourceManager.GetString("strZoomAll", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 格网 的本地化字符串。
+        /// </summary>
+        internal static string strGrid
+            {
+            get
+                {
+                return ResourceManager.GetString("strGrid", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 误差椭圆 的本地化字符串。
+        /// </summary>
+        internal static string strErrorEllipse
+            {
+            get
+                {
+                return ResourceManager.GetString("strErrorEllipse", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 动态点 的本地化字符串。
+        /// </summary>
+        internal static string strKinematicPoints
+            {
+            get
+                {
+                return ResourceManager.GetString("strKinematicPoints", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 重新计算 的本地化字符串。
+        /// </summary>
+        internal static string strRecompute
+            {
+            get
+                {
+                return ResourceManager.GetString("strRecompute", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 应用 的本地化字符串。
+        /// </summary>
+        internal static string strApply
+            {
+            get
+                {
+                return ResourceManager.GetString("strApply", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 输出 的本地化字符串。
+        /// </summary>
+        internal static string strOutput
+            {
+            get
+                {
+                return ResourceManager.GetString("strOutput", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 质量检查 的本地化字符串。
+        /// </summary>
+        internal static string strQualityCheck
+            {
+            get
+                {
+                return ResourceManager.GetString("strQualityCheck", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 质检 的本地化字符串。
+        /// </summary>
+        internal static string strQC
+            {
+            get
+                {
+                return ResourceManager.GetString("strQC", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 HTML报告 的本地化字符串。
+        /// </summary>
+        internal static string strHtmlReport
+            {
+            get
+                {
+                return ResourceManager.GetString("strHtmlReport", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 报告目录 的本地化字符串。
+        /// </summary>
+        internal static string strReportFolder
+            {
+            get
+                {
+                return ResourceManager.GetString("strReportFolder", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 S文件 的本地化字符串。
+        /// </summary>
+        internal static string strSFile
+            {
+            get
+                {
+                return ResourceManager.GetString("strSFile", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 文件名 的本地化字符串。
+        /// </summary>
+        internal static string strFileName
+            {
+            get
+                {
+                return ResourceManager.GetString("strFileName", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 类型 的本地化字符串。
+        /// </summary>
+        internal static string strType
+            {
+            get
+                {
+                return ResourceManager.GetString("strType", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 时长 的本地化字符串。
+        /// </summary>
+        internal static string strDuration
+            {
+            get
+                {
+                return ResourceManager.GetString("strDuration", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 历元数 的本地化字符串。
+        /// </summary>
+        internal static string strEpochNum
+            {
+            get
+                {
+                return ResourceManager.GetString("strEpochNum", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 纬度 的本地化字符串。
+        /// </summary>
+        internal static string strLatitude
+            {
+            get
+                {
+                return ResourceManager.GetString("strLatitude", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 经度 的本地化字符串。
+        /// </summary>
+        internal static string strLongitude
+            {
+            get
+                {
+                return ResourceManager.GetString("strLongitude", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 天线类型 的本地化字符串。
+        /// </summary>
+        internal static string strAntennaType
+            {
+            get
+                {
+                return ResourceManager.GetString("strAntennaType", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 接收机类型 的本地化字符串。
+        /// </summary>
+        internal static string strReceiverType
+            {
+            get
+                {
+                return ResourceManager.GetString("strReceiverType", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 量高方式 的本地化字符串。
+        /// </summary>
+        internal static string strMeasureType
+            {
+            get
+                {
+                return ResourceManager.GetString("strMeasureType", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 控制类型 的本地化字符串。
+        /// </summary>
+        internal static string strControlType
+            {
+            get
+                {
+                return ResourceManager.GetString("strControlType", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 启用 的本地化字符串。
+        /// </summary>
+        internal static string strEnable
+            {
+            get
+                {
+                return ResourceManager.GetString("strEnable", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 禁用 的本地化字符串。
+        /// </summary>
+        internal static string strDisable
+            {
+            get
+                {
+                return ResourceManager.GetString("strDisable", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 基线名 的本地化字符串。
+        /// </summary>
+        internal static string strBaselineName
+            {
+            get
+                {
+                return ResourceManager.GetString("strBaselineName", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 起点 的本地化字符串。
+        /// </summary>
+        internal static string strStartPoint
+            {
+            get
+                {
+                return ResourceManager.GetString("strStartPoint", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 终点 的本地化字符串。
+        /// </summary>
+        internal static string strEndPoint
+            {
+            get
+                {
+                return ResourceManager.GetString("strEndPoint", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 时长(分) 的本地化字符串。
+        /// </summary>
+        internal static string strDurationMin
+            {
+            get
+                {
+                return ResourceManager.GetString("strDurationMin", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 长度 的本地化字符串。
+        /// </summary>
+        internal static string strLength
+            {
+            get
+                {
+                return ResourceManager.GetString("strLength", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 水平长度 的本地化字符串。
+        /// </summary>
+        internal static string strHorizontalLength
+            {
+            get
+                {
+                return ResourceManager.GetString("strHorizontalLength", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 高差 的本地化字符串。
+        /// </summary>
+        internal static string strHeightDiff
+            {
+            get
+                {
+                return ResourceManager.GetString("strHeightDiff", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 限差 的本地化字符串。
+        /// </summary>
+        internal static string strTol
+            {
+            get
+                {
+                return ResourceManager.GetString("strTol", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 环名 的本地化字符串。
+        /// </summary>
+        internal static string strLoopName
+            {
+            get
+                {
+                return ResourceManager.GetString("strLoopName", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 分量限差 的本地化字符串。
+        /// </summary>
+        internal static string strComponentTol
+            {
+            get
+                {
+                return ResourceManager.GetString("strComponentTol", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 全长限差 的本地化字符串。
+        /// </summary>
+        internal static string strLengthTol
+            {
+            get
+                {
+                return ResourceManager.GetString("strLengthTol", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 撤销 的本地化字符串。
+        /// </summary>
+        internal static string strUndo
+            {
+            get
+                {
+                return ResourceManager.GetString("strUndo", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 清除 的本地化字符串。
+        /// </summary>
+        internal static string strClear
+            {
+            get
+                {
+                return ResourceManager.GetString("strClear", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 序号 的本地化字符串。
+        /// </summary>
+        internal static string strIndex
+            {
+            get
+                {
+                return ResourceManager.GetString("strIndex", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 天线 的本地化字符串。
+        /// </summary>
+        internal static string strAntenna
+            {
+            get
+                {
+                return ResourceManager.GetString("strAntenna", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 基站 的本地化字符串。
+        /// </summary>
+        internal static string strBaseStation
+            {
+            get
+                {
+                return ResourceManager.GetString("strBaseStation", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 时间 的本地化字符串。
+        /// </summary>
+        internal static string strDateTime
+            {
+            get
+                {
+                return ResourceManager.GetString("strDateTime", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 转换为RINEX 的本地化字符串。
+        /// </summary>
+        internal static string strConvertToRinex
+            {
+            get
+                {
+                return ResourceManager.GetString("strConvertToRinex", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 转换设置 的本地化字符串。
+        /// </summary>
+        internal static string strConvertSettings
+            {
+            get
+                {
+                return ResourceManager.GetString("strConvertSettings", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 打开RINEX目录 的本地化字符串。
+        /// </summary>
+        internal static string strOpenRinexFolder
+            {
+            get
+                {
+                return ResourceManager.GetString("strOpenRinexFolder", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 属性 的本地化字符串。
+        /// </summary>
+        internal static string strProperties
+            {
+            get
+                {
+                return ResourceManager.GetString("strProperties", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 打开文件 的本地化字符串。
+        /// </summary>
+        internal static string strOpenFile
+            {
+            get
+                {
+                return ResourceManager.GetString("strOpenFile", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 静态/动态切换 的本地化字符串。
+        /// </summary>
+        internal static string strSwitchStaticDynamic
+            {
+            get
+                {
+                return ResourceManager.GetString("strSwitchStaticDynamic", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 单点定位结果 的本地化字符串。
+        /// </summary>
+        internal static string strSinglePosResult
+            {
+            get
+                {
+                return ResourceManager.GetString("strSinglePosResult", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 观测数据图 的本地化字符串。
+        /// </summary>
+        internal static string strObsDataPlot
+            {
+            get
+                {
+                return ResourceManager.GetString("strObsDataPlot", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 重读卫星并显示天空图 的本地化字符串。
+        /// </summary>
+        internal static string strRereadSkyplot
+            {
+            get
+                {
+                return ResourceManager.GetString("strRereadSkyplot", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 加载RSP文件 的本地化字符串。
+        /// </summary>
+        internal static string strLoadRSPFile
+            {
+            get
+                {
+                return ResourceManager.GetString("strLoadRSPFile", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 查看走停信息 的本地化字符串。
+        /// </summary>
+        internal static string strViewStopGo
+            {
+            get
+                {
+                return ResourceManager.GetString("strViewStopGo", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 删除走停信息 的本地化字符串。
+        /// </summary>
+        internal static string strDeleteStopGo
+            {
+            get
+                {
+                return ResourceManager.GetString("strDeleteStopGo", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 删除 的本地化字符串。
+        /// </summary>
+        internal static string strDelete
+            {
+            get
+                {
+                return ResourceManager.GetString("strDelete", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 转为已知点 的本地化字符串。
+        /// </summary>
+        internal static string strConvertToControl
+            {
+            get
+                {
+                return ResourceManager.GetString("strConvertToControl", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 删除已知点 的本地化字符串。
+        /// </summary>
+        internal static string strDeleteControlPoint
+            {
+            get
+                {
+                return ResourceManager.GetString("strDeleteControlPoint", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 输出误差椭圆 的本地化字符串。
+        /// </summary>
+        internal static string strExportErrorEllipse
+            {
+            get
+                {
+                return ResourceManager.GetString("strExportErrorEllipse", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 新建 的本地化字符串。
+        /// </summary>
+        internal static string strNew
+            {
+            get
+                {
+                return ResourceManager.GetString("strNew", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 保存 的本地化字符串。
+        /// </summary>
+        internal static string strSave
+            {
+            get
+                {
+                return ResourceManager.GetString("strSave", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 处理基线 的本地化字符串。
+        /// </summary>
+        internal static string strSolveBaseline
+            {
+            get
+                {
+                return ResourceManager.GetString("strSolveBaseline", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 反转方向 的本地化字符串。
+        /// </summary>
+        internal static string strReverse
+            {
+            get
+                {
+                return ResourceManager.GetString("strReverse", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 基线报告 的本地化字符串。
+        /// </summary>
+        internal static string strBaselineReport
+            {
+            get
+                {
+                return ResourceManager.GetString("strBaselineReport", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 导出动态坐标 的本地化字符串。
+        /// </summary>
+        internal static string strExportKinematicCoord
+            {
+            get
+                {
+                return ResourceManager.GetString("strExportKinematicCoord", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 导出PPK文件 的本地化字符串。
+        /// </summary>
+        internal static string strExportPPKFile
+            {
+            get
+                {
+                return ResourceManager.GetString("strExportPPKFile", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 打开报告目录 的本地化字符串。
+        /// </summary>
+        internal static string strOpenReportFolder
+            {
+            get
+                {
+                return ResourceManager.GetString("strOpenReportFolder", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 保存图片 的本地化字符串。
+        /// </summary>
+        internal static string strSavePicture
+            {
+            get
+                {
+                return ResourceManager.GetString("strSavePicture", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 工作区 的本地化字符串。
+        /// </summary>
+        internal static string strWorkSpace
+            {
+            get
+                {
+                return ResourceManager.GetString("strWorkSpace", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 高度角(度) 的本地化字符串。
+        /// </summary>
+        internal static string strElevationDeg
+            {
+            get
+                {
+                return ResourceManager.GetString("strElevationDeg", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 项目 的本地化字符串。
+        /// </summary>
+        internal static string strProjectMenu
+            {
+            get
+                {
+                return ResourceManager.GetString("strProjectMenu", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 关闭 的本地化字符串。
+        /// </summary>
+        internal static string strClose
+            {
+            get
+                {
+                return ResourceManager.GetString("strClose", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 闭合环基线数 的本地化字符串。
+        /// </summary>
+        internal static string strLoopLines
+            {
+            get
+                {
+                return ResourceManager.GetString("strLoopLines", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 退出 的本地化字符串。
+        /// </summary>
+        internal static string strExit
+            {
+            get
+                {
+                return ResourceManager.GetString("strExit", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 导入控制点 的本地化字符串。
+        /// </summary>
+        internal static string strLoadControlPoints
+            {
+            get
+                {
+                return ResourceManager.GetString("strLoadControlPoints", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 保存控制点 的本地化字符串。
+        /// </summary>
+        internal static string strSaveControlPoints
+            {
+            get
+                {
+                return ResourceManager.GetString("strSaveControlPoints", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 打开原始点文件 的本地化字符串。
+        /// </summary>
+        internal static string strOpenRawFile
+            {
+            get
+                {
+                return ResourceManager.GetString("strOpenRawFile", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 由PPK文件更新原始点 的本地化字符串。
+        /// </summary>
+        internal static string strUpdateRawPoints
+            {
+            get
+                {
+                return ResourceManager.GetString("strUpdateRawPoints", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 平差报告 的本地化字符串。
+        /// </summary>
+        internal static string strAdjustReport
+            {
+            get
+                {
+                return ResourceManager.GetString("strAdjustReport", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 视图 的本地化字符串。
+        /// </summary>
+        internal static string strView
+            {
+            get
+                {
+                return ResourceManager.GetString("strView", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 刷新网图 的本地化字符串。
+        /// </summary>
+        internal static string strRefreshMap
+            {
+            get
+                {
+                return ResourceManager.GetString("strRefreshMap", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 保存项目{0}吗？ 的本地化字符串。
+        /// </summary>
+        internal static string strSaveProjectAsk
+            {
+            get
+                {
+                return ResourceManager.GetString("strSaveProjectAsk", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 不是原始点文件：{0} 的本地化字符串。
+        /// </summary>
+        internal static string strNotRawFile
+            {
+            get
+                {
+                return ResourceManager.GetString("strNotRawFile", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 {0}中没有PPK结果 的本地化字符串。
+        /// </summary>
+        internal static string strNoPPKResults
+            {
+            get
+                {
+                return ResourceManager.GetString("strNoPPKResults", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 无法保存原始点文件{0} 的本地化字符串。
+        /// </summary>
+        internal static string strRawFileSaveFailed
+            {
+            get
+                {
+                return ResourceManager.GetString("strRawFileSaveFailed", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 无法读取原始点文件{0} 的本地化字符串。
+        /// </summary>
+        internal static string strRawFileReadFailed
+            {
+            get
+                {
+                return ResourceManager.GetString("strRawFileReadFailed", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 没有原始点的时间与{0}中的结果相同：未做任何更改 的本地化字符串。
+        /// </summary>
+        internal static string strNoRawPointMatched
+            {
+            get
+                {
+                return ResourceManager.GetString("strNoRawPointMatched", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 已由{1}更新{0}个原始点 的本地化字符串。
+        /// </summary>
+        internal static string strRawPointsUpdated
+            {
+            get
+                {
+                return ResourceManager.GetString("strRawPointsUpdated", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 不是RINEX文件：{0} 的本地化字符串。
+        /// </summary>
+        internal static string strNotRinexFile
+            {
+            get
+                {
+                return ResourceManager.GetString("strNotRinexFile", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 不读取RINEX类型{0}：{1} 的本地化字符串。
+        /// </summary>
+        internal static string strRinexTypeNotRead
+            {
+            get
+                {
+                return ResourceManager.GetString("strRinexTypeNotRead", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 {0}中没有历元 的本地化字符串。
+        /// </summary>
+        internal static string strNoEpochs
+            {
+            get
+                {
+                return ResourceManager.GetString("strNoEpochs", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 {0}：{1}颗及以上卫星的共同历元太少（{2}个，至少需要{3}个）；基线未解算。 的本地化字符串。
+        /// </summary>
+        internal static string strFewCommonEpochs
+            {
+            get
+                {
+                return ResourceManager.GetString("strFewCommonEpochs", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 {0}：没有4颗及以上卫星的共同历元；基线未解算。 的本地化字符串。
+        /// </summary>
+        internal static string strNoCommonEpochs
+            {
+            get
+                {
+                return ResourceManager.GetString("strNoCommonEpochs", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 广播星历 的本地化字符串。
+        /// </summary>
+        internal static string strBroadcastEphemeris
+            {
+            get
+                {
+                return ResourceManager.GetString("strBroadcastEphemeris", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 TORDAZA 控制点文件 (*.cp) 的本地化字符串。
+        /// </summary>
+        internal static string strCPFileCp
+            {
+            get
+                {
+                return ResourceManager.GetString("strCPFileCp", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 地方坐标 的本地化字符串。
+        /// </summary>
+        internal static string strLocalCoordinate
+            {
+            get
+                {
+                return ResourceManager.GetString("strLocalCoordinate", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 数据完整率下限(%) 的本地化字符串。
+        /// </summary>
+        internal static string strMinDataRatio
+            {
+            get
+                {
+                return ResourceManager.GetString("strMinDataRatio", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 MP1上限(m) 的本地化字符串。
+        /// </summary>
+        internal static string strMP1Limit
+            {
+            get
+                {
+                return ResourceManager.GetString("strMP1Limit", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 MP2上限(m) 的本地化字符串。
+        /// </summary>
+        internal static string strMP2Limit
+            {
+            get
+                {
+                return ResourceManager.GetString("strMP2Limit", resourceCulture);
+                }
+            }
+
+        /// <summary>
+        ///   查找类似 每千个观测值周跳数上限 的本地化字符串。
+        /// </summary>
+        internal static string strSlipsLimit
+            {
+            get
+                {
+                return ResourceManager.GetString("strSlipsLimit", resourceCulture);
+                }
+            }
         }
 }
