@@ -59,6 +59,33 @@ public class MelrotorStaticSolveTests : MelrotorFixture
         }
     }
 
+    // The two files given antenna heights (1.2 m and 1.5 m; the signals stay those of their marks) after a first solve:
+    // the next solve takes each height off along its mark's ellipsoidal normal, so the vector between the marks moves by
+    // exactly the difference of the two heights' vectors, and the height difference by 0.3 m.
+    [Fact]
+    public void TheNextSolveGivesTheVectorBetweenTheMarksOfFilesWithAntennaHeights()
+    {
+        PostProjectDoc doc = Project(new List<ProcessInfoEventArgs>(), new[] { "site1.20o", "site2.20o", "brdc0010.20n" }.Select(f => Path.Combine(Data, f)).ToArray());
+        StaticLine line = (StaticLine)doc.BaselineList.Single();
+        line.SloveStaticLineEx();
+        StaticSloveBaseResult zero = line.SolveResultManage.GetLastResult();
+        line.RefObsfile.OFileHeader.trueAntiHeight = 1.2;
+        line.MovObsfile.OFileHeader.trueAntiHeight = 1.5;
+        line.SloveStaticLineEx();
+
+        StaticSloveFixedResult r = Assert.IsType<StaticSloveFixedResult>(line.SolveResultManage.GetLastResult());
+        Func<SpatialPosition, double, double[]> up = (p, h) =>
+        {
+            GeoPosition g = p.ConvertToGeoPosition();
+            g.h += h;
+            SpatialPosition q = g.ConvertToSpatialPosition();
+            return new[] { q.x - p.x, q.y - p.y, q.z - p.z };
+        };
+        double[] a = up(line.RefObsfile.ObsStation.WGSSpatialPosition, 1.2), b = up(line.MovObsfile.ObsStation.WGSSpatialPosition, 1.5);
+        Assert.InRange(Math.Abs(r.DX - zero.DX - a[0] + b[0]) + Math.Abs(r.DY - zero.DY - a[1] + b[1]) + Math.Abs(r.DZ - zero.DZ - a[2] + b[2]), 0, 2e-4);
+        Assert.Equal(zero.LineH - 0.3, r.LineH, 3);
+    }
+
     // The second station's file cut to its first 2 epochs: the line is not solved and says so in the message bar,
     // under the line's name.
     [Fact]

@@ -26,7 +26,7 @@ namespace PostProcess
             rm.IsHaveSolved = rm.IsSolveCorrect = false;
             rm.DynamicResultList.Clear();
             SolveConfig cfg = new SolveConfig();
-            SpatialPosition refPos = StaticLine.StationPos(RefObsfile), movPos = StaticLine.StationPos(MovObsfile);
+            SpatialPosition refPos = StaticLine.Arp(RefObsfile, StaticLine.StationPos(RefObsfile), 1), movPos = StaticLine.Arp(MovObsfile, StaticLine.StationPos(MovObsfile), 1);
             int refPrn;
             List<int> sates;
             List<SdObsData> sds = StaticLine.CommonEpochs(this, EpochInternal, cfg, refPos, movPos, out refPrn, out sates);
@@ -57,6 +57,9 @@ namespace PostProcess
                     fixes = fixes.Select((f, e) => f == null ? null : Position(sds[e], refPrn, sates, 0, refPos, f.Pos, n0, amb)).ToList();
                 }
             }
+
+            // 流动站的标石：天线参考点沿椭球法线减去天线高
+            fixes.Where(f => f != null).ToList().ForEach(f => f.Pos = StaticLine.Arp(MovObsfile, f.Pos, -1));
 
             // 停站时段：其中各历元的平均
             List<OneKinematic> stops = MovObsfile.OFileHeader.KinematicInfo;

@@ -53,11 +53,19 @@ namespace PostProcess
             return p.x == 0 && p.y == 0 && p.z == 0 ? f.OFileHeader.ApproxPos : p;
         }
 
+        /// <summary>文件f的天线参考点（sign为1）：标石p沿椭球法线加天线高，与单点定位相同；sign为-1时由天线参考点p回到标石</summary>
+        internal static SpatialPosition Arp(ObsFile f, SpatialPosition p, int sign)
+        {
+            GeoPosition g = p.ConvertToGeoPosition();
+            g.h += sign * f.OFileHeader.trueAntiHeight;
+            return g.ConvertToSpatialPosition();
+        }
+
         void Solve(bool fix)
         {
             StaticResultManage rm = SolveResultManage = new StaticResultManage();
             SolveConfig cfg = SolveConfig;
-            SpatialPosition refPos = StationPos(RefObsfile), movPos = StationPos(MovObsfile).Clone();
+            SpatialPosition mark = StationPos(RefObsfile), refPos = Arp(RefObsfile, mark, 1), movPos = Arp(MovObsfile, StationPos(MovObsfile), 1);
 
             int refPrn;
             List<int> sates;
@@ -149,7 +157,7 @@ namespace PostProcess
             best.RalitiveError = rm.StdLength / len * 1e6;
 
             // 流动站的坐标取参考站加基线向量
-            SpatialPosition p2 = new SpatialPosition(refPos.x + best.DX, refPos.y + best.DY, refPos.z + best.DZ);
+            SpatialPosition p2 = new SpatialPosition(mark.x + best.DX, mark.y + best.DY, mark.z + best.DZ);
             MovObsfile.ObsStation.UpdateOneStationPosition(StationPosSourceType.BASELINE, LineName, p2);
         }
 
@@ -391,12 +399,13 @@ namespace PostProcess
             return res;
         }
 
-        /// <summary>由平差结果填写基线向量、协方差（XYZ与参考站的北东高）、长度与L1相位残差</summary>
+        /// <summary>由平差结果（两站的天线参考点）填写两站标石间的基线向量、协方差（XYZ与参考站的北东高）、长度与L1相位残差</summary>
         void Fill(StaticSloveBaseResult r, Adjustment adj, SpatialPosition refPos, int refPrn, List<SdObsData> sds)
         {
-            r.DX = adj.Pos.x - refPos.x;
-            r.DY = adj.Pos.y - refPos.y;
-            r.DZ = adj.Pos.z - refPos.z;
+            SpatialPosition mov = Arp(MovObsfile, adj.Pos, -1), mark = Arp(RefObsfile, refPos, -1);
+            r.DX = mov.x - mark.x;
+            r.DY = mov.y - mark.y;
+            r.DZ = mov.z - mark.z;
             r.DXYZ = new Matrix(3, 3);
             for (int i = 0; i < 3; i++)
                 for (int j = 0; j < 3; j++)
@@ -404,7 +413,7 @@ namespace PostProcess
             r.DxyH = ToNeu(refPos, r.DXYZ);
             r.StdPos = Math.Sqrt(r.DXYZ[0, 0] + r.DXYZ[1, 1] + r.DXYZ[2, 2]);
             r.Linelength = Math.Sqrt(r.DX * r.DX + r.DY * r.DY + r.DZ * r.DZ);
-            r.LineH = adj.Pos.ConvertToGeoPosition().h - refPos.ConvertToGeoPosition().h;
+            r.LineH = mov.ConvertToGeoPosition().h - mark.ConvertToGeoPosition().h;
             r.Linelength_Hori = Math.Sqrt(Math.Max(0, r.Linelength * r.Linelength - r.LineH * r.LineH));
             r.Rms = adj.Rms;
             r.RefPrn = refPrn;
