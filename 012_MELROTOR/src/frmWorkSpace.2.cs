@@ -318,13 +318,16 @@ namespace MELROTOR
 
         public void UPdateObsFile()
         {
+            // The grid is emptied, so each lookup by name in UPdateOneObsFile adds a fresh
+            // row; with no project (after Close) it stays empty.
+            dataGridView1.Rows.Clear();
             if (Document.ProcessMain != null)
             {
-                // Mono raises AfterSelect for the selected node while its earlier siblings are
-                // removed, with an index the list may no longer hold: the flag skips it.
-                IsEnableTreeSelect = false;
+                // .NET's Clear raises no AfterSelect; Mono's raises one for each node it selects in
+                // turn as it removes the selected one, with indexes the list may no longer hold.
+                treeView1.AfterSelect -= treeView1_AfterSelect;
                 treeView1.Nodes[0].Nodes[5].Nodes.Clear();
-                IsEnableTreeSelect = true;
+                treeView1.AfterSelect += treeView1_AfterSelect;
                 for (int i = 0; i < Document.ProcessMain.ObsFileList.Count; i++)
                 {
                     treeView1.Nodes[0].Nodes[5].Nodes.Add(Document.ProcessMain.ObsFileList[i].ObsBinName);
@@ -332,9 +335,6 @@ namespace MELROTOR
                     treeView1.Nodes[0].Nodes[5].Nodes[i].ImageIndex = 9;
                     treeView1.Nodes[0].Nodes[5].Nodes[i].SelectedImageIndex = 9;
                 }
-                // The grid is emptied, so each lookup by name in UPdateOneObsFile adds a fresh
-                // row.
-                dataGridView1.Rows.Clear();
                 for (int i = 0; i < Document.ProcessMain.ObsFileList.Count; i++)
                 {
                     // New empty combo cells make UPdateOneObsFile rebuild their item lists and put
@@ -467,11 +467,14 @@ namespace MELROTOR
         {
             EventHandler Handle = new EventHandler((object sender, EventArgs e) =>
             {
+                // The grid is emptied first, so every station gets a new row through
+                // UPdataOneStation; with no project (after Close) it stays empty.
+                dataGridViewStation.Rows.Clear();
                 if (Document.ProcessMain != null)
                 {
-                    IsEnableTreeSelect = false;
+                    treeView1.AfterSelect -= treeView1_AfterSelect;
                     treeView1.Nodes[0].Nodes[0].Nodes.Clear();
-                    IsEnableTreeSelect = true;
+                    treeView1.AfterSelect += treeView1_AfterSelect;
                     for (int i = 0; i < Document.ProcessMain.StationList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[0].Nodes.Add(Document.ProcessMain.StationList[i].StationName);
@@ -479,9 +482,6 @@ namespace MELROTOR
                         treeView1.Nodes[0].Nodes[0].Nodes[i].ImageIndex = 2;
                         treeView1.Nodes[0].Nodes[0].Nodes[i].SelectedImageIndex = 2;
                     }
-                    // The grid is emptied first, so every station gets a new row through
-                    // UPdataOneStation.
-                    dataGridViewStation.Rows.Clear();
                     for (int i = 0; i < Document.ProcessMain.StationList.Count; i++)
                     {
                         UPdataOneStation(Document.ProcessMain.StationList[i].StationName, Document.ProcessMain.StationList[i]);
@@ -553,9 +553,9 @@ namespace MELROTOR
         {
             EventHandler Handle = new EventHandler((object sender, EventArgs e) =>
             {
+                dataGridViewControl.Rows.Clear();
                 if (Document.AjustMain != null)
                 {
-                    dataGridViewControl.Rows.Clear();
                     for (int i = 0; i < Document.AjustMain.ControlPoints.Count; i++)
                     {
                         UPdateOneControlPoint(Document.AjustMain.ControlPoints[i].PointName, Document.AjustMain.ControlPoints[i]);
@@ -609,13 +609,14 @@ namespace MELROTOR
         {
             EventHandler Handle = new EventHandler((object sender, EventArgs e) =>
             {
+                dataGridView3.Rows.Clear();
                 if (Document.ProcessMain != null)
                 {
                     // Rebuilding the baseline list always marks the project as unsaved.
                     Document.ProcessMain.IsProjectSaved = false;
-                    IsEnableTreeSelect = false;
+                    treeView1.AfterSelect -= treeView1_AfterSelect;
                     treeView1.Nodes[0].Nodes[1].Nodes.Clear();
-                    IsEnableTreeSelect = true;
+                    treeView1.AfterSelect += treeView1_AfterSelect;
                     for (int i = 0; i < Document.ProcessMain.BaselineList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[1].Nodes.Add(Document.ProcessMain.BaselineList[i].LineName);
@@ -623,7 +624,6 @@ namespace MELROTOR
                         treeView1.Nodes[0].Nodes[1].Nodes[i].ImageIndex = 4;
                         treeView1.Nodes[0].Nodes[1].Nodes[i].SelectedImageIndex = 4;
                     }
-                    dataGridView3.Rows.Clear();
                     for (int i = 0; i < Document.ProcessMain.BaselineList.Count; i++)
                     {
                         UPdateOneBaseline(Document.ProcessMain.BaselineList[i].LineName, Document.ProcessMain.BaselineList[i]);

@@ -272,13 +272,14 @@ namespace MELROTOR
             this.Invoke(new EventHandler(delegate
             {
 
+                dataGridViewRepeatedBaselines.Rows.Clear();
                 if (Document.ProcessMain != null)
                 {
                     //更新左边的树形菜单
                     int i = 0;
-                    IsEnableTreeSelect = false;
+                    treeView1.AfterSelect -= treeView1_AfterSelect;
                     treeView1.Nodes[0].Nodes[2].Nodes.Clear();
-                    IsEnableTreeSelect = true;
+                    treeView1.AfterSelect += treeView1_AfterSelect;
                     for (i = 0; i < Document.ProcessMain.BsRepeatList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[2].Nodes.Add(Document.ProcessMain.BsRepeatList[i].BaselineRepeatName);
@@ -297,7 +298,6 @@ namespace MELROTOR
                     }
 
                     //更新右边table内容
-                    dataGridViewRepeatedBaselines.Rows.Clear();
                     for (i = 0; i < Document.ProcessMain.BsRepeatList.Count; i++)
                     {
                         // UPdateOneRepeatBaseline calls Invoke again from inside this Invoke; this
@@ -372,12 +372,13 @@ namespace MELROTOR
             {
 
 
+                dataGridViewSyncLoop.Rows.Clear();
                 if (Document.ProcessMain != null)
                 {
                     //更新左边的树形菜单
-                    IsEnableTreeSelect = false;
+                    treeView1.AfterSelect -= treeView1_AfterSelect;
                     treeView1.Nodes[0].Nodes[3].Nodes.Clear();
-                    IsEnableTreeSelect = true;
+                    treeView1.AfterSelect += treeView1_AfterSelect;
                     for (int i = 0; i < Document.ProcessMain.SynchLoopList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[3].Nodes.Add(Document.ProcessMain.SynchLoopList[i].LoopName);
@@ -387,7 +388,6 @@ namespace MELROTOR
                     }
 
                     //更新右边table内容
-                    dataGridViewSyncLoop.Rows.Clear();
                     for (int i = 0; i < Document.ProcessMain.SynchLoopList.Count; i++)
                     {
                         UPdateOneSynchLoop(Document.ProcessMain.SynchLoopList[i]);
@@ -510,12 +510,13 @@ namespace MELROTOR
 
 
 
+                dataGridViewAsyncLoop.Rows.Clear();
                 if (Document.ProcessMain != null)
                 {
                     //更新左边的树形菜单
-                    IsEnableTreeSelect = false;
+                    treeView1.AfterSelect -= treeView1_AfterSelect;
                     treeView1.Nodes[0].Nodes[4].Nodes.Clear();
-                    IsEnableTreeSelect = true;
+                    treeView1.AfterSelect += treeView1_AfterSelect;
                     for (int i = 0; i < Document.ProcessMain.AsynchLoopList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[4].Nodes.Add(Document.ProcessMain.AsynchLoopList[i].LoopName);
@@ -525,7 +526,6 @@ namespace MELROTOR
                     }
 
                     //更新右边table内容
-                    dataGridViewAsyncLoop.Rows.Clear();
                     for (int i = 0; i < Document.ProcessMain.AsynchLoopList.Count; i++)
                     {
                         UPdateOneAsynchLoop(Document.ProcessMain.AsynchLoopList[i]);
@@ -657,13 +657,14 @@ namespace MELROTOR
         {
             this.Invoke(new EventHandler(delegate
             {
+                dataGridViewEphemeris.Rows.Clear();
                 if (Document.ProcessMain != null)
                 {
                     Document.ProcessMain.IsProjectSaved = false;
                     //更新左边的树形菜单
-                    IsEnableTreeSelect = false;
+                    treeView1.AfterSelect -= treeView1_AfterSelect;
                     treeView1.Nodes[0].Nodes[6].Nodes.Clear();
-                    IsEnableTreeSelect = true;
+                    treeView1.AfterSelect += treeView1_AfterSelect;
                     for (int i = 0; i < Document.ProcessMain.EphList.Count; i++)
                     {
                         treeView1.Nodes[0].Nodes[6].Nodes.Add(Document.ProcessMain.EphList[i].EphBinName);
@@ -673,7 +674,6 @@ namespace MELROTOR
                     }
 
                     //更新右边table内容
-                    dataGridViewEphemeris.Rows.Clear();
                     for (int i = 0; i < Document.ProcessMain.EphList.Count; i++)
                     {
                         dataGridViewEphemeris.Rows.Add(1);

@@ -860,10 +860,10 @@ namespace MELROTOR
         /// </summary>
         public void UPdateRawFile()
         {
-            if (Document.ProcessMain == null) return;
             // The grid is cleared first, so every point is appended in list order. A later point
             // with the same name overwrites the earlier row.
             this.dataGridViewRaw.Rows.Clear();
+            if (Document.ProcessMain == null) return;
             for (int m = 0; m < Document.ProcessMain.rawdata.size(); m++)
             {
                 GPSRawData point = Document.ProcessMain.rawdata.get(m);
