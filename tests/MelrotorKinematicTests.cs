@@ -97,6 +97,29 @@ public class MelrotorKinematicTests : MelrotorFixture
         Assert.Equal(new[] { "BASE", "ROVE" }, doc.StationList.Select(s => s.StationName).OrderBy(n => n));
     }
 
+    // The stop STPB right-clicked on the tree and deleted with Yes: no file's stops name it and the map draws.
+    [Fact]
+    public void ADeletedStopStationLeavesNoStopAndTheMapDraws()
+    {
+        LoadRsp();
+        frmWorkSpace ws = frmWorkSpace.Instance;
+        ws.UPdateAll();
+        TreeView tree = (TreeView)ws.GetType().GetField("treeView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ws);
+        int stop = doc.StationList.FindIndex(s => s.StationName == "STPB");
+        tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[stop];
+        Call(ws, "ClearAllSelection");
+        doc.StationList[stop].IsSelected = true;
+
+        Handling(f => f.DialogResult = DialogResult.Yes, () => Call(ws, "cMenuItemDeleteStation_Click", null, EventArgs.Empty));
+
+        ObsFile rover = doc.ObsFileList.Single(f => f.IsDynamic);
+        Assert.Equal(new[] { "BASE", "ROVE", "STPA" }, doc.StationList.Select(s => s.StationName).OrderBy(n => n));
+        Assert.Equal(new[] { "STPA" }, rover.StopPNameList);
+        Assert.Equal(new[] { "STPA" }, rover.OFileHeader.KinematicInfo.Select(k => k.markername));
+        ws.mapViewer1.SavePicture(Path.Combine(dir, "map.jpg"));
+        Assert.True(File.Exists(Path.Combine(dir, "map.jpg")));
+    }
+
     // A malformed RSP line is refused with the file and the line named.
     [Fact]
     public void AMalformedRspLineIsRefused()

@@ -381,6 +381,12 @@ namespace PostProcess
         {
             foreach (ObsFile f in ObsFileList.Where(o => o.ObsStationName == name).ToList())
                 DeleteObsFile(f.ObsBinName);
+            // 停站点形成的测站：同时去掉动态文件中的该停站
+            foreach (ObsFile f in ObsFileList)
+            {
+                f.StopPNameList.Remove(name);
+                f.OFileHeader.KinematicInfo.RemoveAll(k => k.markername == name);
+            }
             StationList.RemoveAll(s => s.StationName == name);
         }
 
