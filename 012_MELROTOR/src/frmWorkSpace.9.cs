@@ -223,8 +223,8 @@ namespace MELROTOR
         /// <summary>
         /// The grid reuses one editing control per column type. Removing before adding keeps
         /// exactly one subscription, and removing a handler that is not attached does nothing.
-        /// Columns 10 and 12 share the combo handler, columns 1 and 13 the text handler; each
-        /// handler branches on CurrentCell.ColumnIndex.
+        /// Columns 10 and 12 share the combo handler, columns 1 and 13 the text handler, which runs
+        /// when the edit ends; each handler branches on CurrentCell.ColumnIndex.
         /// </summary>
         private void dataGridView1_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
@@ -251,8 +251,8 @@ namespace MELROTOR
             {
                 //点名文本框
                 this.tbHgtName = e.Control as TextBox;
-                this.tbHgtName.TextChanged -= new EventHandler(tbHgtOrNameChanged);
-                this.tbHgtName.TextChanged += new EventHandler(tbHgtOrNameChanged);
+                this.dataGridView1.CellEndEdit -= new DataGridViewCellEventHandler(tbHgtOrNameChanged);
+                this.dataGridView1.CellEndEdit += new DataGridViewCellEventHandler(tbHgtOrNameChanged);
             }
 
             if (this.dataGridView1.CurrentCell.ColumnIndex == 13
@@ -260,8 +260,8 @@ namespace MELROTOR
             {
                 //天线高文本框
                 this.tbHgtName = e.Control as TextBox;
-                this.tbHgtName.TextChanged -= new EventHandler(tbHgtOrNameChanged);
-                this.tbHgtName.TextChanged += new EventHandler(tbHgtOrNameChanged);
+                this.dataGridView1.CellEndEdit -= new DataGridViewCellEventHandler(tbHgtOrNameChanged);
+                this.dataGridView1.CellEndEdit += new DataGridViewCellEventHandler(tbHgtOrNameChanged);
             }
 
         }
@@ -344,7 +344,8 @@ namespace MELROTOR
         }
 
         /// <summary>
-        /// Runs on every keystroke in the name or height editor.
+        /// Runs when an edit of the name or height cell ends: it rewrites the row, which would end
+        /// an edit still in progress under Mono.
         /// </summary>
         private void tbHgtOrNameChanged(object sender, EventArgs e)
         {
@@ -394,8 +395,7 @@ namespace MELROTOR
                 {
                     if (tbHgtName.Text == "")
                     {
-                        // Assigning Text raises TextChanged again. The second pass sees "0" and
-                        // does not reassign, so this recurses only once.
+                        // An empty entry counts as 0.
                         tbHgtName.Text = "0";
                     }
 
@@ -406,8 +406,7 @@ namespace MELROTOR
                 }
                 catch (Exception ee)
                 {
-                    // Any unparsable text, including a partial entry such as "-", resets the
-                    // height to 0 and writes "0" back, which again raises TextChanged.
+                    // Any unparsable text, such as "-", resets the height to 0.
                     MessageBox.Show(Properties.Resources.strInputInvalid,
                         Properties.Resources.strNotice,
                         MessageBoxButtons.OK,
