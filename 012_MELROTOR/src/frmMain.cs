@@ -212,10 +212,17 @@ namespace MELROTOR
             dlg.Title = Resources.strNewProject + " - " + Resources.strProjectName;
             dlg.Filter = ProjectFilter;
             dlg.OverwritePrompt = false;
-            if (dlg.ShowDialog(this) != DialogResult.OK || !CloseProject())
+            if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;
             string dir = Path.GetDirectoryName(dlg.FileName);
             string name = Path.GetFileNameWithoutExtension(dlg.FileName);
+            if (name.Trim() == "")
+            {
+                MessageBox.Show(Resources.strInputInvalid, Resources.strNotice, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (!CloseProject())
+                return;
             if (Directory.Exists(Path.Combine(dir, name)) &&
                 MessageBox.Show(Resources.msgExsitProject, Resources.strNotice, MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
