@@ -524,6 +524,20 @@ namespace MELROTOR
         }
 
         /// <summary>
+        /// .NET selects the first page when the selected one is removed; Mono keeps the index and
+        /// never shows the page now there, so a tree click that swaps the pages showed an empty
+        /// one. A removed page's own Visible is true only if it was the selected page; when it was
+        /// the last page, Mono selects the one before it itself.
+        /// </summary>
+        private void tabControl1_ControlRemoved(object sender, ControlEventArgs e)
+        {
+            if (e.Control.Visible && tabControl1.SelectedIndex < tabControl1.TabCount)
+            {
+                tabControl1.SelectedIndex = 0;
+            }
+        }
+
+        /// <summary>
         /// Fills the sky and SNR plots for the selected observation file. Without a loop break, the
         /// last selected file in the list wins.
         /// </summary>

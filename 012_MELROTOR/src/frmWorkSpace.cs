@@ -27,6 +27,7 @@ namespace MELROTOR
         public frmWorkSpace()
         {
             this.InitializeComponent();
+            this.tabControl1.ControlRemoved += new ControlEventHandler(this.tabControl1_ControlRemoved);
         }
       
         #region 历史变量区
