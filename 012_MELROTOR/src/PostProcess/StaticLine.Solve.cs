@@ -151,6 +151,7 @@ namespace PostProcess
             // 流动站的坐标取参考站加基线向量
             SpatialPosition p2 = new SpatialPosition(refPos.x + best.DX, refPos.y + best.DY, refPos.z + best.DZ);
             MovObsfile.ObsStation.UpdateOneStationPosition(StationPosSourceType.BASELINE, LineName, p2);
+            MovObsfile.ObsStation.LocalPlanePosition = MELROTOR.Document.ProcessMain.ToPlane(MovObsfile.ObsStation.WGSGeoPosition);
         }
 
         /// <summary>
