@@ -158,6 +158,7 @@ namespace PostProcess
             // 流动站的坐标取参考站加基线向量
             SpatialPosition p2 = new SpatialPosition(mark.x + best.DX, mark.y + best.DY, mark.z + best.DZ);
             MovObsfile.ObsStation.UpdateOneStationPosition(StationPosSourceType.BASELINE, LineName, p2);
+            MovObsfile.ObsStation.LocalPlanePosition = MELROTOR.Document.ProcessMain.ToPlane(MovObsfile.ObsStation.WGSGeoPosition);
         }
 
         /// <summary>
