@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using MELROTOR.Properties;
 
@@ -23,7 +22,7 @@ namespace MELROTOR
     /// <summary>
     /// 基线报告设置：唯一实例，用ShowDialog打开；config是生成基线报告时所用的设置，确定后才改变。
     /// </summary>
-    public class frmBaselineReportOptions : Form
+    public class frmBaselineReportOptions : frmDialog
     {
         private static frmBaselineReportOptions s_Instance;
         public static frmBaselineReportOptions Instance
@@ -46,12 +45,6 @@ namespace MELROTOR
         private frmBaselineReportOptions()
         {
             Text = Resources.strReportOptions;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(344, 174);
             string[] formatNames = { "TXT", "HTML", "Word" };
             for (int i = 0; i < 3; i++)
             {
@@ -67,20 +60,10 @@ namespace MELROTOR
                 cbPart[i].Text = partNames[i];
                 cbPart[i].SetBounds(12 + (i % 2) * 162, 48 + (i / 2) * 28, 158, 22);
             }
-            Button btOK = new Button();
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btCancel.DialogResult = DialogResult.Cancel;
-            btOK.SetBounds(156, 140, 84, 26);
-            btCancel.SetBounds(248, 140, 84, 26);
-            btOK.Click += btOK_Click;
             Controls.AddRange(rbFormat);
             Controls.AddRange(cbPart);
-            Controls.Add(btOK);
-            Controls.Add(btCancel);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
+            y = 132;
+            AddButtons(btOK_Click, 344);
         }
 
         /// <summary>每次打开都显示当前的config</summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using MELROTOR.Properties;
 
@@ -9,7 +8,7 @@ namespace MELROTOR
     /// 选择控制点文件的格式，Type即NetAdjust.CPFileStream的文件类型：
     /// 0为.cp文件，1至3为csv/txt文本（点名后依次是WGS84的B,L,H、地方N,E,U或地方E,N,U）。
     /// </summary>
-    public class frmCPFileType : Form
+    public class frmCPFileType : frmDialog
     {
         public int Type = 0;
 
@@ -18,12 +17,6 @@ namespace MELROTOR
         public frmCPFileType()
         {
             Text = Resources.strPoints;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(344, 150);
             string[] names = { Resources.strCPFileCp, "csv/txt: " + Resources.Str_pointname + ",B,L,H (WGS84)", "csv/txt: " + Resources.Str_pointname + ",N,E,U", "csv/txt: " + Resources.Str_pointname + ",E,N,U" };
             for (int i = 0; i < 4; i++)
             {
@@ -31,19 +24,9 @@ namespace MELROTOR
                 rbType[i].Text = names[i];
                 rbType[i].SetBounds(12, 12 + i * 26, 320, 22);
             }
-            Button btOK = new Button();
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btCancel.DialogResult = DialogResult.Cancel;
-            btOK.SetBounds(156, 118, 84, 26);
-            btCancel.SetBounds(248, 118, 84, 26);
-            btOK.Click += btOK_Click;
             Controls.AddRange(rbType);
-            Controls.Add(btOK);
-            Controls.Add(btCancel);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
+            y = 110;
+            AddButtons(btOK_Click, 344);
         }
 
         protected override void OnLoad(EventArgs e)

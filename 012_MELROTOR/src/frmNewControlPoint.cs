@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Graphic;
 using MELROTOR.Properties;
@@ -13,12 +12,12 @@ namespace MELROTOR
     /// 新建控制点：点名、备注和一组已知坐标——WGS84的B,L,H（三维约束）或地方的N,E,U（地方约束），
     /// 与控制点文本文件读入的点相同。ShowDialog返回OK后newCPoint是新点。
     /// </summary>
-    public class frmNewControlPoint : Form
+    public class frmNewControlPoint : frmDialog
     {
         public ControlPoint newCPoint;
 
-        private int y = 12;
-        private TextBox tbName, tbComment;
+        private TextBox tbName = new TextBox();
+        private TextBox tbComment = new TextBox();
         private RadioButton rbWGS84 = new RadioButton();
         private RadioButton rbLocal = new RadioButton();
         private TextBox[] tbValue = new TextBox[3];
@@ -27,13 +26,8 @@ namespace MELROTOR
         public frmNewControlPoint()
         {
             Text = Resources.strPoints;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            tbName = AddRow(Resources.Str_pointname).Item2;
-            tbComment = AddRow(Resources.strDescription).Item2;
+            AddRow(Resources.Str_pointname, tbName);
+            AddRow(Resources.strDescription, tbComment);
             rbWGS84.Text = "WGS84 (B,L,H)";
             rbLocal.Text = Resources.strLocalCoordinate + " (N,E,U)";
             rbWGS84.SetBounds(12, y, 150, 22);
@@ -45,38 +39,12 @@ namespace MELROTOR
             y += 30;
             for (int i = 0; i < 3; i++)
             {
-                Tuple<Label, TextBox> row = AddRow("");
-                lbValue[i] = row.Item1;
-                tbValue[i] = row.Item2;
+                tbValue[i] = new TextBox();
+                lbValue[i] = AddRow("", tbValue[i]);
             }
             ShowLabels();
 
-            Button btOK = new Button();
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btCancel.DialogResult = DialogResult.Cancel;
-            btOK.SetBounds(156, y + 8, 84, 26);
-            btCancel.SetBounds(248, y + 8, 84, 26);
-            btOK.Click += btOK_Click;
-            Controls.Add(btOK);
-            Controls.Add(btCancel);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
-            ClientSize = new Size(344, y + 46);
-        }
-
-        private Tuple<Label, TextBox> AddRow(string text)
-        {
-            Label lb = new Label();
-            lb.Text = text;
-            lb.SetBounds(12, y + 3, 120, 20);
-            TextBox tb = new TextBox();
-            tb.SetBounds(136, y, 196, 22);
-            Controls.Add(lb);
-            Controls.Add(tb);
-            y += 30;
-            return Tuple.Create(lb, tb);
+            AddButtons(btOK_Click, 344);
         }
 
         private void ShowLabels()

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using MELROTOR.Properties;
 
@@ -8,7 +7,7 @@ namespace MELROTOR
     /// <summary>
     /// 观测数据质量检核设置。调用者先填入上次检核的设置，ShowDialog返回OK后读回。
     /// </summary>
-    public class frmQulityCkSetting : Form
+    public class frmQulityCkSetting : frmDialog
     {
         /// <summary>截止高度角(度)</summary>
         public double elemask;
@@ -23,17 +22,12 @@ namespace MELROTOR
         /// <summary>每千个观测值允许的周跳数</summary>
         public int slipevery1000obs;
 
-        private int y = 12;
         private TextBox tbElemask, tbInterval, tbRatio, tbMp1, tbMp2, tbSlips;
         private CheckBox[] cbSys = new CheckBox[3];
 
         public frmQulityCkSetting()
         {
             Text = Resources.strQualityChecks.TrimEnd('：', ':');
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterScreen;
             tbElemask = AddRow(Resources.Str_ele);
             tbInterval = AddRow(Resources.lbInterval + "(s)");
@@ -52,19 +46,7 @@ namespace MELROTOR
             tbMp2 = AddRow(Resources.strMP2Limit);
             tbSlips = AddRow(Resources.strSlipsLimit);
 
-            Button btOK = new Button();
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btCancel.DialogResult = DialogResult.Cancel;
-            btOK.SetBounds(176, y + 8, 84, 26);
-            btCancel.SetBounds(268, y + 8, 84, 26);
-            btOK.Click += btOK_Click;
-            Controls.Add(btOK);
-            Controls.Add(btCancel);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
-            ClientSize = new Size(364, y + 46);
+            AddButtons(btOK_Click, 364);
         }
 
         private void AddLabel(string text)

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using MELROTOR.Properties;
 
@@ -8,7 +7,7 @@ namespace MELROTOR
     /// <summary>
     /// 单点定位设置：历元间隔与参与定位的卫星系统。调用者先填入上次的设置，ShowDialog返回OK后读回。
     /// </summary>
-    public class frmSinglePosSetting : Form
+    public class frmSinglePosSetting : frmDialog
     {
         /// <summary>历元间隔(s)，0表示尚未设置</summary>
         public double Gap;
@@ -21,17 +20,8 @@ namespace MELROTOR
         public frmSinglePosSetting()
         {
             Text = Resources.Single;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(344, 118);
 
-            Label lbGap = new Label();
-            lbGap.Text = Resources.lbInterval + "(s)";
-            lbGap.SetBounds(12, 15, 120, 20);
-            tbGap.SetBounds(136, 12, 196, 22);
+            AddRow(Resources.lbInterval + "(s)", tbGap);
             Label lbSys = new Label();
             lbSys.Text = Resources.strSystem;
             lbSys.SetBounds(12, 45, 120, 20);
@@ -42,18 +32,10 @@ namespace MELROTOR
                 cbSys[i].Text = names[i];
                 cbSys[i].SetBounds(136 + (i % 2) * 98, 42 + (i / 2) * 24, 96, 22);
             }
-            Button btOK = new Button();
-            Button btCancel = new Button();
-            btOK.Text = Resources.StrOk;
-            btCancel.Text = Resources.btProcessBarCancel;
-            btCancel.DialogResult = DialogResult.Cancel;
-            btOK.SetBounds(156, 86, 84, 26);
-            btCancel.SetBounds(248, 86, 84, 26);
-            btOK.Click += btOK_Click;
-            Controls.AddRange(new Control[] { lbGap, tbGap, lbSys, btOK, btCancel });
+            Controls.Add(lbSys);
             Controls.AddRange(cbSys);
-            AcceptButton = btOK;
-            CancelButton = btCancel;
+            y = 78;
+            AddButtons(btOK_Click, 344);
         }
 
         /// <summary>未设置过的结果（间隔为0、没有系统）用60秒与GPS+GLONASS+BDS</summary>
