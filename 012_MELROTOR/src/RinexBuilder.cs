@@ -24,6 +24,8 @@ namespace MELROTOR.Code
     public static class RinexBuilder
     {
         public static string RnxPath = "";
+        /// <summary>转换结果的目录：RnxPath，空时为打开的工程的Rinex目录</summary>
+        public static string Folder { get { return RnxPath == "" ? Document.ProcessMain.ProInfo.RinexDirect : RnxPath; } }
         public static DateTime StartTime = new DateTime(1980, 1, 1);
         public static DateTime EndTime = DateTime.Now;
         public static string Version = "3.02";
@@ -92,7 +94,7 @@ namespace MELROTOR.Code
             if (!v3) types.Keys.ToList().ForEach(s => types[s] = new SortedSet<int>(all));
 
             ObsFileHeader h = file.OFileHeader;
-            string dir = RnxPath == "" ? Document.ProcessMain.ProInfo.RinexDirect : RnxPath.TrimEnd('\\') + Path.DirectorySeparatorChar;
+            string dir = Folder.TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             string name = Path.GetFileNameWithoutExtension(file.ObsBinName) + "." + used[0].EpochTime.datetime.ToString("yy", Inv);
             Directory.CreateDirectory(dir);
             double height = h.trueAntiHeight + (AntHeightType == 1 && h.ant.isHaveAntaData ? h.ant.B_N[0].biasU : 0);

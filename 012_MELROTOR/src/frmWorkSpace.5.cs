@@ -1079,7 +1079,7 @@ namespace MELROTOR
         {
             if (Document.ProcessMain != null)
             {
-                string path = Path.GetDirectoryName(Code.RinexBuilder.RnxPath == "" ? Document.ProcessMain.ProInfo.RinexDirect : Code.RinexBuilder.RnxPath);
+                string path = Path.GetDirectoryName(Code.RinexBuilder.Folder);
                 if (Directory.Exists(path))
                 {
                     System.Diagnostics.Process.Start(path);// 打开文件
