@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using MELROTOR;
 using NetAdjust;
@@ -58,7 +59,9 @@ public class AdjustReportTests : MelrotorFixture
     }
 
     // The free adjustment's report from the report menu in the format the report options set, under its name in the
-    // project folder; an adjustment not yet run gets the program's message and no report.
+    // project folder; an adjustment not yet run gets the program's message and no report. A line whose observed vector
+    // is 1 ppm shorter than its adjusted one (2 mm sd) has the relative error 1:N, N its adjusted length over the
+    // difference.
     [Fact]
     public void TheAdjustmentReportInTextHtmlAndWordHoldsTheAdjustedNetwork()
     {
@@ -73,6 +76,11 @@ public class AdjustReportTests : MelrotorFixture
         Assert.Empty(Directory.GetFiles(doc.ProInfo.ProMainDirect, "2D*"));
 
         AdjustBaseResult free = Document.AjustMain.AdjustResultMa.AdjustResultFree;
+        Adjust3DLine line = free.Lines[0];
+        line.DX *= 1 - 1e-6;
+        line.DY *= 1 - 1e-6;
+        line.DZ *= 1 - 1e-6;
+        line.DX_Adjusted_STD = 0.002;
         string title = res.GetString("strFreeAdjustInWGS84");
         string path = doc.ProInfo.ProMainDirect + title;
         foreach (string format in new[] { "txt", "html", "word" })
@@ -87,6 +95,8 @@ public class AdjustReportTests : MelrotorFixture
             }
             Assert.All(Network(free), s => Assert.Contains(s, report));
         }
+        string row = File.ReadAllLines(path + ".txt").First(l => l.Trim().StartsWith(line.LineName) && l.Contains("1:"));
+        Assert.InRange(long.Parse(Regex.Match(row, @"1:(\d+)").Groups[1].Value) * (line.AdjustedLineLength - line.LineLength) / line.AdjustedLineLength, 0.999, 1.001);
     }
 
     // The project report in text, HTML and Word (all sections of frmExportWordOption): the project's lines, its loop and

@@ -89,10 +89,10 @@ namespace NetAdjust
         { get { return Math.Sqrt(Math.Pow(this.Dx_Adjusted, 2) + Math.Pow(this.Dy_Adjusted, 2)); } }
 
         /// <summary>
-        /// 相对误差。
+        /// 相对误差（ppm）。
         /// </summary>
         public double RalativeError
-        { get { return (this.AdjustedLineLength - this.LineLength) / this.AdjustedLineLength; } } //相对误差
+        { get { return (this.AdjustedLineLength - this.LineLength) / this.AdjustedLineLength * 1e6; } } //相对误差
         /// <summary>
         /// 基线的长度
         /// </summary>

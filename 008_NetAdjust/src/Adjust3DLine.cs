@@ -150,10 +150,10 @@ namespace NetAdjust
         public double AdjustedLineLength
         { get { return Math.Sqrt(Math.Pow(this.DX_Adjusted, 2) + Math.Pow(this.DY_Adjusted, 2) + Math.Pow(this.DZ_Adjusted, 2)); } }
         /// <summary>
-        /// 相对误差。
+        /// 相对误差（ppm）。
         /// </summary>
         public double RalativeError
-        { get { return (this.AdjustedLineLength - this.LineLength) / this.AdjustedLineLength; } }
+        { get { return (this.AdjustedLineLength - this.LineLength) / this.AdjustedLineLength * 1e6; } }
         #endregion
 
     }

@@ -649,6 +649,7 @@ namespace MELROTOR
                             {
                                 Document.ProcessMain.ObsFileList[i].ObsStation.PosIndex = PosIdx;
                                 Document.ProcessMain.ObsFileList[i].ObsStation.Status = -1;
+                                Document.ProcessMain.ObsFileList[i].ObsStation.LocalPlanePosition = Document.ProcessMain.ToPlane(Document.ProcessMain.ObsFileList[i].ObsStation.WGSGeoPosition);
                             }
                         }
 
@@ -728,6 +729,7 @@ namespace MELROTOR
             int PosIdx = obsFile.ObsStation.UpdateOneStationPosition(StationPosSourceType.OBSCONSTRUCT, obsFile.ObsFileName, obsFile.OFileHeader.ApproxPos);
             obsFile.ObsStation.PosIndex = PosIdx;
             obsFile.ObsStation.Status = -1;
+            obsFile.ObsStation.LocalPlanePosition = Document.ProcessMain.ToPlane(obsFile.ObsStation.WGSGeoPosition);
 
             UPdateOneObsFile(obsFile.ObsBinName, obsFile);
             UPdataOneStation(obsFile.ObsStationName, obsFile.ObsStation);
@@ -1028,7 +1030,7 @@ namespace MELROTOR
                 {
                     Directory.CreateDirectory(path);
                 }
-                System.Diagnostics.Process.Start(path);// 打开文件
+                System.Diagnostics.Process.Start("Explorer.exe", "\"" + path + "\"");// 打开文件夹
             }
             catch (Exception)
             {
@@ -1082,7 +1084,7 @@ namespace MELROTOR
                 string path = Path.GetDirectoryName(Code.RinexBuilder.Folder);
                 if (Directory.Exists(path))
                 {
-                    System.Diagnostics.Process.Start(path);// 打开文件
+                    System.Diagnostics.Process.Start("Explorer.exe", "\"" + path + "\"");// 打开文件夹
                 }
             }
 

@@ -313,7 +313,7 @@ namespace MELROTOR
             this.dataGridView1.CellPainting += new DataGridViewCellPaintingEventHandler(this.dataGridView1_CellPainting);
             this.dataGridView1.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseDoubleClick);
             this.dataGridView1.RowEnter += new DataGridViewCellEventHandler(this.dataGridView1_RowEnter);
-            this.dataGridView1.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseUp);
+            OnCellMouseUp(this.dataGridView1, this.dataGridView1_CellMouseUp);
             this.dataGridView1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
             // 
             // tabPage5: stations; column 0 marks a control point
@@ -324,7 +324,7 @@ namespace MELROTOR
             AddColumns(this.dataGridViewStation, 120, "X(m)", "Y(m)", "Z(m)", "N(m)", "E(m)", "H(m)");
             this.dataGridViewStation.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewStation_RowEnter);
             this.dataGridViewStation.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridViewStation_CellMouseDoubleClick);
-            this.dataGridViewStation.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridViewStation_CellMouseUp);
+            OnCellMouseUp(this.dataGridViewStation, this.dataGridViewStation_CellMouseUp);
             // 
             // tabPage6: control points
             // 
@@ -333,7 +333,7 @@ namespace MELROTOR
             AddColumns(this.dataGridViewControl, 120, "N(m)", "E(m)", "H(m)", "X(m)", "Y(m)", "Z(m)", MELROTOR.Properties.Resources.strControlType);
             this.dataGridViewControl.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewControl_RowEnter);
             this.dataGridViewControl.CellDoubleClick += new DataGridViewCellEventHandler(this.dataGridViewControl_CellDoubleClick);
-            this.dataGridViewControl.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridViewControl_CellMouseUp);
+            OnCellMouseUp(this.dataGridViewControl, this.dataGridViewControl_CellMouseUp);
             // 
             // tabPage7: baselines
             // 
@@ -345,7 +345,7 @@ namespace MELROTOR
             AddColumns(this.dataGridView3, 100, MELROTOR.Properties.Resources.strSolutionType);
             AddColumns(this.dataGridView3, 60, "Ratio");
             AddColumns(this.dataGridView3, 85, "RMS(m)", "DX(m)", "DY(m)", "DZ(m)", MELROTOR.Properties.Resources.strErrorStd + "(m)", MELROTOR.Properties.Resources.strLength + "(m)", MELROTOR.Properties.Resources.strHorizontalLength + "(m)", MELROTOR.Properties.Resources.strHeightDiff + "(m)", MELROTOR.Properties.Resources.strRelativeError);
-            this.dataGridView3.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridView3_CellMouseUp);
+            OnCellMouseUp(this.dataGridView3, this.dataGridView3_CellMouseUp);
             this.dataGridView3.RowEnter += new DataGridViewCellEventHandler(this.dataGridView3_RowEnter);
             this.dataGridView3.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridView3_CellMouseDoubleClick);
             // 
@@ -356,7 +356,7 @@ namespace MELROTOR
             AddColumns(this.dataGridViewRepeatedBaselines, 60, MELROTOR.Properties.Resources.strStatus);
             AddColumns(this.dataGridViewRepeatedBaselines, 85, "dX(mm)", "dY(mm)", "dZ(mm)", "dL(mm)", MELROTOR.Properties.Resources.strAvgLength, MELROTOR.Properties.Resources.strTol + "(mm)", MELROTOR.Properties.Resources.strRelativeError);
             this.dataGridViewRepeatedBaselines.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewRepeatedBaselines_RowEnter);
-            this.dataGridViewRepeatedBaselines.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridViewRepeatedBaselines_CellMouseUp);
+            OnCellMouseUp(this.dataGridViewRepeatedBaselines, this.dataGridViewRepeatedBaselines_CellMouseUp);
             // 
             // tabPage9 and tabPage10: synchronous and asynchronous loops, one row per loop cell
             // 
@@ -375,7 +375,7 @@ namespace MELROTOR
             SetupGrid(this.dataGridViewEphemeris, this.tabPage11);
             AddColumns(this.dataGridViewEphemeris, 120, MELROTOR.Properties.Resources.strName, MELROTOR.Properties.Resources.strType, "GPS", "GLONASS", "BDS", "Galileo");
             this.dataGridViewEphemeris.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewEphemeris_RowEnter);
-            this.dataGridViewEphemeris.CellMouseUp += new DataGridViewCellMouseEventHandler(this.dataGridViewEphemeris_CellMouseUp);
+            OnCellMouseUp(this.dataGridViewEphemeris, this.dataGridViewEphemeris_CellMouseUp);
             // 
             // tabPage12: observation data plot with its ruler and start/end labels
             // 
@@ -567,6 +567,17 @@ namespace MELROTOR
             grid.RowHeadersWidth = 50;
             grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             page.Controls.Add(grid);
+        }
+
+        // Hands each mouse-up on the grid to handler as a mouse-up on the cell or row header it hits: Mono raises
+        // CellMouseUp for no click on a row header, so rows picked or right-clicked there would not be handed on.
+        private static void OnCellMouseUp(DataGridView grid, DataGridViewCellMouseEventHandler handler)
+        {
+            grid.MouseUp += (sender, e) =>
+            {
+                DataGridView.HitTestInfo hit = grid.HitTest(e.X, e.Y);
+                handler(sender, new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X, e.Y, e));
+            };
         }
 
         private static void AddColumns(DataGridView grid, int width, params string[] headers)
