@@ -782,7 +782,7 @@ namespace MELROTOR
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(Document.ProcessMain.ProInfo.ReportMoveDirect);
+                    System.Diagnostics.Process.Start("Explorer.exe", "\"" + Document.ProcessMain.ProInfo.ReportMoveDirect + "\"");
                 }
                 catch (Exception)
                 {
