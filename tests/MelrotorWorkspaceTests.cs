@@ -53,4 +53,38 @@ public class MelrotorWorkspaceTests : MelrotorFixture
         Assert.True(menu.Visible);
         menu.Close();
     }
+
+    // From the whole-network pages, with the file and baseline pages shown in turn (under Mono taking a grid's page
+    // away raises its RowEnter), a line picked on its row header or a cell opens in the baseline menu's Observation
+    // data plot, and a file picked on its header in the file menu's Sky plot; the tree ends on the row's node.
+    [Fact]
+    public void TheGridMenusPlotsShowTheRowPicked()
+    {
+        PostProjectDoc doc = Project("P", "site1.20o", "site2.20o", "site3.20o", "brdc0010.20n");
+        frmWorkSpace ws = frmWorkSpace.Instance;
+        Func<string, object> field = name => ws.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ws);
+        TreeView tree = (TreeView)field("treeView1");
+        TabControl tabs = (TabControl)field("tabControl1");
+        Action<DataGridView, int, int> pick = (grid, column, row) =>
+        {
+            tree.SelectedNode = tree.Nodes[0];
+            foreach (string page in new[] { "tabPage4", "tabPage7", ws.dataGridView1 == grid ? "tabPage4" : "tabPage7" })
+                tabs.SelectedTab = (TabPage)field(page);
+            Pump();
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            foreach (string press in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0) });
+        };
+        foreach (int row in new[] { 2, 1 })
+        {
+            pick(ws.dataGridView3, row - 2, row);
+            Call(ws, "ToolStripMenuItem_BsObsPlot_Click", null, EventArgs.Empty);
+            Assert.Equal("baseline," + doc.BaselineList.FindIndex(l => l.LineName == (string)ws.dataGridView3.Rows[row].Cells[1].Value), tree.SelectedNode.Tag);
+            Assert.Same(field("tabPage13"), tabs.SelectedTab);
+        }
+        pick(ws.dataGridView1, -1, 1);
+        Call(ws, "toolStripMenuSkyPlot_Click", null, EventArgs.Empty);
+        Assert.Equal("ofile,1", tree.SelectedNode.Tag);
+        Assert.Same(field("tabPage3"), tabs.SelectedTab);
+    }
 }

@@ -312,7 +312,7 @@ namespace MELROTOR
             }
             this.dataGridView1.CellPainting += new DataGridViewCellPaintingEventHandler(this.dataGridView1_CellPainting);
             this.dataGridView1.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridView1_CellMouseDoubleClick);
-            this.dataGridView1.RowEnter += new DataGridViewCellEventHandler(this.dataGridView1_RowEnter);
+            OnRowEnter(this.dataGridView1, this.dataGridView1_RowEnter);
             OnCellMouseUp(this.dataGridView1, this.dataGridView1_CellMouseUp);
             this.dataGridView1.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
             // 
@@ -322,7 +322,7 @@ namespace MELROTOR
             AddColumn(this.dataGridViewStation, new DataGridViewImageColumn(), "", 30);
             AddColumns(this.dataGridViewStation, 110, MELROTOR.Properties.Resources.Str_pointname);
             AddColumns(this.dataGridViewStation, 120, "X(m)", "Y(m)", "Z(m)", "N(m)", "E(m)", "H(m)");
-            this.dataGridViewStation.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewStation_RowEnter);
+            OnRowEnter(this.dataGridViewStation, this.dataGridViewStation_RowEnter);
             this.dataGridViewStation.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridViewStation_CellMouseDoubleClick);
             OnCellMouseUp(this.dataGridViewStation, this.dataGridViewStation_CellMouseUp);
             // 
@@ -331,7 +331,7 @@ namespace MELROTOR
             SetupGrid(this.dataGridViewControl, this.tabPage6);
             AddColumns(this.dataGridViewControl, 110, MELROTOR.Properties.Resources.Str_pointname);
             AddColumns(this.dataGridViewControl, 120, "N(m)", "E(m)", "H(m)", "X(m)", "Y(m)", "Z(m)", MELROTOR.Properties.Resources.strControlType);
-            this.dataGridViewControl.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewControl_RowEnter);
+            OnRowEnter(this.dataGridViewControl, this.dataGridViewControl_RowEnter);
             this.dataGridViewControl.CellDoubleClick += new DataGridViewCellEventHandler(this.dataGridViewControl_CellDoubleClick);
             OnCellMouseUp(this.dataGridViewControl, this.dataGridViewControl_CellMouseUp);
             // 
@@ -346,7 +346,7 @@ namespace MELROTOR
             AddColumns(this.dataGridView3, 60, "Ratio");
             AddColumns(this.dataGridView3, 85, "RMS(m)", "DX(m)", "DY(m)", "DZ(m)", MELROTOR.Properties.Resources.strErrorStd + "(m)", MELROTOR.Properties.Resources.strLength + "(m)", MELROTOR.Properties.Resources.strHorizontalLength + "(m)", MELROTOR.Properties.Resources.strHeightDiff + "(m)", MELROTOR.Properties.Resources.strRelativeError);
             OnCellMouseUp(this.dataGridView3, this.dataGridView3_CellMouseUp);
-            this.dataGridView3.RowEnter += new DataGridViewCellEventHandler(this.dataGridView3_RowEnter);
+            OnRowEnter(this.dataGridView3, this.dataGridView3_RowEnter);
             this.dataGridView3.CellMouseDoubleClick += new DataGridViewCellMouseEventHandler(this.dataGridView3_CellMouseDoubleClick);
             // 
             // tabPage8: repeated baselines
@@ -355,7 +355,7 @@ namespace MELROTOR
             AddColumns(this.dataGridViewRepeatedBaselines, 120, MELROTOR.Properties.Resources.strName);
             AddColumns(this.dataGridViewRepeatedBaselines, 60, MELROTOR.Properties.Resources.strStatus);
             AddColumns(this.dataGridViewRepeatedBaselines, 85, "dX(mm)", "dY(mm)", "dZ(mm)", "dL(mm)", MELROTOR.Properties.Resources.strAvgLength, MELROTOR.Properties.Resources.strTol + "(mm)", MELROTOR.Properties.Resources.strRelativeError);
-            this.dataGridViewRepeatedBaselines.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewRepeatedBaselines_RowEnter);
+            OnRowEnter(this.dataGridViewRepeatedBaselines, this.dataGridViewRepeatedBaselines_RowEnter);
             OnCellMouseUp(this.dataGridViewRepeatedBaselines, this.dataGridViewRepeatedBaselines_CellMouseUp);
             // 
             // tabPage9 and tabPage10: synchronous and asynchronous loops, one row per loop cell
@@ -367,14 +367,14 @@ namespace MELROTOR
                 AddColumns(grid, 60, MELROTOR.Properties.Resources.strStatus);
                 AddColumns(grid, 85, "Wx(mm)", "Wy(mm)", "Wz(mm)", "Ws(mm)", MELROTOR.Properties.Resources.strLoopTotalLength, MELROTOR.Properties.Resources.strComponentTol + "(mm)", MELROTOR.Properties.Resources.strLengthTol + "(mm)", MELROTOR.Properties.Resources.strRelativeError + "(ppm)");
             }
-            this.dataGridViewSyncLoop.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewSyncLoop_RowEnter);
-            this.dataGridViewAsyncLoop.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewAsyncLoop_RowEnter);
+            OnRowEnter(this.dataGridViewSyncLoop, this.dataGridViewSyncLoop_RowEnter);
+            OnRowEnter(this.dataGridViewAsyncLoop, this.dataGridViewAsyncLoop_RowEnter);
             // 
             // tabPage11: ephemerides
             // 
             SetupGrid(this.dataGridViewEphemeris, this.tabPage11);
             AddColumns(this.dataGridViewEphemeris, 120, MELROTOR.Properties.Resources.strName, MELROTOR.Properties.Resources.strType, "GPS", "GLONASS", "BDS", "Galileo");
-            this.dataGridViewEphemeris.RowEnter += new DataGridViewCellEventHandler(this.dataGridViewEphemeris_RowEnter);
+            OnRowEnter(this.dataGridViewEphemeris, this.dataGridViewEphemeris_RowEnter);
             OnCellMouseUp(this.dataGridViewEphemeris, this.dataGridViewEphemeris_CellMouseUp);
             // 
             // tabPage12: observation data plot with its ruler and start/end labels
@@ -577,6 +577,19 @@ namespace MELROTOR
             {
                 DataGridView.HitTestInfo hit = grid.HitTest(e.X, e.Y);
                 handler(sender, new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X, e.Y, e));
+            };
+        }
+
+        // Hands on only the row entries of a shown grid: Mono also raises RowEnter when a grid's page is taken away or
+        // put back (its binding context changes), which would move the tree away from the node just picked.
+        private static void OnRowEnter(DataGridView grid, DataGridViewCellEventHandler handler)
+        {
+            grid.RowEnter += (sender, e) =>
+            {
+                if (grid.Visible && grid.Parent.Parent != null)
+                {
+                    handler(sender, e);
+                }
             };
         }
 
