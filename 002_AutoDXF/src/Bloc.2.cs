@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 namespace AutoDXF
 {
     /// <summary>
@@ -45,11 +46,11 @@ namespace AutoDXF
                     // uses, so block coordinates match entity coordinates.
                     case "10":
                         text = sr.ReadLine().Trim();
-                        y = double.Parse(text);
+                        y = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "20":
                         text = sr.ReadLine().Trim();
-                        x = double.Parse(text);
+                        x = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "2":
                         name = sr.ReadLine().Trim();
@@ -105,13 +106,15 @@ namespace AutoDXF
         }
 
         /// <summary>
-        /// Writes only the BLOCK and ENDBLK markers around the geometries; the name and base point
-        /// are not written.
+        /// Writes the BLOCK marker and name, then the geometries and ENDBLK; the base point
+        /// is not written.
         /// </summary>
         public void Save(StreamWriter sw)
         {
             sw.WriteLine("0");
             sw.WriteLine("BLOCK");
+            sw.WriteLine("2");
+            sw.WriteLine(name);
             for (int i = 0; i < geometrys.Count; i++)
             {
                 geometrys[i].Save(sw);
