@@ -57,20 +57,21 @@ namespace AutoDXF {
 		/// <returns></returns>
 		public static Blocks Read (StreamReader sr){
 			string tagEnd;
-			// This loop runs at most once: unless the first line read is "ENDSEC", an empty Blocks
-			// is returned at once.
-			while (sr.ReadLine () != "ENDSEC"){
+			blocs = new List<Bloc>();
+			// If the first line read is "ENDSEC", an empty Blocks is returned at once.
+			tagEnd = sr.ReadLine ();
+			if (tagEnd == "ENDSEC"){
 				//ici on n'a pas de section BLOCKS
 				return new Blocks();
 			}
 			while (true){ //read each block
 				//on cherche les donnees du block
 
-				Bloc block = Bloc.Read (sr, tagEnd = sr.ReadLine (),0,0);
+				Bloc block = Bloc.Read (sr, tagEnd,0,0);
 				if (block == null) break; //no more block.
-				// Blocks are added to the static list, so reading again adds to the blocks already
-				// there.
+				// Blocks are added to the static list, which is emptied at the start of each read.
 				blocs.Add (block);
+				tagEnd = sr.ReadLine ();
 			}
 			// This passes only when the line handed to the last Bloc.Read call was itself
 			// "ENDSEC".
