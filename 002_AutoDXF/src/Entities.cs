@@ -42,7 +42,8 @@ namespace AutoDXF
         /// </summary>
         public static Entities Read(StreamReader sr, string tagEnd)
         {
-            while (sr.ReadLine() != "ENTITIES" && tagEnd != "ENDSEC") ;
+            string line;
+            while ((line = sr.ReadLine()) != null && line != "ENTITIES" && tagEnd != "ENDSEC") ;
             // The loop above consumes lines up to "ENTITIES". When tagEnd is "ENDSEC" it consumes
             // exactly one line instead.
             Entities entities = new Entities();
