@@ -17,13 +17,13 @@ namespace AutoDXF
         /// <returns></returns>
         public static double Point2LineDistance(double ax, double ay, double bx, double by, double cx, double cy)
         {
-            // The two side tests decide whether endpoint A is the nearest point. Otherwise the
+            // The two side tests decide whether endpoint A or B is the nearest point. Otherwise the
             // result is the distance to the infinite line, |cross product| / |AB|: A(0, 0), B(4,
             // 0), C(2, 3) gives sqrt(144 / 16) = 3.
-            double d1 = Side(cx, cy, bx, by, ax > bx);
+            double d1 = Side(cx - ax, cy - ay, bx - ax, by - ay, false);
             if (d1 <= 0) return Math.Sqrt((ax - cx) * (ax - cx) + (ay - cy) * (ay - cy));
-            double d2 = Side(cx, cy, ax, ay, ax <= bx);
-            if (d2 > 0) return Math.Sqrt((ax - cx) * (ax - cx) + (ay - cy) * (ay - cy));
+            double d2 = Side(cx - bx, cy - by, bx - ax, by - ay, true);
+            if (d2 <= 0) return Math.Sqrt((bx - cx) * (bx - cx) + (by - cy) * (by - cy));
             return Math.Sqrt(Math.Pow((by - ay) * (ax - cx) - (ay - cy) * (bx - ax), 2) / ((bx - ax) * (bx - ax) + (by - ay) * (by - ay)));
         }
 
@@ -40,20 +40,20 @@ namespace AutoDXF
         /// <returns></returns>
         public static double Point2LineDistance(float ax, float ay, float bx, float by, double cx, double cy)
         {
-            double d1 = Side(cx, cy, bx, by, ax > bx);
+            double d1 = Side(cx - ax, cy - ay, bx - ax, by - ay, false);
             if (d1 <= 0) return Math.Sqrt((ax - cx) * (ax - cx) + (ay - cy) * (ay - cy));
-            double d2 = Side(cx, cy, ax, ay, ax <= bx);
-            if (d2 > 0) return Math.Sqrt((ax - cx) * (ax - cx) + (ay - cy) * (ay - cy));
+            double d2 = Side(cx - bx, cy - by, bx - ax, by - ay, true);
+            if (d2 <= 0) return Math.Sqrt((bx - cx) * (bx - cx) + (by - cy) * (by - cy));
             return Math.Sqrt(Math.Pow((by - ay) * (ax - cx) - (ay - cy) * (bx - ax), 2) / ((bx - ax) * (bx - ax) + (by - ay) * (by - ay)));
         }
 
 
         /// <summary>
-        /// swap flips the operand order, so one formula serves both end tests.
+        /// Dot product of p and q; swap flips the direction of q, so one formula serves both end tests.
         /// </summary>
         private static double Side(double px, double py, double qx, double qy, bool swap)
         {
-            return ( py - qy) * ((swap ? px : qx) - (swap ? qx : px)) - (swap ? py - qy : px - qx) * (swap ? qy : py);
+            return (swap ? -1 : 1) * (px * qx + py * qy);
         }
     }
 }
