@@ -1,4 +1,5 @@
 using System.IO;
+using System.Globalization;
 namespace AutoDXF
 {
     /// <summary>
@@ -37,8 +38,8 @@ namespace AutoDXF
             Point extmax = null;
             int n1=0;
             int n2=0;
-            // Reading stops at the first code 0, which ends the header section.
-            while ((text = sr.ReadLine().Trim()) != "0")
+            // Reading stops at ENDSEC, which ends the header section; a value line of 0 does not.
+            while ((text = sr.ReadLine().Trim()) != "ENDSEC")
             {
                 switch (text.ToUpper())
                 {
@@ -99,9 +100,9 @@ namespace AutoDXF
             wr.WriteLine("9");
             wr.WriteLine("$EXTMAX");
             wr.WriteLine("10");
-            wr.WriteLine(6312.424494129642);
+            wr.WriteLine(6312.424494129642.ToString(CultureInfo.InvariantCulture));
             wr.WriteLine("20");
-            wr.WriteLine(1620.102583137866);
+            wr.WriteLine(1620.102583137866.ToString(CultureInfo.InvariantCulture));
             wr.WriteLine("30");
             wr.WriteLine("22.333");
             wr.WriteLine("9");
@@ -114,11 +115,11 @@ namespace AutoDXF
             wr.WriteLine("9");
             wr.WriteLine("$LIMMAX");
             wr.WriteLine("10");
-            wr.WriteLine(6312.424494129642);
+            wr.WriteLine(6312.424494129642.ToString(CultureInfo.InvariantCulture));
             wr.WriteLine("20");
             // Write, not WriteLine; the next fixed string starts with a line break to finish this
             // value.
-            wr.Write(1620.102583137866);
+            wr.Write(1620.102583137866.ToString(CultureInfo.InvariantCulture));
             // This fixed text also closes the header section and writes the whole TABLES section,
             // so Save must not write its own tables.
             wr.Write("\r\n9\r\n$TEXTSIZE\r\n40\r\n0.2\r\n9\r\n$TEXTSTYLE\r\n7\r\nSTANDARD\r\n9\r\n$CLAYER\r\n8\r\n0\r\n9\r\n$CELTYPE\r\n6\r\nCONTINUOUS\r\n9\r\n$CECOLOR\r\n62\r\n256\r\n0\r\nENDSEC\r\n0\r\nSECTION\r\n2\r\nTABLES\r\n0\r\nTABLE\r\n2\r\nSTYLE\r\n70\r\n2\r\n0\r\nSTYLE\r\n2\r\nSTANDAND\r\n70\r\n0\r\n40\r\n0.000000\r\n41\r\n1.000000\r\n50\r\n0.000000\r\n71\r\n0\r\n42\r\n0.200000\r\n3\r\ntxt\r\n4\r\n\r\n0\r\nSTYLE\r\n2\r\n宋体\r\n70\r\n0\r\n40\r\n0.000000\r\n41\r\n1.000000\r\n50\r\n0.000000\r\n71\r\n0\r\n42\r\n2.500000\r\n3\r\nSimSun.ttf\r\n4\r\n\r\n0\r\nENDTAB\r\n0\r\nENDSEC\r\n");
