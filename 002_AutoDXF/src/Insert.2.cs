@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Graphic;
 
 namespace AutoDXF
@@ -12,6 +13,7 @@ namespace AutoDXF
         double x;
         double y;
         string name;
+        static readonly NumberFormatInfo commaFormat = new NumberFormatInfo { NumberDecimalSeparator = "," };
         public Insert(double x, double y, string name, Layer layer)
         {
             this.x = x;
@@ -33,8 +35,8 @@ namespace AutoDXF
             double x = double.MaxValue;
             double y = double.MaxValue;
             Layer ly=null;
-            // Dots become commas before parsing, so numbers parse only under a culture with a
-            // comma decimal separator.
+            // Dots become commas before parsing, and numbers are parsed with a comma decimal
+            // separator.
             while ((text = sr.ReadLine().Trim().Replace('.',',')) != "0")
             {
                 string lastText = text;
@@ -45,10 +47,10 @@ namespace AutoDXF
                         ly = Tables.GetLayerbyName(text);
                         break;
                     case "10":
-                        x = double.Parse(text);
+                        y = double.Parse(text, NumberStyles.Float, commaFormat);
                         break;
                     case "20":
-                        y = double.Parse(text);
+                        x = double.Parse(text, NumberStyles.Float, commaFormat);
                         break;
                     case "2":
                         name = text;
@@ -75,11 +77,10 @@ namespace AutoDXF
             sw.WriteLine("2");
             sw.WriteLine(this.name);
             sw.WriteLine("10");
-            // The values are written swapped, y under 10 and x under 20, matching the swap done on
-            // read elsewhere.
-            sw.WriteLine(this.y.ToString());
+            // The values are written y under 10 and x under 20, matching the read.
+            sw.WriteLine(this.y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("20");
-            sw.WriteLine(this.x.ToString());
+            sw.WriteLine(this.x.ToString(CultureInfo.InvariantCulture));
         }
 	}
 
