@@ -58,6 +58,7 @@ namespace AutoDXF
                         color = int.Parse(result);
                         break;
                 }
+                result = sr.ReadLine().Trim();
             }
 
             return new Layer(name, color);
