@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Drawing;
+using System.Globalization;
 
 using System.Windows.Forms;
 
@@ -70,26 +71,26 @@ public class Line: AutoDXF.Geometry
                     break;
 			
                 case "10":
-                    x1 = double.Parse(line);
+                    x1 = double.Parse(line, CultureInfo.InvariantCulture);
                     break;
 
                 case "20":
-                    y1 = double.Parse(line);
+                    y1 = double.Parse(line, CultureInfo.InvariantCulture);
                     break;
 
                 case "30":
-                    z1 = double.Parse(line);
+                    z1 = double.Parse(line, CultureInfo.InvariantCulture);
                     break;
 
                 case "11":
-                    x2 = double.Parse(line);
+                    x2 = double.Parse(line, CultureInfo.InvariantCulture);
                     break;
 
                 case "21":
-                    y2 = double.Parse(line);
+                    y2 = double.Parse(line, CultureInfo.InvariantCulture);
                     break;
                 case "31":
-                    z2 = double.Parse(line);
+                    z2 = double.Parse(line, CultureInfo.InvariantCulture);
                     break;
 
                 case "62":
@@ -143,21 +144,21 @@ public class Line: AutoDXF.Geometry
         // X
         sw.WriteLine("10");
         // Stored y is written under code 10 to undo the swap made on read.
-        sw.WriteLine(y1.ToString());
+        sw.WriteLine(y1.ToString(CultureInfo.InvariantCulture));
 
 
         // Y
         sw.WriteLine("20");
-        sw.WriteLine(x1.ToString());
+        sw.WriteLine(x1.ToString(CultureInfo.InvariantCulture));
 
         // X
         sw.WriteLine("11");
-        sw.WriteLine(y2.ToString());
+        sw.WriteLine(y2.ToString(CultureInfo.InvariantCulture));
 
 
         // Y
         sw.WriteLine("21");
-        sw.WriteLine(x2.ToString());
+        sw.WriteLine(x2.ToString(CultureInfo.InvariantCulture));
 
         sw.WriteLine("62");
         sw.WriteLine(color.ToString());
