@@ -59,21 +59,19 @@ namespace AutoDXF
             double x1, y1, z1, x2, y2, z2;
             int color;
             string layerName;
-            // Expected layout: "key layer", one ignored line, "key x y z" for each end point, one
-            // ignored line, then "key color". Split on single spaces keeps only the first word of
-            // a layer name.
+            // Expected layout: "key layer", then for each end point one ignored line followed by
+            // "key x", "key y" and "key z" lines, then "key color". Split on single spaces keeps
+            // only the first word of a layer name.
             string[] parts = sr.ReadLine().Split(' ');
             layerName = parts[1];
             sr.ReadLine();
-            parts = sr.ReadLine().Split(' ');
-            x1 = double.Parse(parts[1]);
-            y1 = double.Parse(parts[2]);
-            z1 = double.Parse(parts[3]);
-            parts = sr.ReadLine().Split(' ');
-            x2 = double.Parse(parts[1]);
-            y2 = double.Parse(parts[2]);
-            z2 = double.Parse(parts[3]);
+            x1 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            y1 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            z1 = double.Parse(sr.ReadLine().Split(' ')[1]);
             sr.ReadLine();
+            x2 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            y2 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            z2 = double.Parse(sr.ReadLine().Split(' ')[1]);
             parts = sr.ReadLine().Split(' ');
             color = int.Parse(parts[1]);
             // The layer is null when no table has that name.
@@ -92,7 +90,7 @@ namespace AutoDXF
         {
             // Written order: type, layer, each end point as separate x, y and z lines, then color.
             sw.WriteLine("LINE");
-            sw.WriteLine("layer " + layer.getNom());
+            sw.WriteLine("layer " + (layer == null ? "" : layer.getNom()));
             sw.WriteLine("first");
             sw.WriteLine("x " + x1);
             sw.WriteLine("y " + y1);
