@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Collections.Generic;
+using System.Globalization;
 using Graphic;
 
 namespace AutoDXF
@@ -83,7 +84,7 @@ namespace AutoDXF
 					continue;
 				case "8":
                     s = sr.ReadLine();
-					layer = Tables.GetLayerbyName (s);
+					if (layer == null) layer = Tables.GetLayerbyName (s);
 					continue;
 				case "70":
 					s = sr.ReadLine ();
@@ -95,9 +96,14 @@ namespace AutoDXF
 					continue;
 				case "10":
 					s = sr.ReadLine ();
-					y = double.Parse (s);
+					y = double.Parse (s, CultureInfo.InvariantCulture);
 					break;
+				case "0":
+					s = sr.ReadLine ();
+					if (s == null || s.ToUpper ().Trim () == "SEQEND") return null;
+					continue;
 				default:
+					sr.ReadLine ();
 					continue;
 				}
 
@@ -106,11 +112,11 @@ namespace AutoDXF
 					switch (s.ToUpper ().Trim ()) {
 						case "10":
 							s = sr.ReadLine ();
-							y = double.Parse (s);
+							y = double.Parse (s, CultureInfo.InvariantCulture);
                             break;
                         case "20":
 							s = sr.ReadLine ();
-							x = double.Parse (s);
+							x = double.Parse (s, CultureInfo.InvariantCulture);
 							vertex = new Vertex (x, y, z, xc, layer);
 							list.Add (vertex);
 							nVertices++;
@@ -162,9 +168,10 @@ namespace AutoDXF
                         continue;
                     case "10":
                         s = sr.ReadLine();
-                        y = double.Parse(s);
+                        y = double.Parse(s, CultureInfo.InvariantCulture);
                         break;
                     default:
+                        sr.ReadLine();
                         continue;
                 }
 
@@ -175,11 +182,11 @@ namespace AutoDXF
                     {
                         case "10":
                             s = sr.ReadLine();
-                            y = double.Parse(s);
+                            y = double.Parse(s, CultureInfo.InvariantCulture);
                             break;
                         case "20":
                             s = sr.ReadLine();
-                            x = double.Parse(s);
+                            x = double.Parse(s, CultureInfo.InvariantCulture);
                             vertex = new Vertex(x, y, z, xc, layer);
                             // Group 10 is stored in y, so BlockX is added to y and BlockY to x,
                             // which keeps the offset on the file's own axes.
