@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using Graphic;
 using System.Drawing;
 
@@ -105,18 +106,19 @@ namespace AutoDXF {
                         layer = Tables.GetLayerbyName (result);
                         break;
                     case "10":
-                        x = double.Parse (result);
+                        x = double.Parse (result, CultureInfo.InvariantCulture);
                         break;
                     case "20":
-                        y = double.Parse (result);
+                        y = double.Parse (result, CultureInfo.InvariantCulture);
                         break;
                     case "30":
-                        z = double.Parse (result);
+                        z = double.Parse (result, CultureInfo.InvariantCulture);
                         break;
                     case "62":
                         color = int.Parse (result);
                         break;
                 }
+                result = sr.ReadLine ().Trim ();
             }
 
             if (x == double.MaxValue || y == double.MaxValue) return null;
@@ -144,9 +146,9 @@ namespace AutoDXF {
             sw.WriteLine ("100");
             sw.WriteLine ("AcDbPoint");
             sw.WriteLine ("10");
-            sw.WriteLine (y.ToString ());
+            sw.WriteLine (y.ToString (CultureInfo.InvariantCulture));
             sw.WriteLine ("20");
-            sw.WriteLine (x.ToString ());
+            sw.WriteLine (x.ToString (CultureInfo.InvariantCulture));
             sw.WriteLine ("62");
             // The colour is always written as 1, whatever the color field holds.
             sw.WriteLine (1);
