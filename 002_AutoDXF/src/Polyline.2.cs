@@ -118,7 +118,7 @@ public class Polyline: AutoDXF.Geometry
 
 
     /// <summary>
-    /// Same as Read without offsets; BlockX and BlockY are not applied to vertices.
+    /// Same as Read, with BlockX and BlockY added to each vertex.
     /// </summary>
     public static Polyline Read(StreamReader sr, double BlockX, double BlockY)
     {
@@ -142,6 +142,8 @@ public class Polyline: AutoDXF.Geometry
                     vertex = AutoDXF.Vertex.Read(sr);
                     if (vertex != null)
                     {
+                        vertex.x += BlockX;
+                        vertex.y += BlockY;
                         vertices.Add(vertex);
                     }
                     break;
@@ -179,9 +181,8 @@ public class Polyline: AutoDXF.Geometry
         {            
            g.DrawLine(ppen, points[i], points[i + 1]);
         }
-        // Flags 1 and 129 close the outline back to the first vertex; other values with bit 1 set
-        // are drawn open.
-        if (flag == 1 || flag == 129)
+        // Any flag with bit 1 set closes the outline back to the first vertex.
+        if ((flag & 1) == 1)
         {   
             // With an empty vertex list this indexes points[-1] and throws.
             g.DrawLine(ppen, points[vertices.Count - 1], points[0]);           
@@ -196,7 +197,7 @@ public class Polyline: AutoDXF.Geometry
             {
                 g.DrawLine(ppen, points[i], points[i + 1]);
             }
-            if (flag == 1 || flag == 129)
+            if ((flag & 1) == 1)
             {
                 g.DrawLine(ppen, points[vertices.Count - 1], points[0]);
 
