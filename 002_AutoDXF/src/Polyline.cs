@@ -113,14 +113,13 @@ namespace AutoDXF
             {
                 try
                 {
-                    // The loop ends only at end of stream or on an exception. A parse failure, or
-                    // a line shorter than two characters in Substring, also ends it.
-                    if (sr.Peek() >= 0)
+                    // The loop ends at end of stream, when the next line does not start with an
+                    // "x" in either case, or on an exception such as a parse failure.
+                    if (sr.Peek() == 'x' || sr.Peek() == 'X')
                     {
                         string xyz = sr.ReadLine();
-                        // A line not starting with "xy" is already consumed. Only the underlying
-                        // stream moves back one byte, and the loop goes on reading.
-                        if (xyz.Substring(0, 2) != "xy") --sr.BaseStream.Position;
+                        // The key "xy" is matched in either case; any other line ends the loop.
+                        if (!xyz.StartsWith("xy", StringComparison.OrdinalIgnoreCase)) break;
                         else
                         {
                             parts = xyz.Split(' ');
