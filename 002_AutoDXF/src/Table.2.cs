@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace AutoDXF
 {
@@ -71,7 +72,6 @@ public class Table
        sw.WriteLine("TABLE");
        sw.WriteLine("2");
        sw.WriteLine("VPORT");        
-       sw.WriteLine("2");
        sw.WriteLine("  5");
        sw.WriteLine("8");
        sw.WriteLine("330");
@@ -103,10 +103,10 @@ public class Table
        sw.WriteLine("21");
        sw.WriteLine("1.0");
        sw.WriteLine("12");
-       // ToString uses the current culture, so a comma decimal separator can end up in the file.
-       sw.WriteLine(x0.ToString());
+       // ToString uses the invariant culture, so the decimal separator in the file is always a point.
+       sw.WriteLine(x0.ToString(CultureInfo.InvariantCulture));
        sw.WriteLine("22");
-       sw.WriteLine(y0.ToString());
+       sw.WriteLine(y0.ToString(CultureInfo.InvariantCulture));
        sw.WriteLine("0");
        sw.WriteLine("ENDTAB");
     }
