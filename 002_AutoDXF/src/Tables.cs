@@ -72,7 +72,7 @@ namespace AutoDXF
         public static Tables Read(StreamReader sr)
 		{
 			string tagEnd;
-			Tables tabel = new Tables ();
+			Tables tabel = new Tables (new List<Table>());
 			while (true) {
 				// "TABLE" is followed by one ignored line before Table.Read. Any other line means
 				// one more line is skipped, and the line after it must be "ENDSEC" or Read throws.
