@@ -53,10 +53,9 @@ namespace AutoDXF
         {
             if (IsLayerVisible)
             {
-                // Until the static extents are set, the result is a null reference rather than a
-                // null Envelope, and callers must check for both. A hidden layer gives a null
-                // Envelope instead.
-                if (isInit())
+                // A text with no string gives a null reference rather than a null Envelope, and
+                // callers must check for both. A hidden layer gives a null Envelope instead.
+                if (strLine != null)
                 {
                     // The size is estimated from the height and the character count: height 2 and
                     // "abc" give x - 100 to x + 480 and y - 80 to y + 20.
@@ -91,8 +90,8 @@ namespace AutoDXF
                         // four choices test x_max. The y extents are stored negated.
                         x_min = (x_max != double.MinValue) ? Math.Min(texte.GetBoundingBox().MinX, x_min) : texte.GetBoundingBox().MinX;
                         x_max = (x_max != double.MinValue) ? Math.Max(texte.GetBoundingBox().MaxX, x_max) : texte.GetBoundingBox().MaxX;
-                        y_min = (x_max != double.MinValue) ? Math.Min(-texte.GetBoundingBox().MinY, y_min) : -texte.GetBoundingBox().MinY;
-                        y_max = (x_max != double.MinValue) ? Math.Max(-texte.GetBoundingBox().MaxY, y_max) : -texte.GetBoundingBox().MaxY;
+                        y_min = (x_max != double.MinValue) ? Math.Min(-texte.GetBoundingBox().MaxY, y_min) : -texte.GetBoundingBox().MaxY;
+                        y_max = (x_max != double.MinValue) ? Math.Max(-texte.GetBoundingBox().MinY, y_max) : -texte.GetBoundingBox().MinY;
                     }
                 }
             } 
@@ -146,22 +145,18 @@ namespace AutoDXF
             double x1, y1, z1, h;
             string layerName, strLine;
             int color;
-            // Expected layout: one ignored line, layer, two ignored, x, y, z, two ignored, height,
-            // one ignored, text, one ignored, color. Each value is the second word of its line, so
-            // a text with spaces keeps only its first word.
-            sr.ReadLine();
+            // Expected layout (the caller has read the type line): layer, one ignored, x, y, z, one
+            // ignored, height, text, color. Each value is the second word of its line, except the
+            // text, which is everything after the first space.
             layerName = sr.ReadLine().Split(' ')[1];
-            sr.ReadLine();
             sr.ReadLine();
             x1 = Double.Parse(sr.ReadLine().Split(' ')[1]);
             y1 = Double.Parse(sr.ReadLine().Split(' ')[1]);
             z1 = Double.Parse(sr.ReadLine().Split(' ')[1]);
             sr.ReadLine();
-            sr.ReadLine();
             h = Double.Parse(sr.ReadLine().Split(' ')[1]);
-            sr.ReadLine();
-            strLine = sr.ReadLine().Split(' ')[1];
-            sr.ReadLine();
+            string textLine = sr.ReadLine();
+            strLine = textLine.Substring(textLine.IndexOf(' ') + 1);
             color = int.Parse(sr.ReadLine().Split(' ')[1]);
             return new Text(x1, y1, z1, h, color, Tables.GetLayerbyName(layerName), strLine);
         }
