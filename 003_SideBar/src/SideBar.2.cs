@@ -738,6 +738,7 @@ namespace SideBar
 			{
 				m_DownComponent.MouseState = MouseState.Normal;
 			}
+			m_DownComponent = null;
 			// Group headers are tested first, so a header hit wins over the scroll buttons and
 			// items.
 			for (int i = 0 ; i < m_Groups.Count; i ++)
