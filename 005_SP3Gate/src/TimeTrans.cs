@@ -97,7 +97,7 @@ namespace SP3Gate
 
             result.M = (h - 1 - 12 * ((int)(h / 14.0)));//配置该处
             result.Y = g - 4715 - ((int)((7 + result.M) / 10.0));//配置该处
-            tmp = tmp - (int)(tmp);
+            tmp = tmp - (int)(tmp) - pjd.ds / 86400.0;
             // The 1e-6 keeps a fraction like 0.9999999 from dropping an hour or a minute.
             tmp = tmp + 1e-6;
             result.H = (int)(tmp * 24.0);
