@@ -48,7 +48,7 @@ namespace QUADATIA.CoordLib
             // using terms up to e⁸.
             double num19 = 1.5707963267948966 - (2.0 * Math.Atan(angle));
             B = ((num19 + (Math.Sin(2.0 * num19) * ((0.5 * num) + (0.20833333333333334 * Math.Pow(num, 2.0)) + (0.083333333333333329 * Math.Pow(num, 3.0)) + (0.036111111111111108 * Math.Pow(num, 4.0))))) + (Math.Sin(4.0 * num19) * ((0.14583333333333334 * Math.Pow(num, 2.0)) + (0.12083333333333333 * Math.Pow(num, 3.0)) + (0.070399305555555552 * Math.Pow(num, 4.0))))) + (Math.Sin(6.0 * num19) * ((0.058333333333333334 * Math.Pow(num, 3.0)) + (0.072321428571428578 * Math.Pow(num, 4.0)))) + (Math.Sin(8.0 * num19) * (0.026531498015873015 * Math.Pow(num, 4.0)));
-            L = num11 - (Math.Atan(((num15 * Math.Cos(B2)) - (num17 * Math.Sin(B2))) / Math.Cos((num3 * num13) / num4)) / num3);
+            L = num11 - (Math.Atan(((num15 * Math.Cos(num10)) - (num17 * Math.Sin(num10))) / Math.Cos((num3 * num13) / num4)) / num3);
         }
 
         public static void Mecator_HotineOblique_Btox(double a, double f, double B0, double L0, double Kc, double B1, double B2, double B, double L, ref double x, ref double y)
@@ -167,8 +167,6 @@ namespace QUADATIA.CoordLib
                 double num20 = Math.Asin(Math.Sin(B1) / num16);
                 double num21 = L0 - (Math.Asin(num19 * Math.Tan(num20)) / num13);
                 double num22 = (num16 < 1.0) ? 0.0 : (((num14 / num13) * Math.Atan(Math.Sqrt((num16 * num16) - 1.0) / Math.Cos(B1))) * Sign(B0));
-                x *= Kc;
-                y *= Kc;
                 double num23 = (y * Math.Cos(B2)) - (x * Math.Sin(B2));
                 // u is used with no origin offset, to match Mecator_HotineOblique_Btox.
                 double num24 = (x * Math.Cos(B2)) + (y * Math.Sin(B2));
@@ -180,7 +178,7 @@ namespace QUADATIA.CoordLib
                 double num30 = Math.Pow(num18 / Math.Sqrt((1.0 + num29) / (1.0 - num29)), 1.0 / num13);
                 double z = 1.5707963267948966 - (2.0 * Math.Atan(num30));
                 B = ((z + (Math.Sin(2.0 * z) * ((0.5 * num) + (0.20833333333333334 * Math.Pow(num, 2.0)) + (0.083333333333333329 * Math.Pow(num, 3.0)) + (0.036111111111111108 * Math.Pow(num, 4.0))))) + (Math.Sin(4.0 * z) * ((0.14583333333333334 * Math.Pow(num, 2.0)) + (0.12083333333333333 * Math.Pow(num, 3.0)) + (0.070399305555555552 * Math.Pow(num, 4.0))))) + (Math.Sin(6.0 * z) * ((0.058333333333333334 * Math.Pow(num, 3.0)) + (0.072321428571428578 * Math.Pow(num, 4.0)))) + (Math.Sin(8.0 * z) * (0.026531498015873015 * Math.Pow(num, 4.0)));
-                L = num21 - (Math.Atan(((num26 * Math.Cos(B2)) - (num28 * Math.Sin(B2))) / Math.Cos((num13 * num24) / num14)) / num13);
+                L = num21 - (Math.Atan(((num26 * Math.Cos(num20)) - (num28 * Math.Sin(num20))) / Math.Cos((num13 * num24) / num14)) / num13);
             }
         }
 
