@@ -340,7 +340,7 @@ namespace QUADATIA.CoordLib
             // Series from conformal to geodetic latitude in powers of e2 up to e2^4, with no
             // iteration.
             B = chi + SinOf(2.0 * chi) * (0.5 * e2 + 0.20833333333333334 * PowOf(e2, 2.0) + 0.08333333333333333 * PowOf(e2, 3.0) + 0.03611111111111111 * PowOf(e2, 4.0)) + SinOf(4.0 * chi) * (0.14583333333333334 * PowOf(e2, 2.0) + 0.12083333333333333 * PowOf(e2, 3.0) + 0.07039930555555556 * PowOf(e2, 4.0)) + SinOf(6.0 * chi) * (0.058333333333333334 * PowOf(e2, 3.0) + 0.07232142857142858 * PowOf(e2, 4.0)) + SinOf(8.0 * chi) * (0.026531498015873015 * PowOf(e2, 4.0));
-            L = lambda0 - AtanOf((s * CosOf(B2) - v * SinOf(B2)) / CosOf(bConst * uCoord / aConst)) / bConst;
+            L = lambda0 - AtanOf((s * CosOf(gamma0) - v * SinOf(gamma0)) / CosOf(bConst * uCoord / aConst)) / bConst;
         }
         /// <summary>
         /// Hotine variant. When B1 is within 1e-6 rad of pi/2, it switches to an oblique-sphere
@@ -480,8 +480,6 @@ namespace QUADATIA.CoordLib
                 g = (fConst - 1.0 / fConst) / 2.0;
                 gamma0 = AsinOf(SinOf(B1) / d);
                 lambda0 = L0 - AsinOf(g * TanOf(gamma0)) / bConst;
-                x *= Kc;
-                y *= Kc;
                 vCoord = y * CosOf(B2) - x * SinOf(B2);
                 uCoord = x * CosOf(B2) + y * SinOf(B2);
                 q = PowOf(n2fpdiLcU, -1.0 * bConst * vCoord / aConst);
@@ -492,7 +490,7 @@ namespace QUADATIA.CoordLib
                 t = PowOf(eConst / SqrtOf((1.0 + u) / (1.0 - u)), 1.0 / bConst);
                 chi = Math.PI / 2.0 - 2.0 * AtanOf(t);
                 B = chi + SinOf(2.0 * chi) * (0.5 * e2 + 0.20833333333333334 * PowOf(e2, 2.0) + 0.08333333333333333 * PowOf(e2, 3.0) + 0.03611111111111111 * PowOf(e2, 4.0)) + SinOf(4.0 * chi) * (0.14583333333333334 * PowOf(e2, 2.0) + 0.12083333333333333 * PowOf(e2, 3.0) + 0.07039930555555556 * PowOf(e2, 4.0)) + SinOf(6.0 * chi) * (0.058333333333333334 * PowOf(e2, 3.0) + 0.07232142857142858 * PowOf(e2, 4.0)) + SinOf(8.0 * chi) * (0.026531498015873015 * PowOf(e2, 4.0));
-                L = lambda0 - AtanOf((s * CosOf(B2) - v * SinOf(B2)) / CosOf(bConst * uCoord / aConst)) / bConst;
+                L = lambda0 - AtanOf((s * CosOf(gamma0) - v * SinOf(gamma0)) / CosOf(bConst * uCoord / aConst)) / bConst;
             }
         }
         /// <summary>
