@@ -526,7 +526,7 @@ namespace QUADATIA.CoordLib
                 par.E0 = L;
             }
 
-            return true;
+            return flag != 0;
         }
         private static bool GetFreeHFixPar(QUADATIACalusH[] points, int count, ref QUADATIAFreeHFixPar par)
         {
