@@ -795,18 +795,18 @@ namespace QUADATIA.CoordLib
             float[,] y2a)
         {
             int j, k;
-            float[] yRow = new float[m + 1];
-            float[] y2Row = new float[m + 1];
+            float[] yRow = new float[n + 1];
+            float[] y2Row = new float[n + 1];
             for (j = 1; j <= m; j++)
             {
-                for (k = 0; k < m + 1; k++)
+                for (k = 0; k < n + 1; k++)
                 {
                     yRow[k] = ya[j, k];
                     y2Row[k] = y2a[j, k];
                 }
                 SplineSecondDerivatives(x2a, yRow, n, 1E30, 1E30, y2Row);
 
-                for (k = 0; k < m + 1; k++)
+                for (k = 0; k < n + 1; k++)
                 {
                     y2a[j, k] = y2Row[k];
                 }
@@ -826,12 +826,12 @@ namespace QUADATIA.CoordLib
             //各行插值结果
             float[] yytmp = new float[m + 1];
             //行数组元素值：节点值
-            float[] yRow = new float[m + 1];
+            float[] yRow = new float[n + 1];
             //行数组元素值：二阶导数值
-            float[] y2Row = new float[m + 1];
+            float[] y2Row = new float[n + 1];
             for (j = 1; j <= m; j++)
             {
-                for (k = 0; k < m + 1; k++)
+                for (k = 0; k < n + 1; k++)
                 {
                     yRow[k] = ya[j, k];
                     y2Row[k] = y2a[j, k];
@@ -839,7 +839,7 @@ namespace QUADATIA.CoordLib
                 // First pass: every row is evaluated at x2.
                 SplineInterpolate(x2a, yRow, y2Row, n, x2, ref yytmp[j]);
 
-                for (k = 0; k < m + 1; k++)
+                for (k = 0; k < n + 1; k++)
                 {
                     ya[j, k] = yRow[k];
                     y2a[j, k] = y2Row[k];
