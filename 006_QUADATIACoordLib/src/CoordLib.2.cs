@@ -924,6 +924,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator ==(QUADATIADatumPar par1, QUADATIADatumPar par2)
         {
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return ReferenceEquals(par1, par2);
             if (par1.nVersion != par2.nVersion) return false;
             return par1.LGridFile == par2.LGridFile
                 && par1.IsEnableLGrid == par2.IsEnableLGrid
@@ -968,6 +969,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator !=(QUADATIADatumPar par1, QUADATIADatumPar par2)
         {
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return !ReferenceEquals(par1, par2);
             if (par1.nVersion != par2.nVersion) return true;
             return !(par1.LGridFile == par2.LGridFile)
                 || par1.IsEnableLGrid != par2.IsEnableLGrid
