@@ -429,7 +429,7 @@ namespace QUADATIA.CoordLib
                         {
                             if (szText[index] == ',' || szText[index] == '\r')
                             {
-                                if (nTip >= 24)
+                                if (nTip >= strs.Length)
                                     break;
                                 strs[nTip++] = szText.Substring(begin, index - begin);
                                 begin = index + 1;
