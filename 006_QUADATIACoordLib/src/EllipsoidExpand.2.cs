@@ -242,9 +242,9 @@ namespace QUADATIA.CoordLib
                 double M = A * (1 - E1) / Math.Sqrt((Math.Pow((1 - E1 * Math.Sin(B) * Math.Sin(B)), 3)));
                 double deltaa = GetDeltaA();
                 double deltaf = GetDeltaF();
-                // This uses (1 − F) where GetDeltaB uses (1 − 1/F), so the two morph branches do
-                // not treat F the same way.
-                double tempdh = N * (E1 * Math.Sin(B) * Math.Sin(B) - 1) / A * deltaa + M * (1 - E1 * Math.Sin(B) * Math.Sin(B)) * Math.Sin(B) * Math.Sin(B) / (1 - F) * deltaf;
+                // This uses (1 − 1/F) as GetDeltaB does, so the two morph branches treat F the
+                // same way.
+                double tempdh = N * (E1 * Math.Sin(B) * Math.Sin(B) - 1) / A * deltaa + M * (1 - E1 * Math.Sin(B) * Math.Sin(B)) * Math.Sin(B) * Math.Sin(B) / (1 - 1 / F) * deltaf;
                 return tempdh;
             }
             else if (expandmethod == ExpandMethod.unknow)
