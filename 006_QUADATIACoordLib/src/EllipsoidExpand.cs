@@ -229,7 +229,7 @@ namespace QUADATIA.CoordLib
 				double M = A * (1 - E1) / Math.Sqrt(Math.Pow(1 - E1 * Math.Sin(B) * Math.Sin(B), 3));
 				double deltaa = GetDeltaA();
 				double deltaf = GetDeltaF();
-				double deltaH = N * (E1 * Math.Sin(B) * Math.Sin(B) - 1) / A * deltaa + M * (1 - E1 * Math.Sin(B) * Math.Sin(B)) * Math.Sin(B) * Math.Sin(B) / (1 - F) * deltaf;
+				double deltaH = N * (E1 * Math.Sin(B) * Math.Sin(B) - 1) / A * deltaa + M * (1 - E1 * Math.Sin(B) * Math.Sin(B)) * Math.Sin(B) * Math.Sin(B) / (1 - 1 / F) * deltaf;
 				return deltaH;
 			}
 			else if (expandmethod == ExpandMethod.unknow)
