@@ -375,13 +375,15 @@ namespace QUADATIA.CoordLib
                 (par1.N.A2 == par2.N.A2) &&
                 (par1.N.A3 == par2.N.A3) &&
                 (par1.N.A4 == par2.N.A4) &&
+                (par1.N.A5 == par2.N.A5) &&
                 (par1.E.OriCsni == par2.E.OriCsni) &&
                 (par1.E.OriRso == par2.E.OriRso) &&
                 (par1.E.R == par2.E.R) &&
                 (par1.E.A1 == par2.E.A1) &&
                 (par1.E.A2 == par2.E.A2) &&
                 (par1.E.A3 == par2.E.A3) &&
-                (par1.E.A4 == par2.E.A4))
+                (par1.E.A4 == par2.E.A4) &&
+                (par1.E.A5 == par2.E.A5))
                 return true;
             else
                 return false;
@@ -399,13 +401,15 @@ namespace QUADATIA.CoordLib
                 (par1.N.A2 == par2.N.A2) &&
                 (par1.N.A3 == par2.N.A3) &&
                 (par1.N.A4 == par2.N.A4) &&
+                (par1.N.A5 == par2.N.A5) &&
                 (par1.E.OriCsni == par2.E.OriCsni) &&
                 (par1.E.OriRso == par2.E.OriRso) &&
                 (par1.E.R == par2.E.R) &&
                 (par1.E.A1 == par2.E.A1) &&
                 (par1.E.A2 == par2.E.A2) &&
                 (par1.E.A3 == par2.E.A3) &&
-                (par1.E.A4 == par2.E.A4))
+                (par1.E.A4 == par2.E.A4) &&
+                (par1.E.A5 == par2.E.A5))
                 return false;
             else
                 return true;
@@ -496,6 +500,8 @@ namespace QUADATIA.CoordLib
             {
                 minLong = minLong + 360.0;
                 maxLong = maxLong + 360.0;
+                if (cla < minLong)
+                    cla += 360.0;
             }
             // Column count per row. The extra 0.05 keeps truncation from dropping a column when
             // the division lands just below a whole number. Example: longitude 100 to 110 at step
@@ -640,6 +646,10 @@ namespace QUADATIA.CoordLib
                     BS.doBSInterpolation(ff, value);
                     shift_value = BS.getShift_value();
                 }
+                else
+                {
+                    return -1;
+                }
             }
             catch
             {
@@ -726,7 +736,7 @@ namespace QUADATIA.CoordLib
             {
                 return -1;
             }
-            A = (long)((maxLong - minLong) / gridHeight + 1.0);
+            A = (long)Math.Round((maxLong - minLong) / gridHeight + 1.0);
 
             if ((cla <= (minLong + gridHeight)) || (cla >= (maxLong - gridHeight))
                 || (cphi <= (minLat + gridWidth)) || (cphi >= (maxLat - gridWidth)))
@@ -811,14 +821,13 @@ namespace QUADATIA.CoordLib
             double hz = 0;
             int badP = 0;
 
-            // The file is opened before the try, so a missing or locked file throws to the caller
-            // instead of returning -1.
-            FileStream GeoidFilePath = new FileStream(cfileName, FileMode.Open, FileAccess.Read);
-
-            BinaryReader fs = new BinaryReader(GeoidFilePath);
+            // A missing or locked file returns -1, because the file is opened inside the try.
+            BinaryReader fs = null;
 
             try
             {
+                FileStream GeoidFilePath = new FileStream(cfileName, FileMode.Open, FileAccess.Read);
+                fs = new BinaryReader(GeoidFilePath);
                 n = loadArrays(fs);
                 if (n == 0)
                 {
@@ -865,9 +874,14 @@ namespace QUADATIA.CoordLib
             {
                 return -1;
             }
+            catch (UnauthorizedAccessException)
+            {
+                return -1;
+            }
             finally
             {
-                fs.Close();
+                if (fs != null)
+                    fs.Close();
             }
             return 0;
         }
