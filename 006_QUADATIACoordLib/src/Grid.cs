@@ -62,6 +62,8 @@ namespace QUADATIA.CoordLib
 					case 3:
 						//三次多项式内插： FP
 						result = CubicInterpolate(head, latitude, longitude, 1, 1);
+						//无有效数据时不做改正
+						if (result == 999f) result = 0;
 						break;
 					default:
 						break;
@@ -118,8 +120,12 @@ namespace QUADATIA.CoordLib
 						break;
 					case 3:
 						//三次多项式内插： FP
-						dNorth = CubicInterpolate(head, X, Y, 2, 1);
-						dEast = CubicInterpolate(head, X, Y, 2, 2);
+						double qNorth = CubicInterpolate(head, X, Y, 2, 1);
+						double qEast = CubicInterpolate(head, X, Y, 2, 2);
+						//无有效数据时不做改正
+						if (qNorth == 999f || qEast == 999f) return -1;
+						dNorth = qNorth;
+						dEast = qEast;
 						break;
 					default:
 						break;
@@ -339,18 +345,18 @@ namespace QUADATIA.CoordLib
 		private static void Spline2D(float[] Xi, float[] Yi, float[,] Zi, int nRows, int nCols,float[,] dZ)
 		{
 			int i;
-			float[] Pi=new float[nRows+1];
-			float[] Y2j=new float[nRows+1];
+			float[] Pi=new float[nCols+1];
+			float[] Y2j=new float[nCols+1];
 			for (i = 1; i <= nRows; i++)
 			{
 				int j;
-				for (j = 0; j <nRows+1; j++)
+				for (j = 0; j <nCols+1; j++)
 				{
 					Pi[j] = Zi[i,j];
 					Y2j[j] = dZ[i,j];
 				}
 				Spline(Yi, Pi, nCols, 1e30, 1e30, Y2j);
-				for (j = 0; j <nRows+1; j++)
+				for (j = 0; j <nCols+1; j++)
 				{
 					dZ[i,j] = Y2j[j];
 				}
@@ -364,18 +370,18 @@ namespace QUADATIA.CoordLib
 			int i;
 			float[] Y2x=new float[nRows+1];
 		    float[] Yz=new float[nRows+1];
-			float[] Y2j=new float[nRows+1];
-			float[] Y2z=new float[nRows+1];
+			float[] Y2j=new float[nCols+1];
+			float[] Y2z=new float[nCols+1];
 			for (i = 1; i <=  nRows; i++)
 			{
 				int j;
-				for (j = 0; j <nRows+1; j++)
+				for (j = 0; j <nCols+1; j++)
 				{
 					Y2j[j] = Zi[i,j];
 					Y2z[j] = dZ[i,j];
 				}
                 SplineInterpolate(Yi, Y2j, Y2z, nCols, dYp, ref Yz[i]);
-				for (j = 0; j <nRows+1; j++)
+				for (j = 0; j <nCols+1; j++)
 				{
 					Zi[i,j] = Y2j[j];
 					dZ[i,j] = Y2z[j];
