@@ -99,6 +99,8 @@ namespace QUADATIA.CoordLib
             {
                 geoidBegin += 3.600E+02;
                 geoidEnd += 3.600E+02;
+                if (cla < geoidBegin)
+                    cla += 3.600E+02;
             }
 
             // The 0.01 stops a quotient such as 9.9999999 from truncating to one column too few;
@@ -239,7 +241,7 @@ namespace QUADATIA.CoordLib
             {
                 f.Close();
             }
-            return 0;
+            return returnvalue;
         }
 
         #region Funs
