@@ -53,8 +53,8 @@ namespace QUADATIA.CoordLib
                 cEast -= 3.600E+02;
             }
 
-            // Here ny has no 0.01 guard, and a negative start longitude is not shifted by 360.
-            ny = (long)((geoidEnd - geoidBegin) / vStepDef + 1);
+            // Here ny is rounded rather than given a 0.01 guard, and a negative start longitude is not shifted by 360.
+            ny = (long)Math.Round((geoidEnd - geoidBegin) / vStepDef + 1);
             // The same one-step edge margin as the single-value grid applies for the 4x4
             // neighbourhood.
             if ((cEast <= geoidBegin + vStepDef) || (cEast >= geoidEnd - vStepDef) || (cNorth <= hStepDef + dCols) || (cNorth >= latEnd - dCols))
@@ -150,17 +150,18 @@ namespace QUADATIA.CoordLib
         /// </returns>
         public int doInterpolation()
         {
-            // Throws FileNotFoundException on a missing file instead of returning -1, because the
-            // stream is opened outside the try block.
+            // A missing or unreadable file returns -1, because the stream is opened inside the
+            // try block.
             int returnvalue = 0;
             double[] a = new double[17];
             double[] b = new double[17];
             double v = 0;
             int bd = 0;
-            FileStream _bsInt_fileStream = new FileStream(cfileName, FileMode.Open, FileAccess.Read);
-            BinaryReader f = new BinaryReader(_bsInt_fileStream);
+            BinaryReader f = null;
             try
             {
+                FileStream _bsInt_fileStream = new FileStream(cfileName, FileMode.Open, FileAccess.Read);
+                f = new BinaryReader(_bsInt_fileStream);
                 returnvalue = loadArrays(f);
                 if (returnvalue == 0)
                 {
@@ -206,9 +207,14 @@ namespace QUADATIA.CoordLib
             {
                 return -1;
             }
+            catch (UnauthorizedAccessException e)
+            {
+                return -1;
+            }
             finally
             {
-                f.Close();
+                if (f != null)
+                    f.Close();
             }
             return 0;
         }
