@@ -216,9 +216,9 @@ namespace QUADATIA.CoordLib
         /// <returns></returns>
         public static bool operator ==(ParaPolyFit par1, ParaPolyFit par2)
         {
-            // Exact double comparison. A5 in N and E, IsEncrypted and EncryptionPWD are not
+            // Exact double comparison. IsEncrypted and EncryptionPWD are not
             // compared, so values that differ only there count as equal.
-            return ((par1.N.OriCsni == par2.N.OriCsni) && (par1.N.OriRso == par2.N.OriRso) && (par1.N.R == par2.N.R) && (par1.N.A1 == par2.N.A1) && (par1.N.A2 == par2.N.A2) && (par1.N.A3 == par2.N.A3) && (par1.N.A4 == par2.N.A4) && (par1.E.OriCsni == par2.E.OriCsni) && (par1.E.OriRso == par2.E.OriRso) && (par1.E.R == par2.E.R) && (par1.E.A1 == par2.E.A1) && (par1.E.A2 == par2.E.A2) && (par1.E.A3 == par2.E.A3) && (par1.E.A4 == par2.E.A4) );
+            return ((par1.N.OriCsni == par2.N.OriCsni) && (par1.N.OriRso == par2.N.OriRso) && (par1.N.R == par2.N.R) && (par1.N.A1 == par2.N.A1) && (par1.N.A2 == par2.N.A2) && (par1.N.A3 == par2.N.A3) && (par1.N.A4 == par2.N.A4) && (par1.N.A5 == par2.N.A5) && (par1.E.OriCsni == par2.E.OriCsni) && (par1.E.OriRso == par2.E.OriRso) && (par1.E.R == par2.E.R) && (par1.E.A1 == par2.E.A1) && (par1.E.A2 == par2.E.A2) && (par1.E.A3 == par2.E.A3) && (par1.E.A4 == par2.E.A4) && (par1.E.A5 == par2.E.A5) );
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace QUADATIA.CoordLib
         public static bool operator !=(ParaPolyFit par1, ParaPolyFit par2)
         {
             // Compares the same fields as ==, so != stays its exact negation.
-            return ((par1.N.OriCsni != par2.N.OriCsni) || (par1.N.OriRso != par2.N.OriRso) || (par1.N.R != par2.N.R) || (par1.N.A1 != par2.N.A1) || (par1.N.A2 != par2.N.A2) || (par1.N.A3 != par2.N.A3) || (par1.N.A4 != par2.N.A4) || (par1.E.OriCsni != par2.E.OriCsni) || (par1.E.OriRso != par2.E.OriRso) || (par1.E.R != par2.E.R) || (par1.E.A1 != par2.E.A1) || (par1.E.A2 != par2.E.A2) || (par1.E.A3 != par2.E.A3) || (par1.E.A4 != par2.E.A4));
+            return ((par1.N.OriCsni != par2.N.OriCsni) || (par1.N.OriRso != par2.N.OriRso) || (par1.N.R != par2.N.R) || (par1.N.A1 != par2.N.A1) || (par1.N.A2 != par2.N.A2) || (par1.N.A3 != par2.N.A3) || (par1.N.A4 != par2.N.A4) || (par1.N.A5 != par2.N.A5) || (par1.E.OriCsni != par2.E.OriCsni) || (par1.E.OriRso != par2.E.OriRso) || (par1.E.R != par2.E.R) || (par1.E.A1 != par2.E.A1) || (par1.E.A2 != par2.E.A2) || (par1.E.A3 != par2.E.A3) || (par1.E.A4 != par2.E.A4) || (par1.E.A5 != par2.E.A5));
         }
     }
 
