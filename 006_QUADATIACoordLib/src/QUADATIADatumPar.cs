@@ -395,10 +395,10 @@ namespace QUADATIA.CoordLib
         public bool Parse(string strData)
         {
             string tmpPath = "";
-            Match mc = Regex.Match(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace('/', '\\'), @"^.+\\");
+            Match mc = Regex.Match(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath.Replace('/', '\\'), @"^.+\\");
             if (!mc.Success)
                 throw new Exception("Cannot Find Temp Path");
-            tmpPath = mc.Value + @"\";
+            tmpPath = mc.Value;
             tmpPath += "autoDele.dat";
        	    
             StreamWriter sw = new StreamWriter(tmpPath);
@@ -407,7 +407,8 @@ namespace QUADATIA.CoordLib
             StreamReader sr = new StreamReader(tmpPath);
             try
             {
-            	DataTextOut(sw, sr, false);
+            	if (DataTextOut(sw, sr, false) != 0)
+            	    return false;
             }
             catch (Exception e)
             {
@@ -425,6 +426,8 @@ namespace QUADATIA.CoordLib
 
         public static bool operator ==(QUADATIADatumPar par1, QUADATIADatumPar par2)
         {
+            if (ReferenceEquals(par1, par2)) return true;
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return false;
             if(par1.nVersion!=par2.nVersion)return false;
             if (par1.expandmethod != par2.expandmethod) return false;
             if (par1.LGridFile != par2.LGridFile) return false;
@@ -471,6 +474,8 @@ namespace QUADATIA.CoordLib
         }
         public static bool operator !=(QUADATIADatumPar par1, QUADATIADatumPar par2)
         {
+            if (ReferenceEquals(par1, par2)) return false;
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return true;
             if (par1.nVersion != par2.nVersion) return true;
             if (par1.expandmethod != par2.expandmethod) return true;
             if (par1.LGridFile != par2.LGridFile) return true;
