@@ -437,6 +437,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator ==(QUADATIAProjPars par1, QUADATIAProjPars par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return ReferenceEquals(par1, par2);
             if (par1.m_Ac == par2.m_Ac &&
                 par1.m_B1==par2.m_B1 &&
                 par1.m_B2==par2.m_B2 &&
@@ -682,6 +683,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator ==(QUADATIAFourPar par1, QUADATIAFourPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return ReferenceEquals(par1, par2);
             if (par1.m_DX == par2.m_DX &&
                 par1.m_DY == par2.m_DY &&
                 par1.m_K == par2.m_K &&
@@ -695,6 +697,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator !=(QUADATIAFourPar par1, QUADATIAFourPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return !ReferenceEquals(par1, par2);
             if (par1.m_DX == par2.m_DX &&
                 par1.m_DY == par2.m_DY &&
                 par1.m_K == par2.m_K &&
@@ -861,6 +864,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator ==(ZHDTGOFourPar par1, ZHDTGOFourPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return ReferenceEquals(par1, par2);
             if (par1.m_DX == par2.m_DX &&
                 par1.m_DY == par2.m_DY &&
                 par1.m_K == par2.m_K &&
@@ -876,6 +880,7 @@ namespace QUADATIA.CoordLib
 
         public static bool operator !=(ZHDTGOFourPar par1, ZHDTGOFourPar par2)
         {
+            if ((object)par1 == null || (object)par2 == null) return !ReferenceEquals(par1, par2);
             if (par1.m_DX == par2.m_DX &&
                 par1.m_DY == par2.m_DY &&
                 par1.m_K == par2.m_K &&
