@@ -195,7 +195,7 @@ namespace QUADATIA.CoordLib
         {
             // Fits a parabola through the sum of squares at steps 0, 0.5 and 1 along the
             // correction, and returns the step at its vertex. If the three sums are collinear the
-            // denominator is zero and the step is not finite.
+            // denominator is zero and the full step of 1 is used instead.
             double conduct, conduct1, conduct2, jian;
             double[] x1 = new double[7];
             double[] x2 = new double[7];
@@ -211,6 +211,7 @@ namespace QUADATIA.CoordLib
             conduct2 = SumOfSquares(x4);
             // For example, sums of 4, 1 and 0 give 0.5 + 0.25*4/2 = 1.
             jian = 0.5 + 0.25 * ((conduct - conduct2) / (conduct - 2.0 * conduct1 + conduct2));
+            if (double.IsNaN(jian) || double.IsInfinity(jian)) { jian = 1.0; }
             return jian;
         }
         /// <summary>
