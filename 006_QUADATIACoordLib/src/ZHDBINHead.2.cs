@@ -401,10 +401,9 @@ namespace QUADATIA.CoordLib
 
                             // Type 2 layout: a 32-character name at 16, then six doubles and two
                             // counts, a 16-bit value at 136, and data from 146. The doubles are
-                            // read straight after the name, so they are only in place if the name
-                            // decodes from exactly 32 bytes.
+                            // read straight after the 32 bytes of the name.
                             bReader.BaseStream.Seek(16, SeekOrigin.Begin);
-                            char[] szBuf2 = bReader.ReadChars(32);
+                            char[] szBuf2 = Encoding.UTF8.GetChars(bReader.ReadBytes(32));
                             StringBuilder m_szName2 = new StringBuilder();
                             m_szName2.Append(szBuf2);
                             head.m_Name = "GGF:" + m_szName2.ToString();
@@ -533,7 +532,7 @@ namespace QUADATIA.CoordLib
                             break;
                         case 2:  // 久月模型
                             bReader.BaseStream.Seek(16, SeekOrigin.Begin);
-                            char[] szBuf2 = bReader.ReadChars(32);
+                            char[] szBuf2 = Encoding.UTF8.GetChars(bReader.ReadBytes(32));
                             StringBuilder m_szName2 = new StringBuilder();
                             m_szName2.Append(szBuf2);
                             head.m_Name = m_szName2.ToString();
@@ -649,11 +648,13 @@ namespace QUADATIA.CoordLib
 
 
         /// <summary>
-        /// Compares every header field plus FilePath, and compares buffer by reference. Both
-        /// operands are dereferenced, so neither may be null.
+        /// Compares every header field plus FilePath, and compares buffer by reference. Two null
+        /// operands are equal, and a null operand never equals a non-null one.
         /// </summary>
         public static bool operator ==(ZHDBINHead par1, ZHDBINHead par2)
         {
+            if (ReferenceEquals(par1, par2)) return true;
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return false;
             return (par1.buffer == par2.buffer && par1.FilePath == par2.FilePath
                 && par1.m_DLA == par2.m_DLA//格网纬度间隔 -- 弧度
                 && par1.m_DLO == par2.m_DLO//格网经度间隔(弧度)
@@ -675,6 +676,8 @@ namespace QUADATIA.CoordLib
         /// </summary>
         public static bool operator !=(ZHDBINHead par1, ZHDBINHead par2)
         {
+            if (ReferenceEquals(par1, par2)) return false;
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return true;
 
             return (par1.buffer != par2.buffer || par1.FilePath != par2.FilePath
                 || par1.m_DLA != par2.m_DLA//格网纬度间隔 -- 弧度
