@@ -291,9 +291,9 @@ namespace QUADATIA.CoordLib
                 using (FileStream gInputStream = new FileStream(szGridFile, FileMode.Open, FileAccess.Read))
                 {
                     char[] iBytes;
-                    // This reader uses the default UTF-8 decoding, so the 32-character ZHGF name
-                    // spans 32 bytes only when every name byte is single-byte ASCII.
-                    BinaryReader dis = new BinaryReader(gInputStream);
+                    // ASCII decoding makes each character read by ReadChars one byte, so the
+                    // 32-character ZHGF name always spans 32 bytes.
+                    BinaryReader dis = new BinaryReader(gInputStream, System.Text.Encoding.ASCII);
                     switch (nFileType)
                     {
                         case 1://GSGF
@@ -411,11 +411,13 @@ namespace QUADATIA.CoordLib
 
         /// <summary>
         /// Compares every field except HeadOffset. buffer is compared by reference, so a Clone with
-        /// a non-null buffer never equals its source. Neither operand may be null, because the
-        /// first field access would throw.
+        /// a non-null buffer never equals its source. Two null operands are equal, and a null
+        /// operand never equals a non-null one.
         /// </summary>
         public static bool operator ==(ZHDBINHead par1, ZHDBINHead par2)
         {
+            if (ReferenceEquals(par1, par2)) return true;
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return false;
             if (par1.buffer != par2.buffer)
                 return false;
             if (par1.FilePath != par2.FilePath)
@@ -453,6 +455,8 @@ namespace QUADATIA.CoordLib
         /// </summary>
         public static bool operator !=(ZHDBINHead par1, ZHDBINHead par2)
         {
+            if (ReferenceEquals(par1, par2)) return false;
+            if (ReferenceEquals(par1, null) || ReferenceEquals(par2, null)) return true;
             if (par1.buffer != par2.buffer)
                 return true;
             if (par1.FilePath != par2.FilePath)
