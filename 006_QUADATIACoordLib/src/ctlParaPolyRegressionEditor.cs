@@ -46,7 +46,9 @@ namespace QUADATIA.CoordLib
 		public void SaveFromUI()
 		{
 			try
-			{					 
+			{
+				foreach (TextBox tb in new TextBox[] { tbNA00, tbNA01, tbNA10, tbNA11, tbEA00, tbEA01, tbEA10, tbEA11, tbUA00, tbUA01, tbUA10, tbUA11 })
+					toDouble(tb.Text);
 				PolyRegression .N.A00 = toDouble(tbNA00.Text);
 				PolyRegression .N.A01 = toDouble(tbNA01.Text);
 				PolyRegression .N.A10 = toDouble(tbNA10.Text);
