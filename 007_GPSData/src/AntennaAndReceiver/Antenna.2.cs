@@ -122,7 +122,7 @@ namespace AntennaAndReceiver
                 double[] x = new double[10];
                 DateTime date = new DateTime();
 
-                fileStream = new FileStream(str1, FileMode.Open);
+                fileStream = new FileStream(str1, FileMode.Open, FileAccess.Read);
                 streamR = new StreamReader(fileStream);
 
                 // The first line is read and discarded as a header.
@@ -202,7 +202,7 @@ namespace AntennaAndReceiver
                 streamR.Close();
                 fileStream.Close();
 
-                fileStream = new FileStream(str2, FileMode.Open);
+                fileStream = new FileStream(str2, FileMode.Open, FileAccess.Read);
                 streamR = new StreamReader(fileStream);
 
                 // ATX entries are appended after NGS ones, so a type present in both is found
@@ -359,9 +359,8 @@ namespace AntennaAndReceiver
             {
                 try
                 {
-                    // Opened with write access although it is only read, so a read-only file fails
-                    // and is swallowed by the catch.
-                    fileStream = new FileStream(antFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.Read, 1024, true);
+                    // Opened for reading only, so a read-only file can be loaded.
+                    fileStream = new FileStream(antFileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024, true);
                     streamR = new StreamReader(fileStream);
                     string line;
                     while ((line = streamR.ReadLine()) != null)
@@ -375,7 +374,7 @@ namespace AntennaAndReceiver
                             {
                                 line = streamR.ReadLine();
                                 // The scan has no end check; a record without "SINEX CODE" reads
-                                // past its end and a null line throws into the empty catch.
+                                // past its end and a null line throws into the catch.
                                 if (line.Contains("DAZI"))
                                 {
                                     DAZI = Double.Parse(line.Substring(0, 9));
@@ -432,11 +431,12 @@ namespace AntennaAndReceiver
                                         }
 
                                     }
-                                    // Stops at the first matching antenna; the outer loop then
-                                    // reads on to end of file.
+                                    // Stops at the first matching antenna; the outer loop is
+                                    // then left as well.
                                     break;
                                 }
                             }
+                            break;
                         }
                     }
                     streamR.Close();
@@ -444,6 +444,7 @@ namespace AntennaAndReceiver
                 }
                 catch (Exception)
                 {
+                    isHaveAntaData = false;
                 }
             }
         }
