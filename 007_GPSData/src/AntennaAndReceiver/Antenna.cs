@@ -131,8 +131,8 @@ namespace AntennaAndReceiver
                 FileStream fs = new FileStream(dic, FileMode.Open, FileAccess.Read, FileShare.Read);
                 StreamR = new StreamReader(fs);
                 string line;                
-                // The break at the end of the body leaves this loop after one antenna block, so
-                // each call appends at most one entry to the shared static list.
+                // Each pass reads one antenna block and appends one entry to the shared static
+                // list, until the end of the stream.
                 while (StreamR.Peek() > -1)
                 {
                     // The entry is added before any field is parsed. When a parse below throws,
@@ -227,7 +227,7 @@ namespace AntennaAndReceiver
                             break;
                     }
 
-                    break;
+                    continue;
 
                 }
                 StreamR.Close();
