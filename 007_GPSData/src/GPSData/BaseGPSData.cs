@@ -419,11 +419,14 @@ namespace GPSData
             {
                 throw new ArgumentOutOfRangeException();
             }
-            // A two-digit year below 80 is taken as 20xx. Years 80 to 99 pass through unchanged
-            // and give years 80 to 99 AD, which fall before the epoch and produce negative weeks.
+            // A two-digit year below 80 is taken as 20xx. Years 80 to 99 are taken as 19xx.
             if (year < 80)
             {
                 year += 2000;
+            }
+            else if (year < 100)
+            {
+                year += 1900;
             }
             DateTime dt = new DateTime(year, month, day, hour, minute, second_beforedot);
             DateTime t0 = Convert.ToDateTime("1980/1/6 0:0:0");
