@@ -90,7 +90,7 @@ namespace GPSData
             dift = time.Second - eph.referenceTime.Second;
             if (dift > 302400) dift -= 604800; else if (dift < -302400) dift += 604800;
             double A = eph.dSqr_A * eph.dSqr_A;
-            double n0 = Math.Sqrt(3.986005e14) / (A * eph.dSqr_A);
+            double n0 = Math.Sqrt(3.986004418e14) / (A * eph.dSqr_A);
 
             double n = n0 + eph.dDlta_N;
             double M = eph.dM0 + n * dift;
@@ -168,11 +168,13 @@ namespace GPSData
 
         public static int[] GetFlag()
         {
-            int[] flag = new int[36];
+            int size = 36;
+            foreach (CMPNav nav in broadcastEphemeris) if ((int)nav.ulPRN > size) size = (int)nav.ulPRN;
+            int[] flag = new int[size];
             for (int i = 0; i < broadcastEphemeris.Count; i++)
             {
-                // A PRN outside 1 to 36 throws IndexOutOfRangeException; index PRN-1 is set to 1
-                // when an ephemeris is held.
+                // The array covers at least 36 PRNs and grows to the largest PRN held; index
+                // PRN-1 is set to 1 when an ephemeris is held.
                 flag[broadcastEphemeris[i].ulPRN - 1] = 1;
             }
             return flag;
