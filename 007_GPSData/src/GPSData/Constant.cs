@@ -506,15 +506,15 @@ namespace GPSData
             if (n % 2 == 1)
             {
                 uu[0] = 1.0 / a / 3.1415926;
-                temp = B(1, n, (1 + t * t), ref uu[n - 4]);
+                temp = B(1, n, (1 + t * t), ref uu[n - 2]);
                 if (temp == 0)
                 {
                     f = 0.0;
                     return Math.Exp((Math.Log(20) - Math.Log(n) + re_norm(t)) * 0.75);
                 }
-                uu[n - 4] = uu[n - 4] / B(1, n, (1 + t * t), ref uu[n - 4]);
-                pp = u(t, n - 2, uu[n - 4]);
-                f = uu[n - 4];
+                uu[n - 2] = uu[0] / temp;
+                pp = u(t, n - 2, uu[n - 2]);
+                f = uu[n - 2];
             }
             else
             {
