@@ -89,6 +89,7 @@ namespace GPSData
                         // Only two digits are read, and the modulo folds them, for example 37
                         // becomes 2.
                         int PRN = int.Parse(readLineOfString.Substring(2, 2).Trim()) % 35;
+                        if (!prnList.Contains(PRN)) prnList.Add(PRN);
                         // Coordinates are multiplied by 1000. The clock is divided by 1e6, which
                         // converts the SP3 microseconds to seconds.
                         double x = double.Parse(readLineOfString.Substring(4, 14).Trim()) * 1000;
