@@ -30,6 +30,7 @@ namespace GPSData
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("datas", this.datas, typeof(SortedList<int, SortedList<GPStime, double>>));
         }
     }
 }
