@@ -45,6 +45,7 @@ namespace GPSData
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
