@@ -55,9 +55,9 @@ namespace Position//能处理两种位置之间的转换关系（WGS84 坐标和
 
                 numerator = 6378137.0 / W;
 
-                // Refines the geodetic latitude as tan B = tan(geocentric) * (1 + a e² sin B / (z
-                // W)). Each pass uses the latitude from the previous pass.
-                beforeB = Math.Atan(Math.Tan(wgsB) * (1.0 + 6378137.0 * 0.0066943799901413165 * Math.Sin(beforeB) / carPosition.z / W));
+                // Refines the geodetic latitude as tan B = (z + a e² sin B / W) / p. Each pass uses
+                // the latitude from the previous pass.
+                beforeB = Math.Atan((carPosition.z + 6378137.0 * 0.0066943799901413165 * Math.Sin(beforeB) / W) / Math.Sqrt(carPosition.x * carPosition.x + carPosition.y * carPosition.y));
 
                 // RD * cos(geocentric latitude) equals p, so this is h = p / cos B - N. It is
                 // recomputed every pass so that h matches the final latitude.
