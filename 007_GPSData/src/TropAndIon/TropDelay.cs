@@ -51,7 +51,7 @@ namespace TropAndIon
         }
 
         /// <summary>
-        /// A height of exactly 25000 m or 11000 m makes the dry or wet term 0/0, which gives NaN.
+        /// The dry and wet terms fall to zero at hd = 40136 + 148.72 (T - 273.16) m and 11000 m respectively.
         /// </summary>
         static private double GetHopfieldTropDelay(double Height, double Ele)
         {
@@ -60,11 +60,11 @@ namespace TropAndIon
             //TS: 温度   度
             //Height: 高程
 
-            double Td = 155.2e-7 * 4810 * m_dPS / (m_dTS + 273.15) * (25000 - Height) / ((m_dTS + 273.15) * (25000 - Height));
+            double Td = 155.2e-7 * m_dPS / (m_dTS + 273.15) * (40136 + 148.72 * (m_dTS + 273.15 - 273.16) - Height);
             double Ed = _D2R(Ele);
-            double DSinEd = Math.Sqrt(Ed * Ed + 6.25 * _D2R(1.0f));
-            double Tw = 155.2E-7 * 4810 * m_dHS * Math.Exp((20.585 * m_dTS) / (m_dTS + 273.15)) * (11000 - Height) / ((m_dTS + 273.15) * (11000 - Height));
-            double DSinEw = Math.Sqrt(Ed * Ed + 2.25 * _D2R(1.0f));
+            double DSinEd = Math.Sqrt(Ed * Ed + 6.25 * _D2R(1.0f) * _D2R(1.0f));
+            double Tw = 155.2E-7 * 4810 * m_dHS / 100 * Math.Exp(-37.2465 + 0.213166 * (m_dTS + 273.15) - 0.000256908 * (m_dTS + 273.15) * (m_dTS + 273.15)) * (11000 - Height) / ((m_dTS + 273.15) * (m_dTS + 273.15));
+            double DSinEw = Math.Sqrt(Ed * Ed + 2.25 * _D2R(1.0f) * _D2R(1.0f));
             return ((Td / (Math.Sin(DSinEd))) + (Tw / (Math.Sin(DSinEw))));
         }
 
@@ -76,7 +76,7 @@ namespace TropAndIon
             double es, W, gZD, gZW;
             double B2 = _R2D(_D2R(2.0) * _D2R(B));
 
-            es = m_dHS * Math.Exp(-37.2465 + 0.213166 * (m_dTS + 273.15) - 0.000256908 * (m_dTS + 273.15) * (m_dTS + 273.15));
+            es = m_dHS / 100 * Math.Exp(-37.2465 + 0.213166 * (m_dTS + 273.15) - 0.000256908 * (m_dTS + 273.15) * (m_dTS + 273.15));
             W = 0.002277 * m_dPS + (1255 / (m_dTS + 273.15) + 0.05) * es;
             gZD = 0.002277 * m_dPS * (1 + 0.0026 * Math.Cos(B2) - 0.00028 * 0.001 * Height);
             gZW = 0.002277 * (1255 / (m_dTS + 273.15) + 0.05) * es;
