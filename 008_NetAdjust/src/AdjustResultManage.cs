@@ -45,6 +45,18 @@ namespace NetAdjust
                 // than stored as null.
                 info.AddValue("AdjustResultFree", this.AdjustResultFree);
             }
+            if (this.AdjustResult84Cont != null)
+            {
+                info.AddValue("AdjustResult84Cont", this.AdjustResult84Cont);
+            }
+            if (this.AdjustResultLocalCont != null)
+            {
+                info.AddValue("AdjustResultLocalCont", this.AdjustResultLocalCont);
+            }
+            if (this.AdjustResult2D != null)
+            {
+                info.AddValue("AdjustResult2D", this.AdjustResult2D);
+            }
         }
         #endregion
     }
