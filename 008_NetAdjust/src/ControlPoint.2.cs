@@ -157,11 +157,19 @@ namespace NetAdjust
         {
             // Equality compares the point name only, so two points with the same name count as
             // equal whatever their coordinates. Any argument that is not a ControlPoint, null
-            // included, raises ArgumentOutOfRangeException.
+            // included, gives false.
             if(obj is ControlPoint)
                 return PointName.Equals(((ControlPoint)obj).PointName);
             else
-                throw new ArgumentOutOfRangeException("obj is not ControlPoint!");
+                return false;
+        }
+
+        /// <summary>
+        /// Hash code taken from the point name, matching Equals.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return PointName == null ? 0 : PointName.GetHashCode();
         }
         /// <summary>
         /// 对控制点对象的克隆方法
