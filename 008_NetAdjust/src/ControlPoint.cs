@@ -127,6 +127,7 @@ namespace NetAdjust
 
             ///LocalResult
             newPoint.IsLocalControled = this.IsLocalControled;
+            newPoint.LocalCPType = this.LocalCPType;
             newPoint.LocalControlItems = this.LocalControlItems;
             newPoint.LocalControlStd = this.LocalControlStd;
 
