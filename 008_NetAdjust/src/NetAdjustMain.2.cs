@@ -591,7 +591,7 @@ namespace NetAdjust
                         else
                         {
                             success = false;
-                            this.AdjustResultMa.AdjustResultLocalCont = null;
+                            this.AdjustResultMa.AdjustResult84Cont = null;
                         }
                     }
                     else if (AdType == AdjustType.LocalConstrantAdjust)
@@ -618,7 +618,7 @@ namespace NetAdjust
                         }
                         else
                         {
-                            this.AdjustResultMa.AdjustResultLocalCont = null;
+                            this.AdjustResultMa.AdjustResult2D = null;
                             success = false;
                         }
                     }
@@ -985,7 +985,7 @@ namespace NetAdjust
                     }
                     residual[0, 0] = ((result.Ajust2DLines[k].Dx - dn) - (scaleCorrection * dn)) + (de * rotationCorrection);
                     residual[1, 0] = (result.Ajust2DLines[k].Dy - de) - (scaleCorrection * de);
-                    residual[1, 0] -= de * rotationCorrection;
+                    residual[1, 0] -= dn * rotationCorrection;
                     residualNorm += (residual.Transpose() * residual)[0, 0];
                     sigma0 += ((residual.Transpose() * weights[k]) * residual)[0, 0];
                     result.Ajust2DLines[k].Dx_Adjusted = result.Ajust2DLines[k].Dx - residual[0, 0];
