@@ -139,7 +139,7 @@ namespace QUADATIA.CoordSetCE
                 {
                     // 检查输入的字符串的长度是否超过控件的显示范围
                     // 长度为17位
-                    if(value.Length > _host.MaxLength)
+                    if(_host != null && value.Length > _host.MaxLength)
                     {
                         // Overlong text is cut to 16 characters, which includes the sign slot.
                         value = value.Substring(0, _host.MaxLength - 1);
@@ -179,7 +179,7 @@ namespace QUADATIA.CoordSetCE
                                 break;
 
                             case 1:
-                                d = Double.Parse(strS[0]);
+                                d = strS[0].Length > 0 ? Double.Parse(strS[0]) : 0;
                                 m = 0;
                                 s = 0;
                                 break;
@@ -387,7 +387,7 @@ namespace QUADATIA.CoordSetCE
             // The sign slot is skipped before splitting into degree, minute and second fields.
             strS = _text.Substring(1,_text.Length - 1).Split(new char[]{':'});
 
-            if(strS.Length == 3)
+            if(strS.Length == 3 && Double.TryParse(strS[0], out d) && Double.TryParse(strS[1], out m) && Double.TryParse(strS[2], out s))
             {
                 d = Double.Parse(strS[0]);
                 m = Double.Parse(strS[1]);
