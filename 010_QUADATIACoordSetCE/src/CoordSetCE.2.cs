@@ -25,9 +25,9 @@ namespace QUADATIA.CoordSetCE
                     value += 2 * Math.PI;
 
                 _longRad = value;
-                // The 1E-9 nudge lifts a value that lands just below a whole degree or minute, so
+                // The 1E-9 nudge lifts the magnitude of a value that lands just below a whole degree or minute, so
                 // the int casts below don't truncate it down a step.
-                _longAngle = _longRad * 180 / Math.PI + 1E-9;
+                _longAngle = _longRad * 180 / Math.PI + (_longRad < 0 ? -1E-9 : 1E-9);
 
                 double temp = _longAngle;
 
@@ -77,10 +77,10 @@ namespace QUADATIA.CoordSetCE
 
                 if (value < 0)
                 {
-                    _text = _wDegree.ToString("00") + ":" + _wMin.ToString("00") + ":" + _wSec.ToString("00.000000") + "W";
+                    _text = _wDegree.ToString("000") + ":" + _wMin.ToString("00") + ":" + _wSec.ToString("00.000000") + "W";
                 }
                 else
-                    _text = _wDegree.ToString("00") + ":" + _wMin.ToString("00") + ":" + _wSec.ToString("00.000000") + "E";
+                    _text = _wDegree.ToString("000") + ":" + _wMin.ToString("00") + ":" + _wSec.ToString("00.000000") + "E";
 
                 if (_host != null)
                     _host.Text = _text;
@@ -106,7 +106,7 @@ namespace QUADATIA.CoordSetCE
                     // Here _host must already be registered. A full-width entry is cut back to
                     // MaxLength − 1 characters plus one hemisphere mark. A leading sign is
                     // dropped, and a '-' turns into W when no mark was typed.
-                    if (value.Length >= _host.MaxLength)	//插入“E”或“W”
+                    if (_host != null && value.Length >= _host.MaxLength)	//插入“E”或“W”
                     {
                         if (value.Substring(value.Length - 1).Equals("E") || value.Substring(value.Length - 1).Equals("W")
                             || value.Substring(value.Length - 1).Equals("e") || value.Substring(value.Length - 1).Equals("w"))
@@ -165,6 +165,7 @@ namespace QUADATIA.CoordSetCE
                         }
                     }
 
+                    value = value.Substring(0, value.Length - 1) + value.Substring(value.Length - 1).ToUpper();
                     // Accepts 0 to 179 degrees with minutes and seconds under 60 (or exactly 60
                     // with a zero tail), or 180 only with zero minutes and seconds, then an
                     // optional N, E, W or S mark.
@@ -195,7 +196,7 @@ namespace QUADATIA.CoordSetCE
 
                                 break;
                             case 1:
-                                _uDegree = double.Parse(strSec[0]);
+                                _uDegree = strSec[0].Length > 0 ? double.Parse(strSec[0]) : 0;
                                 _uMin = 0;
                                 _uSec = 0;
 
@@ -207,8 +208,8 @@ namespace QUADATIA.CoordSetCE
                                 break;
 
                         }
-                        // The stored mark is the last character exactly as entered. Only an
-                        // upper-case "W" negates the value below.
+                        // The stored mark is the last character, upper-cased above. Only a
+                        // "W" negates the value below.
                         _text = _uDegree.ToString("000") + ":" + _uMin.ToString("00") + ":" + _uSec.ToString("00.000000") +value.Substring(value.Length-1) ;
 
                         // Recombine as decimal degrees, e.g. 12:30:45 gives 12 + 0.5 + 0.0125 =
@@ -392,9 +393,17 @@ namespace QUADATIA.CoordSetCE
             strSec = str.Split(':');
             if (strSec.Length == 3)
             {
-                _wDegree = double.Parse(strSec[0]);
-                _wMin = double.Parse(strSec[1]);
-                _wSec = double.Parse(strSec[2]);
+                try
+                {
+                    _wDegree = double.Parse(strSec[0]);
+                    _wMin = double.Parse(strSec[1]);
+                    _wSec = double.Parse(strSec[2]);
+                }
+                catch (FormatException)
+                {
+                    _wDegree = _wMin = _wSec = 0;
+                    _text = "000:00:00.000000E";
+                }
             }
             else
             {
@@ -467,7 +476,7 @@ namespace QUADATIA.CoordSetCE
                     if (r.IsMatch(value))
                     {
                         _text = value;
-                        if(_text=="-")
+                        if(_text=="-" || _text=="+")
                             _number=0;
                         else
                             _number = double.Parse(_text);
@@ -576,7 +585,7 @@ namespace QUADATIA.CoordSetCE
             strText = _host.Text;
             if (strText.Length > 0)
             {
-                if (strText == "-")
+                if (strText == "-" || strText == "+")
                     _number = 0;
                 else
                     _number = double.Parse(strText);
