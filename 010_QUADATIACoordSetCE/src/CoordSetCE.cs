@@ -274,7 +274,7 @@ namespace QUADATIA.CoordSetCE
         /// <summary>
         /// Loads GeoPath\&lt;name&gt;.dam into a new datumPar without touching the UI; callers
         /// follow it with ShowDatum. If reading throws, datumPar becomes a default instance and the
-        /// result is whatever bState held, which starts as true.
+        /// result is false.
         /// </summary>
         public bool ReadDatum(string szDatumName)
 		{
@@ -292,6 +292,7 @@ namespace QUADATIA.CoordSetCE
 			catch
 			{
 				datumPar=new QUADATIADatumPar();
+				bState=false;
 			}
 			
 			return bState;
@@ -675,6 +676,7 @@ namespace QUADATIA.CoordSetCE
 				catch(Exception)
 				{
 					MessageBox.Show(Resource.IDS_SAVE_FAIL,"Dataum",MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+					return false;
 				}
 					//-- 4.update UI
 				DatumName = tbDatumNames.Text;
@@ -1437,7 +1439,7 @@ namespace QUADATIA.CoordSetCE
             if (cBXYGridFile.SelectedIndex != -1 && cBPane.SelectedIndex == (int)Coord.PaneEnum.Grid)
 			{
 				datumPar.XYGridFile=cBXYGridFile.SelectedItem.ToString();
-				DatumReader.GetXYGridHead( GeoPath,ref datumPar);
+				DatumReader.GetXYGridHead( SysPath,ref datumPar);
 				this.ShowXYGridHead();
 				IsSaved=false;
 			}
