@@ -153,6 +153,8 @@ namespace QUADATIA.CoordSetCE
             // Anything that got past KeyPress, such as pasted text, is reset to "0" when the key
             // is released.
             if (!CheckValid(_host.Text)) _host.Text = "0";
+            _text = _host.Text;
+            _number = Int32.Parse(_text);
         }
 
         public bool CheckValid(string s)
