@@ -129,7 +129,7 @@ namespace QUADATIA.CoordSetCE
                 {
                     // At or beyond MaxLength (16) the text is cut to 15 characters plus the
                     // hemisphere letter; a leading sign or space is dropped first.
-                    if (value.Length >= _host.MaxLength)
+                    if (_host != null && value.Length >= _host.MaxLength)
                     {
                         // A trailing N/S letter in either case wins over any leading sign.
                         if ((value.Substring(value.Length - 1)).Equals("N") || (value.Substring(value.Length - 1)).Equals("S")
@@ -183,6 +183,7 @@ namespace QUADATIA.CoordSetCE
                         }
                     }
 
+                    value = value.Substring(0, value.Length - 1) + value.Substring(value.Length - 1).ToUpper();
                     // Accepts 0..89 degrees with optional minutes and up to six decimal places of
                     // seconds, or exactly 90 with zero minutes and seconds, followed by an
                     // optional letter.
@@ -435,9 +436,17 @@ namespace QUADATIA.CoordSetCE
 
             if(strS.Length == 3)
             {
-                d = Double.Parse(strS[0]);
-                m = Double.Parse(strS[1]);
-                s = Double.Parse(strS[2]);
+                try
+                {
+                    d = Double.Parse(strS[0]);
+                    m = Double.Parse(strS[1]);
+                    s = Double.Parse(strS[2]);
+                }
+                catch(FormatException)
+                {
+                    d = s = m = (double)0;
+                    this._text = "00:00:00.000000N";
+                }
             }
             else
             {
