@@ -227,6 +227,11 @@ namespace Graphic
         {
             double ix = ix0;
             double iy = iy0;
+            if (IsWithScale)
+            {
+                ix = ix / xScale;
+                iy = iy / yScale;
+            }
             double tempX = (_MapHeight / 2.0 - iy) / k;
             double tempY = (ix - _MapWidth / 2.0) / k;
 
