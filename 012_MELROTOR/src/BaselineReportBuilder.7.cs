@@ -13,6 +13,7 @@ namespace MELROTOR
         /// OutPutReport sets it. It is shared by all callers.
         /// </summary>
         public static string myoutputPath;
+        private static volatile bool myWordFailed;
         /// <summary>
         /// Builds the kinematic report in four sections: reference station, coordinate settings,
         /// stop periods and moving epochs. Only DynamicSlovePPKResult entries in the result list
@@ -262,7 +263,10 @@ namespace MELROTOR
                     // myoutputPath instead of taking the path from BSLReportArgs.
                     myoutputPath = Document.ProcessMain.ProInfo.ReportStaticDirect + Title + ".doc";
                     outputPath = myoutputPath;
+                    myWordFailed = false;
                     ExportWordFile(ra);
+                    if (myWordFailed)
+                        return false;
                     break;
             }
             return true;
@@ -298,8 +302,8 @@ namespace MELROTOR
             // ended.
             Document.ProcessMain.PostStepMsg(new PostProcess.ProStepEventArgs(0, 1, 2, ""));
 
-            // Any exception from Word generation is swallowed here. The caller still gets true and
-            // a path, whether or not the file was written.
+            // Any exception from Word generation is caught here and recorded, so the caller gets
+            // false when the file was not written.
             try
             {
                 // The path is read from the static field rather than from the args, so it must be
@@ -309,6 +313,7 @@ namespace MELROTOR
             }
             catch (Exception)
             {
+                myWordFailed = true;
             }
             Document.ProcessMain.PostStepMsg(new PostProcess.ProStepEventArgs(0, 1, 1, ""));
 
