@@ -142,9 +142,9 @@ namespace MELROTOR
                     // to 3 places and U to 4.
                     str = string.Format("Station=2:?:{0}:{1:f9}{2}:{3:f9}{4}:{5:f4}:{6:f3}:{7:f3}:{8:f4}:0:0:0::",
                         station.StationName,
-                        gPos1.b * 180 / Math.PI,
+                        Math.Abs(gPos1.b * 180 / Math.PI),
                         B0,
-                        gPos1.l * 180 / Math.PI,
+                        Math.Abs(gPos1.l * 180 / Math.PI),
                         L0,
                         gPos1.h,
                         station.LocalPlanePosition.n,
@@ -183,9 +183,9 @@ namespace MELROTOR
                     }
                     str = string.Format("LLCoord=1:?:{0}:{1:f9}{2}:{3:f9}{4}:{5:f4}:?:U:U:U:E:W",
                         station.StationName,
-                        gPos1.b * 180 / Math.PI,
+                        Math.Abs(gPos1.b * 180 / Math.PI),
                         B0,
-                        gPos1.l * 180 / Math.PI,
+                        Math.Abs(gPos1.l * 180 / Math.PI),
                         L0,
                         gPos1.h);
                     ASCfileSW.WriteLine(str);
@@ -384,7 +384,7 @@ namespace MELROTOR
             // icon styles.
             outputPath = "";
             outputPath = ProcessMain.ProInfo.ReportDirect + "Points.KML";
-            StreamWriter PEZHsw = new StreamWriter(outputPath, false, Encoding.GetEncoding("Unicode"));
+            StreamWriter PEZHsw = new StreamWriter(outputPath, false, Encoding.UTF8);
 
             //头文件
             PEZHsw.WriteLine("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
