@@ -1304,7 +1304,7 @@ namespace MELROTOR
                             wordObj.WriteTable(adjustptresulttable, adjustptrow, 1, temp1.Points[ii2].PName, 0);
                             wordObj.WriteTable(adjustptresulttable, adjustptrow, 2, bstr, 0);
                             wordObj.WriteTable(adjustptresulttable, adjustptrow, 3, lstr, 0);
-                            wordObj.WriteTable(adjustptresulttable, adjustptrow, 4, gpos.h.ToString("f4"), 0);
+                            wordObj.WriteTable(adjustptresulttable, adjustptrow, 4, Unit.Convert("m", gpos.h).ToString("f4"), 0);
                             wordObj.WriteTable(adjustptresulttable, adjustptrow, 5, Unit.Convert("mm", Math.Sqrt(temp1.Points[ii2].Dxyh[0, 0])).ToString(precision_mm), 0);
                             wordObj.WriteTable(adjustptresulttable, adjustptrow, 6, Unit.Convert("mm", Math.Sqrt(temp1.Points[ii2].Dxyh[1, 1])).ToString(precision_mm), 0);
                             wordObj.WriteTable(adjustptresulttable, adjustptrow, 7, Unit.Convert("mm", Math.Sqrt(temp1.Points[ii2].Dxyh[2, 2])).ToString(precision_mm), 0);
