@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using BaseObsData;
 using MELROTOR.Properties;
 
@@ -126,13 +127,13 @@ namespace MELROTOR
                 bw.Write(mLayerName + "\r\n");
                 bw.Write("100\r\nAcDbPoint\r\n");
                 bw.Write("10\r\n");
-                // Coordinates are formatted with the current culture, so a comma decimal separator
-                // ends up in the group value.
-                bw.Write(data.getNEZ().E + "\r\n");
+                // Coordinates are formatted with the invariant culture, so the group value always
+                // uses a dot as decimal separator.
+                bw.Write(data.getNEZ().E.ToString(CultureInfo.InvariantCulture) + "\r\n");
                 bw.Write("20\r\n");
-                bw.Write(data.getNEZ().N + "\r\n");
+                bw.Write(data.getNEZ().N.ToString(CultureInfo.InvariantCulture) + "\r\n");
                 bw.Write("30\r\n");
-                bw.Write(data.getNEZ().Z + "\r\n");
+                bw.Write(data.getNEZ().Z.ToString(CultureInfo.InvariantCulture) + "\r\n");
                 writeProperty(bw, mLayerName, data);
             }
         }
@@ -179,13 +180,13 @@ namespace MELROTOR
                 bw.Write("100\r\n");
                 bw.Write("AcDbText\r\n");
                 bw.Write(" 10\r\n");
-                bw.Write(data.getNEZ().E + "\r\n");
+                bw.Write(data.getNEZ().E.ToString(CultureInfo.InvariantCulture) + "\r\n");
                 bw.Write(" 20\r\n");
-                bw.Write(data.getNEZ().N + "\r\n");
+                bw.Write(data.getNEZ().N.ToString(CultureInfo.InvariantCulture) + "\r\n");
                 bw.Write(" 30\r\n");
                 bw.Write("0.0\r\n");
                 bw.Write(" 40\r\n");
-                bw.Write(num + "\r\n");
+                bw.Write(num.ToString(CultureInfo.InvariantCulture) + "\r\n");
                 bw.Write(" 50\r\n");
                 bw.Write("0.0\r\n");
                 bw.Write(" 1\r\n");
