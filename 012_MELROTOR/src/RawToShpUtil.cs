@@ -126,9 +126,9 @@ namespace MELROTOR
                     // record.
                     long pos = shpBW.Position;
                     // Record numbers start at 1.
-                    byte[] bs = BitConverter.GetBytes(i + 1);//索引值
+                    byte[] bs = toBigEndian(i + 1);//索引值
                     shpBW.Write(bs, 0, bs.Length);
-                    bs = BitConverter.GetBytes((len - 8) / 2);//记录长度 2个byte
+                    bs = toBigEndian((len - 8) / 2);//记录长度 2个byte
                     shpBW.Write(bs, 0, bs.Length);
                     bs = BitConverter.GetBytes((int)_shapeType);//Shaptype 4 byte
                     shpBW.Write(bs, 0, bs.Length);
@@ -199,7 +199,7 @@ namespace MELROTOR
                 spherZ1 = "298.257";
             }
 
-            // Only this Gauss-Kruger branch sets factorStr, which fills the False_Easting value
+            // The Gauss-Kruger and UTM branches set factorStr, which fills the False_Easting value
             // below.
             if (datumPar.ProjModel < 3)//gauss
             {
@@ -209,6 +209,7 @@ namespace MELROTOR
             }
             else if (datumPar.ProjModel == 4)
             {
+                factorStr = ppar.EF.ToString();
                 datumStr = datumStr + "_UTM";
                 projecttionStr = "Transverse_Mercator";
             }
@@ -353,10 +354,20 @@ namespace MELROTOR
         /// is stored as 54, and 44 bytes give (44 - 8) / 2 = 18.
         /// </summary>
         private void addShx(int start, int len) {
-            byte[] bs = BitConverter.GetBytes(start / 2);//记录起始位置 2byte
+            byte[] bs = toBigEndian(start / 2);//记录起始位置 2byte
             shxBW.Write(bs, 0, bs.Length);
-            bs = BitConverter.GetBytes((len - 8) / 2);//记录长度  2byte
+            bs = toBigEndian((len - 8) / 2);//记录长度  2byte
             shxBW.Write(bs, 0, bs.Length);
+        }
+
+        private static byte[] toBigEndian(int value)
+        {
+            byte[] bs = BitConverter.GetBytes(value);
+            if (BitConverter.IsLittleEndian)
+            {
+                Array.Reverse(bs);
+            }
+            return bs;
         }
 
        /// <summary>
@@ -367,12 +378,12 @@ namespace MELROTOR
         {
             //设置读入shp文件长度
             shpBW.Seek(24, SeekOrigin.Begin);
-            byte[] bs = BitConverter.GetBytes((int)shpBW.Length / 2);//shp文件长度
+            byte[] bs = toBigEndian((int)shpBW.Length / 2);//shp文件长度
             shpBW.Write(bs, 0, bs.Length);
 
             //设置读入 shx长度 需要转化为int型
             shxBW.Seek(24, SeekOrigin.Begin);
-            bs = BitConverter.GetBytes((int)shxBW.Length / 2);//shx文件长度
+            bs = toBigEndian((int)shxBW.Length / 2);//shx文件长度
             shxBW.Write(bs, 0, bs.Length);
 
             shpBW.Close();
@@ -385,7 +396,7 @@ namespace MELROTOR
         /// </summary>
         private void writeShp_ShxHeader(FileStream bw, double xmin, double xmax, double ymin, double ymax, ShapeTypes shapeType)
         {
-            byte[] bs = BitConverter.GetBytes((int)9994);//shp文件编码 0x270a 1039
+            byte[] bs = toBigEndian((int)9994);//shp文件编码 0x270a 1039
             bw.Write(bs, 0, bs.Length);
             for (int i = 0; i < 5; i++)
             {
@@ -412,7 +423,6 @@ namespace MELROTOR
             //zmax
             //mmin
             //mmax
-            bw.Write(bs, 0, bs.Length);
             bw.Write(bs, 0, bs.Length);
             bw.Write(bs, 0, bs.Length);
             bw.Write(bs, 0, bs.Length);
@@ -455,7 +465,7 @@ namespace MELROTOR
             //如果是z特征则让 高|纬  备注
             if (ShapeTypes.point == _shapeType || ShapeTypes.pointZ == _shapeType)
             {
-                readlength += 48;
+                readlength += 0;
             }
             // This byte matches the 0x20 flag that writeDbfTable writes before each row.
             readlength += 1;//1bye，结束标识\r
