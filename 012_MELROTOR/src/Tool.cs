@@ -429,10 +429,10 @@ namespace MELROTOR
             float r = (float)Math.Max(1d, (float)w / (float)(n - 1) / 3);
             float _startX = map.Left;
             // Drawing starts at data[start], and each step i reads data[start + i], so data must
-            // hold at least start + data.Count entries for the loop to stay in range; with start =
-            // 0 it walks the whole list.
+            // hold at least end + 1 entries; the loop walks the range from start to end
+            // inclusive.
             float _startY = map.Top + b - (float)(data[start] - min) / a * b;
-            for (int i = 1; i < data.Count; i++)
+            for (int i = 1; i < n; i++)
             {
                 // Points are spread evenly across the width by index, w/(n-1) pixels apart.
                 // Example: w = 300 and n = 4 puts them at 0, 100, 200 and 300.
