@@ -49,7 +49,8 @@ namespace MELROTOR
             }
 
             Graphics g1 = this.CreateGraphics();
-            g1.DrawImage(bufferBmp, 0, 0);
+            if (bufferBmp != null)
+                g1.DrawImage(bufferBmp, 0, 0);
             g1.Dispose();
         }
 
