@@ -233,7 +233,7 @@ namespace MELROTOR
             double v = 0.0;
             // The fields must parse under the current thread culture set at startup. The parsed
             // value in v is discarded.
-            if (!double.TryParse(tbRadius.Text, out v) || !double.TryParse(tbOffset.Text, out v) || !double.TryParse(tbBottom.Text, out v))
+            if (!double.TryParse(tbRadius.Text, out v) || !double.TryParse(tbOffset.Text, out v) || !double.TryParse(tbOffset2.Text, out v) || !double.TryParse(tbBottom.Text, out v))
             {
                 MessageBox.Show(Properties.Resources.strInputError, Properties.Resources.strNotice, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
