@@ -199,10 +199,13 @@ namespace MELROTOR
         }
 
         /// <summary>
-        /// Galileo is selectable only while L3 is checked, and checking L3 also checks Galileo.
+        /// Under version index 0, Galileo is selectable only while L3 is checked, and checking L3
+        /// also checks Galileo.
         /// </summary>
         private void cbLG3_CheckedChanged(object sender, EventArgs e)
         {
+            if (cbRinexVersion.SelectedIndex != 0)
+                return;
             if(cbLG3.Checked == false)
             {
                 cbGalileo.Enabled = false;
