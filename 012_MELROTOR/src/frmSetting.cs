@@ -384,6 +384,14 @@ namespace MELROTOR
 
         private void btOk_Click(object sender, EventArgs e)
         {
+            double ratioLarge, ratioNormal, ratioSmall;
+            if (!Double.TryParse(tbUnitLarge1.Text, out ratioLarge)
+                || !Double.TryParse(tbUnitNormal.Text, out ratioNormal)
+                || !Double.TryParse(tbUnitSmall.Text, out ratioSmall))
+            {
+                return;
+            }
+
             Document.IsDrawRinexCode = cbIsDrawRinexCode.Checked;
             Document.IsDrawRinexComment = cbIsDrawRinexComment.Checked;
 
@@ -408,12 +416,12 @@ namespace MELROTOR
             Unit.PreUnitlable[0] = Unit.Unitlable[0];
             Unit.PreUnitlable[1] = Unit.Unitlable[1];
             Unit.PreUnitlable[2] = Unit.Unitlable[2];
-            // Double.Parse uses the current culture and throws FormatException on empty or
-            // non-numeric text. By then UnitType and PreUnitlable are already written, and
+            // The ratios were parsed with the current culture at the start; empty or
+            // non-numeric text returns there before anything is written, and
             // DialogResult is not set, so the dialog stays open.
-            Unit.UnitRatio[2] = Double.Parse(tbUnitLarge1.Text);
-            Unit.UnitRatio[0] = Double.Parse(tbUnitNormal.Text);
-            Unit.UnitRatio[1] = Double.Parse(tbUnitSmall.Text);
+            Unit.UnitRatio[2] = ratioLarge;
+            Unit.UnitRatio[0] = ratioNormal;
+            Unit.UnitRatio[1] = ratioSmall;
             Unit.Unitlable[2] = tbUnitLargelable.Text;
             Unit.Unitlable[0] = tbUnitNormallable.Text;
             Unit.Unitlable[1] = tbUnitSmallable.Text;
@@ -488,7 +496,7 @@ namespace MELROTOR
             }
             else if (rbUnitEN.Checked)
             {
-                tbUnitLarge1.Text = "1609.304";
+                tbUnitLarge1.Text = "1609.344";
                 tbUnitNormal.Text = "0.3048";
                 tbUnitSmall.Text = "0.0254";
                 tbUnitLargelable.Text = "mi";
