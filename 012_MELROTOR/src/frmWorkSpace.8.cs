@@ -298,6 +298,7 @@ namespace MELROTOR
                         // it, instead of holding partial data.
                         Document.ProcessMain.ClearDynamicObsfileStationList(Document.ProcessMain.ObsFileList[obsidx]);
                         Document.ProcessMain.ObsFileList[obsidx].OFileHeader.KinematicInfo.Clear();
+                        isTurnDyn = false;
                         System.Windows.Forms.MessageBox.Show(ex.ToString());
                     }
 
