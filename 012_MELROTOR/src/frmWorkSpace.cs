@@ -449,13 +449,14 @@ namespace MELROTOR
                                     double epochE = epoch.E;
                                     if (lastN != -999 || lastE != -999)
                                     {
-                                        // GetP1P2 clips epochN/E and lastN/E in place. The clipped
-                                        // values are what get stored as "last" below, and they are
-                                        // also what the in-view test uses.
-                                        if (Barsky.GetP1P2(ref epochN, ref epochE, ref lastN, ref lastE, minx, miny, maxx, maxy) == 1)
+                                        // GetP1P2 clips copies of the segment ends, so the epoch
+                                        // values stored as "last" below and used by the in-view
+                                        // test stay unclipped.
+                                        double segN1 = epochN, segE1 = epochE, segN2 = lastN, segE2 = lastE;
+                                        if (Barsky.GetP1P2(ref segN1, ref segE1, ref segN2, ref segE2, minx, miny, maxx, maxy) == 1)
                                         {
-                                            convertor.Grid2Screen(epochN, epochE, ref x1, ref y1);
-                                            convertor.Grid2Screen(lastN, lastE, ref x2, ref y2);
+                                            convertor.Grid2Screen(segN1, segE1, ref x1, ref y1);
+                                            convertor.Grid2Screen(segN2, segE2, ref x2, ref y2);
                                             linePen.Color = Color.Blue;
                                             linePen.Width = 1f;
                                         }
@@ -692,9 +693,9 @@ namespace MELROTOR
                                 g.DrawLine(Pens.Green, 0, -b0, 0, b0);
                                 g.ResetTransform();
                                 double Qh = result.UsedPoints[k].Dxyh[2, 2];
-                                // This height bar divides by the fixed 0.004 rather than by
-                                // Errscale, so it can differ from the ellipse's scale.
-                                int h = (int)(Math.Sqrt(Qh) / 0.004 * 42);
+                                // This height bar uses the same 42 px per Errscale as the
+                                // ellipse.
+                                int h = (int)(Math.Sqrt(Qh) / Errscale * 42);
                                 g.DrawRectangle(Pens.Green, x1 - 2, y1 - h, 4, h);
                                 break;
                             }
