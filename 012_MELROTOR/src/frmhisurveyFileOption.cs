@@ -105,6 +105,7 @@ namespace MELROTOR
             DescendingOrder.Text = MELROTOR.Properties.Resources.StrDescendingOrder;
             // Shows the choice last stored in the static flag.
             AscendingOrder.Checked = frmhisurveyFileOption.IsAscendingOrder;
+            DescendingOrder.Checked = !frmhisurveyFileOption.IsAscendingOrder;
 
         }
 
