@@ -1134,7 +1134,7 @@ namespace QUADATIA.CoordLib
                 fPar.E0 = dY;
             }
 
-            return true;
+            return result != 0;
         }
         #endregion
     }
