@@ -45,7 +45,10 @@ namespace MELROTOR
                     // newer path.
                     myoutputPath = outputPath;
 
+                    myWordFailed = false;
                     ExportWordFile(arg);
+                    if (myWordFailed)
+                        return false;
                     break;
             }
             return true;
@@ -56,6 +59,7 @@ namespace MELROTOR
         /// only assigned on the "word" branch.
         /// </summary>
         public static string myoutputPath = "";
+        private static volatile bool myWordFailed;
         /// <summary>
         /// Builds the Word report on a worker thread while the calling thread blocks in a modal
         /// progress dialog. The call returns only when that dialog closes.
@@ -94,15 +98,15 @@ namespace MELROTOR
             // run would stop the export after the first section.
             Document.ProcessMain.KeepDataProcess = true;
             Document.ProcessMain.PostStepMsg(new PostProcess.ProStepEventArgs(0, 1, 2, ""));
-            // Every exception is caught and dropped, so the closing step message at the end always
-            // posts even when Word fails. A failed export therefore leaves no file and shows no
-            // error.
+            // Every exception is caught and recorded, so the closing step message at the end always
+            // posts even when Word fails, and OutPutReport returns false.
             try
             {
                 AdjustReportBuilder.OutPutWordReport(r.Title, r.result, r.cfg, myoutputPath, r.adjcfg);
             }
             catch (System.Exception)
             {
+                myWordFailed = true;
             }
             Document.ProcessMain.PostStepMsg(new PostProcess.ProStepEventArgs(0, 1, 1, ""));
         }
@@ -1437,7 +1441,7 @@ namespace MELROTOR
                         s.WriteLine(strPV +
                  Tool.myPadCenter(strB, 20) +
                  Tool.myPadCenter(strL, 20) +
-                 Tool.myPadCenter(pos3.h.ToString("f4"), 20) +
+                 Tool.myPadCenter(Unit.Convert("m", pos3.h).ToString("f4"), 20) +
                  Tool.myPadCenter(Unit.Convert("mm", Math.Sqrt(result.Points[i].Dxyh[0, 0])).ToString(iBuilder.precision_mm), 20) +
                  Tool.myPadCenter(Unit.Convert("mm", Math.Sqrt(result.Points[i].Dxyh[1, 1])).ToString(iBuilder.precision_mm), 20) +
                  Tool.myPadCenter(Unit.Convert("mm", Math.Sqrt(result.Points[i].Dxyh[2, 2])).ToString(iBuilder.precision_mm), 20));
