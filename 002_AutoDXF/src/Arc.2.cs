@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using Graphic;
 
 namespace AutoDXF
@@ -44,22 +45,22 @@ namespace AutoDXF
                         ly = Tables.GetLayerbyName(text);
                         break;
                     case "10":
-                        x1 = double.Parse(text);
+                        x1 = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "20":
-                        y = double.Parse(text);
+                        y = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "30":
-                        z =  double.Parse(text);
+                        z =  double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "40":
-                        radius =  float.Parse(text);
+                        radius =  float.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "50":
-                        angle1 =  float.Parse(text);
+                        angle1 =  float.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "51":
-                        angle2 = float.Parse(text);
+                        angle2 = float.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "62":
                         color = int.Parse(text);
@@ -102,15 +103,15 @@ namespace AutoDXF
                 sw.WriteLine(this.layer.name);
             }
             sw.WriteLine("10");
-            sw.WriteLine(this.y.ToString());
+            sw.WriteLine(this.y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("20");
-            sw.WriteLine(this.x.ToString());
+            sw.WriteLine(this.x.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("40");
-            sw.WriteLine(this.radius.ToString());
+            sw.WriteLine(this.radius.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("50");
-            sw.WriteLine(this.angle1.ToString());
+            sw.WriteLine(this.angle1.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("51");
-            sw.WriteLine(this.angle2.ToString());
+            sw.WriteLine(this.angle2.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("62");
             sw.WriteLine(this.color.ToString());
         }    
