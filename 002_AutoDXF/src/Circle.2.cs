@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using Graphic;
 
 namespace AutoDXF
@@ -71,16 +72,16 @@ namespace AutoDXF
                         ly = Tables.GetLayerbyName(text);
                         break;
                     case "10":
-                        x1 = double.Parse(text);
+                        x1 = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "20":
-                        y = double.Parse(text);
+                        y = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "30":
-                        z = double.Parse(text);
+                        z = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "40":
-                        radius = double.Parse(text);
+                        radius = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "62":
                         color = int.Parse(text);
@@ -115,11 +116,11 @@ namespace AutoDXF
                 sw.WriteLine(this.layer.name);
             }
             sw.WriteLine("10");
-            sw.WriteLine(this.y.ToString());
+            sw.WriteLine(this.y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("20");
-            sw.WriteLine(this.x.ToString());
+            sw.WriteLine(this.x.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("40");
-            sw.WriteLine(this.radius.ToString());
+            sw.WriteLine(this.radius.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("62");
             sw.WriteLine(this.color.ToString());
         }    
