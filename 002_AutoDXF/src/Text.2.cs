@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using Graphic;
 
 namespace AutoDXF
@@ -99,13 +100,13 @@ namespace AutoDXF
                         ly = Tables.GetLayerbyName(text);
                         break;
                     case "10":
-                        x = double.Parse(text);
+                        x = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "20":
-                        y = double.Parse(text);
+                        y = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "30":
-                        z = double.Parse(text);
+                        z = double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "62":
                         color = int.Parse(text);
@@ -147,9 +148,9 @@ namespace AutoDXF
             sw.WriteLine("AcDbText");
 
             sw.WriteLine("10");
-            sw.WriteLine(this.y.ToString());
+            sw.WriteLine(this.y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("20");
-            sw.WriteLine(this.x.ToString());
+            sw.WriteLine(this.x.ToString(CultureInfo.InvariantCulture));
             // Lines written with a leading space, the height of 7.0 and colour 1 are fixed output,
             // not taken from the object.
             sw.WriteLine(" 30");
