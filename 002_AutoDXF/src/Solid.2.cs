@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Drawing;
+using System.Globalization;
 
 using Graphic;
 
@@ -11,6 +12,7 @@ namespace AutoDXF
 /// </summary>
 public class Solid: AutoDXF.Geometry
 {
+    static readonly NumberFormatInfo commaFormat = new NumberFormatInfo { NumberDecimalSeparator = "," };
     /// <summary>
     /// Four corners of a filled quadrilateral, also used for TRACE records.
     /// </summary>
@@ -72,8 +74,8 @@ public class Solid: AutoDXF.Geometry
         double z4 = 0.0;
         Layer layer = null;
 
-        // Dots become commas before parsing, so values parse only under a culture whose decimal
-        // separator is a comma; under a dot culture 1.5 would parse as 15.
+        // Dots become commas before parsing, and values are parsed with a comma decimal
+        // separator.
         while ((line = sr.ReadLine().Trim().Replace('.',',')) != "0")
         {
             string code = line;
@@ -89,46 +91,46 @@ public class Solid: AutoDXF.Geometry
 			
                 // Unlike Line, this reader keeps x and y unswapped.
                 case "10":
-                    x1 = double.Parse(line);
+                    x1 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
 
                 case "20":
-                    y1 = double.Parse(line);
+                    y1 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
 
                 case "30":
-                    z1 = double.Parse(line);
+                    z1 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
 
                 case "11":
-                    x2 = double.Parse(line);
+                    x2 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
 
                 case "21":
-                    y2 = double.Parse(line);
+                    y2 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
                 case "31":
-                    z2 = double.Parse(line);
+                    z2 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
                 case "12":
-                    x3 = double.Parse(line);
+                    x3 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
 
                 case "22":
-                    y3 = double.Parse(line);
+                    y3 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
                 case "32":
-                    z3 = double.Parse(line);
+                    z3 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
                 case "13":
-                    x4 = double.Parse(line);
+                    x4 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
 
                 case "23":
-                    y4 = double.Parse(line);
+                    y4 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
                 case "33":
-                    z4 = double.Parse(line);
+                    z4 = double.Parse(line, NumberStyles.Float, commaFormat);
                     break;
 			
                 case "62":
@@ -177,34 +179,34 @@ public class Solid: AutoDXF.Geometry
         }
         // X
         sw.WriteLine("10");
-        sw.WriteLine(y1.ToString());
+        sw.WriteLine(y1.ToString(CultureInfo.InvariantCulture));
 
         // Y
         sw.WriteLine("20");
-        sw.WriteLine(x1.ToString());
+        sw.WriteLine(x1.ToString(CultureInfo.InvariantCulture));
 
         // X
         sw.WriteLine("11");
-        sw.WriteLine(y2.ToString());
+        sw.WriteLine(y2.ToString(CultureInfo.InvariantCulture));
 
         // Y
         sw.WriteLine("21");
-        sw.WriteLine(x2.ToString());
+        sw.WriteLine(x2.ToString(CultureInfo.InvariantCulture));
 
         // X
         sw.WriteLine("12");
-        sw.WriteLine(y3.ToString());
+        sw.WriteLine(y3.ToString(CultureInfo.InvariantCulture));
 
         // Y
         sw.WriteLine("22");
-        sw.WriteLine(x3.ToString());
+        sw.WriteLine(x3.ToString(CultureInfo.InvariantCulture));
         // X
         sw.WriteLine("13");
-        sw.WriteLine(y4.ToString());
+        sw.WriteLine(y4.ToString(CultureInfo.InvariantCulture));
 
         // Y
         sw.WriteLine("23");
-        sw.WriteLine(x4.ToString());
+        sw.WriteLine(x4.ToString(CultureInfo.InvariantCulture));
 
         sw.WriteLine("62");
         sw.WriteLine(color.ToString());
