@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 
 namespace AutoDXF
 {
@@ -44,19 +45,19 @@ namespace AutoDXF
                         break;
                     case "10":
                         text=sr.ReadLine();
-                        x=double.Parse(text);
+                        x=double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "20":
                         text=sr.ReadLine();
-                        y=double.Parse(text);
+                        y=double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "30":
                         text=sr.ReadLine();
-                        z=double.Parse(text);
+                        z=double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "42":
                         text = sr.ReadLine();
-                        bulge=double.Parse(text);
+                        bulge=double.Parse(text, CultureInfo.InvariantCulture);
                         break;
                     case "62":
                         text=sr.ReadLine();
@@ -95,14 +96,14 @@ namespace AutoDXF
             sw.WriteLine("6");
             sw.WriteLine("CONTINUOUS");
             sw.WriteLine("10");
-            sw.WriteLine(this.y.ToString());
+            sw.WriteLine(this.y.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("20");
-            sw.WriteLine(this.x.ToString());
+            sw.WriteLine(this.x.ToString(CultureInfo.InvariantCulture));
             // The bulge is written only when one was read, so straight segments omit code 42.
             if (this.bul != double.MaxValue)
             {
                 sw.WriteLine("42");
-                sw.WriteLine(this.bul.ToString());
+                sw.WriteLine(this.bul.ToString(CultureInfo.InvariantCulture));
             }
         }
     }
