@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using Graphic;
 
 namespace AutoDXF
@@ -65,11 +66,11 @@ public class Blocks
                 // entity readers, so keep them consistent.
                 case "10":
                     line = sr.ReadLine().Trim();
-                    y0 = Double.Parse(line);
+                    y0 = Double.Parse(line, CultureInfo.InvariantCulture);
                     break;
                 case "20":
                     line = sr.ReadLine().Trim();
-                    x0 = Double.Parse(line);
+                    x0 = Double.Parse(line, CultureInfo.InvariantCulture);
                     break;
                 case "BLOCK":
 
