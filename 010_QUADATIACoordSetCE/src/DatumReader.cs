@@ -558,9 +558,8 @@ namespace QUADATIA.CoordSetCE
                         {
                             if ((strLine[j] == ',') || (strLine[j] == '\r'))
                             {
-                                // split holds only 5 entries, so a sixth comma-ended field throws
-                                // IndexOutOfRange before this limit of 24 is reached.
-                                if (index >= 24)
+                                // split holds only 5 entries; later fields are left out.
+                                if (index >= split.Length)
                                     break;
                                 split[index++] = strLine.Substring(back_index, j - back_index);
                                 back_index = j + 1;
