@@ -39,6 +39,42 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadKeepsGroupsWhoseValueIsZero()
+        {
+            // a header variable, a layer flag and a point's layer "0" each have the value line 0
+            string path = Path.Combine(Path.GetTempPath(), "autodxf-zero-values.dxf");
+            File.WriteAllText(path, string.Join("\n", "0", "SECTION", "2", "HEADER", "9", "$ORTHOMODE", "70", "0",
+                "9", "$EXTMIN", "10", "1.5", "20", "2.5", "0", "ENDSEC",
+                "0", "SECTION", "2", "TABLES", "0", "TABLE", "2", "LAYER", "70", "1", "0", "LAYER", "2", "Survey", "70", "0", "62", "5", "0", "ENDTAB", "0", "ENDSEC",
+                "0", "SECTION", "2", "ENTITIES", "0", "POINT", "8", "0", "10", "5.0", "20", "50.0", "0", "ENDSEC", "0", "EOF") + "\n");
+            DXF dxf = new DXF();
+            dxf.Read(path);
+            Assert.Equal(2.5, dxf.header.EXTMIN.x);
+            Assert.Contains(dxf.ListLayer(), l => l.name == "Survey" && l.color == 5);
+            AutoDXF.Point point = Assert.IsType<AutoDXF.Point>(Assert.Single(dxf.entities.geometrys));
+            Assert.Equal(new[] { 50.0, 5.0 }, new[] { point.x, point.y });
+        }
+
+        [Fact]
+        public void ReadAndSaveUseDotDecimalsUnderACommaCulture()
+        {
+            System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                DXF dxf = ReadSample();
+                Assert.Equal(2.0, dxf.envelope.MinX);
+                string path = Path.Combine(Path.GetTempPath(), "autodxf-comma.dxf");
+                dxf.Save(path);
+                Assert.DoesNotContain(File.ReadAllLines(path), l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^-?\d+,\d+$"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
+
+        [Fact]
         public void SaveWritesWhatReadReadsBack()
         {
             DXF dxf = ReadSample();

@@ -115,12 +115,29 @@ namespace Tests
                 Assert.True(Math.Abs(B - 31.1 * D) < 1e-8, model + " B " + B / D);
                 Assert.True(Math.Abs(L - 114.4 * D) < 1e-8, model + " L " + L / D);
             }
+            // the oblique inverses undo a scale factor and a rectified angle apart from the azimuth
+            foreach (Coord.ProjectionEnum model in new[] { Coord.ProjectionEnum.Mecator_Oblique, Coord.ProjectionEnum.Mecator_Hotine_Oblique })
+            {
+                QUADATIAProjPars par = new QUADATIAProjPars(true);
+                par.Lo = 114 * D; par.Bo = 30 * D; par.B1 = 30 * D; par.B2 = 20 * D; par.Ko = 0.9996; par.NF = 100; par.EF = 500000;
+                double H = 10, x = 0, y = 0, B = 0, L = 0, h = 0;
+                Coord.Btox(model, a, f, par, 31.1 * D, 114.4 * D, ref H, ref x, ref y, true, true);
+                Coord.xtoB(model, a, f, par, x, y, H, ref B, ref L, ref h, true, true);
+                Assert.True(Math.Abs(B - 31.1 * D) < 1e-8 && Math.Abs(L - 114.4 * D) < 1e-8, model + " " + B / D + " " + L / D);
+            }
             double X = 0, Y = 0, Z = 0, b = 0, l = 0, hh = 0;
             Coord.BtoX(a, f, 0.4, 2.1, 123.4, ref X, ref Y, ref Z);
             Coord.XtoB(a, f, X, Y, Z, ref b, ref l, ref hh);
             Assert.Equal(0.4, b, 10);
             Assert.Equal(2.1, l, 10);
             Assert.Equal(123.4, hh, 4);
+        }
+
+        [Fact]
+        public void MorphedEllipsoidLowersTheOriginByItsHeight()
+        {
+            EllipsoidExpand.Init(6378137, 298.257223563, 30 * D, 114 * D, 500, ExpandMethod.morph);
+            Assert.InRange(EllipsoidExpand.GetDeltaH(30 * D, 114 * D, 0), -500.01, -499.99);
         }
 
         [Fact]

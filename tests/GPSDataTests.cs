@@ -217,6 +217,9 @@ namespace Tests
             Assert.Equal(g.b, back.b, 10);
             Assert.Equal(g.l, back.l, 10);
             Assert.Equal(g.h, back.h, 4);
+            GeoPosition onEquator = new SpatialPosition(6378237.0, 0, 0).ConvertToGeoPosition();
+            Assert.Equal(0.0, onEquator.b, 12);
+            Assert.Equal(100.0, onEquator.h, 6);
 
             SpatialPosition station = g.ConvertToSpatialPosition();
             PlanePosition up = new GeoPosition(0.6, -1.2, 421.5).ConvertToZxdp(station);

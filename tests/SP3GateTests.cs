@@ -111,6 +111,11 @@ namespace Tests
             UTCtime back = TimeTrans.JDTime2CMTime(TimeTrans.GPSTime2JDTime(gt));
             Assert.Equal(new[] { 2024.0, 3, 13, 6, 30 }, new[] { back.Y, back.M, back.D, back.H, back.Min });
             Assert.Equal(73, back.GetDOY());
+            // a fraction just short of the next minute stays in this minute
+            gt.s += 59;
+            gt.ds = 0.95;
+            UTCtime late = TimeTrans.JDTime2CMTime(TimeTrans.GPSTime2JDTime(gt));
+            Assert.Equal(new[] { 6.0, 30, 59.95 }, new[] { late.H, late.Min, Math.Round(late.s, 6) });
         }
 
         [Fact]
