@@ -207,7 +207,7 @@ namespace QUADATIA.CoordLib
             {
                 return -1;
             }
-            catch (UnauthorizedAccessException e)
+            catch (UnauthorizedAccessException)
             {
                 return -1;
             }

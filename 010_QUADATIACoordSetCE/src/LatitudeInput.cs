@@ -444,13 +444,13 @@ namespace QUADATIA.CoordSetCE
                 }
                 catch(FormatException)
                 {
-                    d = s = m = (double)0;
+                    d = s = m = 0;
                     this._text = "00:00:00.000000N";
                 }
             }
             else
             {
-                d = s = m = (double)0;
+                d = s = m = 0;
                 this._text = "00:00:00.000000N";
             }
 

@@ -396,7 +396,7 @@ namespace MELROTOR
         /// </summary>
         private void writeShp_ShxHeader(FileStream bw, double xmin, double xmax, double ymin, double ymax, ShapeTypes shapeType)
         {
-            byte[] bs = toBigEndian((int)9994);//shp文件编码 0x270a 1039
+            byte[] bs = toBigEndian(9994);//shp文件编码 0x270a 1039
             bw.Write(bs, 0, bs.Length);
             for (int i = 0; i < 5; i++)
             {
@@ -462,11 +462,6 @@ namespace MELROTOR
             //每条记录的字节总长度             
             readlength += RawToShpUtil<T>.TEXT_FIELD_LENGTH * 2;
            
-            //如果是z特征则让 高|纬  备注
-            if (ShapeTypes.point == _shapeType || ShapeTypes.pointZ == _shapeType)
-            {
-                readlength += 0;
-            }
             // This byte matches the 0x20 flag that writeDbfTable writes before each row.
             readlength += 1;//1bye，结束标识\r
 
