@@ -77,7 +77,7 @@ public class MelrotorStartTests : IDisposable
     {
         string app = Path.Combine(dir, "app");
         Directory.CreateDirectory(app);
-        foreach (string f in Directory.GetFiles(Path.Combine(Bin, "..", "..", "..", "012_MELROTOR", "bin", "Debug")))
+        foreach (string f in Directory.GetFiles(Path.Combine(Bin, "..", "..", "..", "MELROTOR", "bin", "Debug")))
             File.Copy(f, Path.Combine(app, Path.GetFileName(f)));
         Func<Process> start = () => Process.Start(new ProcessStartInfo("mono", "MELROTOR.exe") { WorkingDirectory = app, UseShellExecute = false });
 

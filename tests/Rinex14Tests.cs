@@ -148,7 +148,7 @@ public class RinexConversionTests : MelrotorFixture
         }
     }
 
-    static readonly string C2R = Path.Combine(Bin, "..", "..", "..", "001_Convert2Rinex", "src");
+    static readonly string C2R = Path.Combine(Bin, "..", "..", "..", "Convert2Rinex", "src");
 
     // Runs the program's Main in this process from the folder work (with the antenna tables; Application.ExecutablePath
     // has no backslash under Mono, so its files are read from the current folder); handle sees each window it opens.
