@@ -28,7 +28,7 @@ namespace AutoDXF
         public override void Save(StreamWriter sw)
         {
             sw.WriteLine("ARC");
-            sw.WriteLine("layer " + this.layer.getNom());
+            sw.WriteLine("layer " + (this.layer == null ? "" : this.layer.getNom()));
             sw.WriteLine("center");
             sw.WriteLine("x " + this.x);
             sw.WriteLine("y " + this.y);
