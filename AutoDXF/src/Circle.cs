@@ -98,7 +98,7 @@ namespace AutoDXF
         public override void Save(StreamWriter sw)
         {
             sw.WriteLine("CIRCLE");
-            sw.WriteLine("layer " + layer.getNom());
+            sw.WriteLine("layer " + (layer == null ? "" : layer.getNom()));
             sw.WriteLine("center");
             sw.WriteLine("x " + x);
             sw.WriteLine("y " + y);
