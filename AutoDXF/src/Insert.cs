@@ -73,7 +73,7 @@ namespace AutoDXF
         public override void Save(StreamWriter sw)
         {
             sw.WriteLine("INSERT");
-            sw.WriteLine("layer " + layer.getNom());
+            sw.WriteLine("layer " + (layer == null ? "" : layer.getNom()));
             sw.WriteLine("x " + x);
             sw.WriteLine("y " + y);
             sw.WriteLine("name " + name);
