@@ -193,7 +193,7 @@ namespace AutoDXF
         {
             // Each vertex is written as an "XY x y" line followed by a "Z z" line.
             sw.WriteLine("POLYLINE");
-            sw.WriteLine("Layer " + layer.getNom());
+            sw.WriteLine("Layer " + (layer == null ? "" : layer.getNom()));
             sw.WriteLine("Flag " + flag);
             sw.WriteLine("Color " + color);
             foreach (Vertex v in points)
