@@ -118,7 +118,7 @@ namespace AutoDXF
             // Written order: type, layer, then the first to fourth corners as separate x, y and z
             // lines, then color.
             sw.WriteLine("SOLID");
-            sw.WriteLine("Layer " + layer.getNom());
+            sw.WriteLine("Layer " + (layer == null ? "" : layer.getNom()));
             sw.WriteLine("first");
             sw.WriteLine("x " + x1);
             sw.WriteLine("y " + y1);
