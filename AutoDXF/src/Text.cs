@@ -190,7 +190,7 @@ namespace AutoDXF
         {
             // Written order: type, layer, FIRST, x, y, z, SECOND, height, text, then color.
             sw.WriteLine("TEXT");
-            sw.WriteLine("Layer " + layer.getNom());
+            sw.WriteLine("Layer " + (layer == null ? "" : layer.getNom()));
             sw.WriteLine("FIRST");
             sw.WriteLine("x " + x);
             sw.WriteLine("y " + y);
