@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Globalization;
 using Graphic;
 
 namespace AutoDXF
@@ -9,6 +10,10 @@ namespace AutoDXF
     /// </summary>
     public class Geometry
     {
+        /// <summary>
+        /// Reads the numbers that Insert and Solid turn to comma decimals before parsing.
+        /// </summary>
+        protected static readonly NumberFormatInfo commaFormat = new NumberFormatInfo { NumberDecimalSeparator = "," };
         /// <summary>
         /// Can be null when the entity named no layer or the name did not resolve.
         /// </summary>

@@ -13,7 +13,6 @@ namespace AutoDXF
         double x;
         double y;
         string name;
-        static readonly NumberFormatInfo commaFormat = new NumberFormatInfo { NumberDecimalSeparator = "," };
         public Insert(double x, double y, string name, Layer layer)
         {
             this.x = x;

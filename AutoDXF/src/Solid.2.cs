@@ -12,7 +12,6 @@ namespace AutoDXF
 /// </summary>
 public class Solid: AutoDXF.Geometry
 {
-    static readonly NumberFormatInfo commaFormat = new NumberFormatInfo { NumberDecimalSeparator = "," };
     /// <summary>
     /// Four corners of a filled quadrilateral, also used for TRACE records.
     /// </summary>
