@@ -64,7 +64,7 @@ namespace MELROTOR
                         int OFIndex = ObsSeletIndexs[j];
                         Document.ProcessMain.PostStepMsg(new PostProcess.ProStepEventArgs(0, j, ObsSeletIndexs.Count, Properties.Resources.strConverting + Document.ProcessMain.ObsFileList[OFIndex].ObsFileName));
                         fsteam = File.Open(Document.ProcessMain.ObsFileList[OFIndex].FileProjectPath, FileMode.Open);
-                        BinaryFormatter bnFormat = new BinaryFormatter();
+                        BinaryFormatter bnFormat = new BinaryFormatter { Binder = new GPSData.ProjectFileBinder() };
                         double testInterval = (double)bnFormat.Deserialize(fsteam);
                         int numHead = (int)bnFormat.Deserialize(fsteam);
                         GPSData.EpochObserv[] Obserbl = new GPSData.EpochObserv[numHead];

@@ -46,7 +46,7 @@ namespace NetAdjust
             try
             {
                 serializationStream = File.Open(savePath, FileMode.Open);
-                BinaryFormatter formatter = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter { Binder = new ProjectFileBinder() };
                 this.projectVersion = (double)formatter.Deserialize(serializationStream);
                 if (this.CurrentVersion < this.projectVersion)
                 {

@@ -22,7 +22,7 @@ namespace GPSData
             try
             {
                 FileStream fs = File.Open(EphBindataPath, FileMode.Open);
-                BinaryFormatter bin = new BinaryFormatter();
+                BinaryFormatter bin = new BinaryFormatter { Binder = new ProjectFileBinder() };
 
 
                 int i = 0;

@@ -61,7 +61,7 @@ namespace PostProcess
         {
             using (FileStream fs = File.OpenRead(path))
             {
-                PostProjectDoc doc = (PostProjectDoc)new BinaryFormatter().Deserialize(fs);
+                PostProjectDoc doc = (PostProjectDoc)new BinaryFormatter { Binder = new ProjectFileBinder() }.Deserialize(fs);
                 doc.ProInfo.myDatumPar = new QUADATIADatumPar();
                 doc.ProInfo.myTempPar = new QUADATIATempPar();
                 doc.IsProjectSaved = true;

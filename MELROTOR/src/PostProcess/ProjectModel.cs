@@ -195,7 +195,7 @@ namespace PostProcess
             List<EpochObserv> epochs = new List<EpochObserv>();
             using (FileStream fs = File.OpenRead(FileProjectPath))
             {
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter { Binder = new ProjectFileBinder() };
                 interval = (double)bf.Deserialize(fs);
                 for (int i = (int)bf.Deserialize(fs); i > 0; i--)
                     epochs.Add((EpochObserv)bf.Deserialize(fs));
