@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BaseObsData;
 using MELROTOR;
@@ -175,5 +176,12 @@ public class RawPointTests : MelrotorFixture
         string html = File.ReadAllText(Path.Combine(dir, "rove_points.html"));
         Assert.Equal(3, html.Split(new[] { "<TD vAlign=center align=center><A>" }, StringSplitOptions.None).Length - 1);
         Assert.All(rows, r => Assert.Contains("<TD vAlign=center align=center>" + r[(int)PointInfo.RCX] + "</TD>", html));
+        // each of a point's cells stands under its header, the target height under its own
+        List<string> heads = Regex.Matches(html, "<TH[^>]*>(.*?)</TH>").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+        string first = html.Substring(html.IndexOf("<TD vAlign=center align=center><A>1</A>"));
+        string[] cells = Regex.Matches(first.Substring(0, first.IndexOf("</TR>")), "<TD[^>]*>(.*?)</TD>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        Assert.Equal(heads.Count, cells.Length);
+        string targetH = new System.Resources.ResourceManager("MELROTOR.Properties.Resources", typeof(Document).Assembly).GetString("strTargetH");
+        Assert.Equal(Point(cells[1]).getString(QUADATIA.Data.FieldContent.AntennaHeight, 4, QUADATIA.Data.AngleType.DMS, false, 0), cells[heads.IndexOf(targetH)]);
     }
 }

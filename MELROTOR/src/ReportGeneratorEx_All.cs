@@ -139,10 +139,10 @@ namespace MELROTOR
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, XX) + "</TD>");
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, YY) + "</TD>");
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, raw.getGroundBLH().H) + "</TD>");
+                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + Dms.ToString(raw.getGroundBLH().B, AngleType.DMS, false, true) + "</TD>");
+                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + Dms.ToString(raw.getGroundBLH().L, AngleType.DMS, false, false) + "</TD>");
+                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, raw.getGroundBLH().H) + "</TD>");
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.AntennaHeight, 4, AngleType.DMS, false, timezone) + "</TD>");
-                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.AntennaRadius, 4, AngleType.DMS, false, timezone) + "</TD>");
-                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.AntennaPhaseCenterHeight, 4, AngleType.DMS, false, timezone) + "</TD>");
-                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.ElevationAngleCutoff, 4, AngleType.DMS, false, timezone) + "</TD>");
                         // A base position of exactly 0,0,0 means no base station. Both branches
                         // must write the same 12 cells so that later columns stay under their
                         // headers.
@@ -192,9 +192,9 @@ namespace MELROTOR
                             HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, YY) + "</TD>");
                             HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, raw.getBaseBlh().H) + "</TD>");
 
-                            HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.BaseAntennaHeight, 4, AngleType.DMS, false, timezone) + "</TD>");
-                            HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.BaseAntennaRadius, 4, AngleType.DMS, false, timezone) + "</TD>");
-                            HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.BaseAntennaPhaseCenterHeight, 4, AngleType.DMS, false, timezone) + "</TD>");
+                            HtmlStream.WriteLine("<TD vAlign=center align=center>" + Dms.ToString(raw.getBaseBlh().B, AngleType.DMS, false, true) + "</TD>");
+                            HtmlStream.WriteLine("<TD vAlign=center align=center>" + Dms.ToString(raw.getBaseBlh().L, AngleType.DMS, false, false) + "</TD>");
+                            HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, raw.getBaseBlh().H) + "</TD>");
                         }
 
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.NumberOfSatellites, 4, AngleType.DMS, false, timezone) + "</TD>");
@@ -208,7 +208,7 @@ namespace MELROTOR
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + U.toString(4, Nrms) + "</TD>");
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.hrms, 4, AngleType.DMS, false, timezone) + "</TD>");
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.Pdop, 4, AngleType.DMS, false, timezone) + "</TD>");
-                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.Ratio, 4, AngleType.DMS, false, timezone) + "</TD>");
+                        HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.ElevationAngleCutoff, 4, AngleType.DMS, false, timezone) + "</TD>");
                         HtmlStream.WriteLine("<TD vAlign=center align=center>" + raw.getString(FieldContent.SolutionType, 4, AngleType.DMS, false, timezone) + "</TD>");
                         HtmlStream.WriteLine("</TR>");
                     }
