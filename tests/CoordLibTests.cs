@@ -183,6 +183,13 @@ namespace Tests
             Assert.True(Coord.GetHFixPar(hs, 5, Coord.HFixEnum.Pane, ref gotH));
             foreach (QUADATIACalusH p in points)
                 Assert.Equal(p.Z - p.H, Coord.HFixCalus(Coord.HFixEnum.Pane, gotH, p.X, p.Y), 3);
+            // the curve-line model is evaluated on the distance from its centroid, with or without its covariance
+            ZHDHFixPar curve = new ZHDHFixPar();
+            Algorithm.Matrix cov = null;
+            double rms = 0, sigma = 0;
+            Assert.True(Coord.GetHFixPar((QUADATIACalusH[])points.Clone(), Coord.HFixEnum.CurveLine, ref curve, ref cov, ref rms, ref sigma));
+            foreach (QUADATIACalusH p in points)
+                Assert.Equal(Coord.HFixCalus(Coord.HFixEnum.CurveLine, curve, p.X, p.Y), Coord.HFixCalus(Coord.HFixEnum.CurveLine, curve, p.X, p.Y, cov, ref sigma), 6);
         }
 
         /// <summary>A 5 x 5 grid over 30..34 N, 110..114 E whose value is 10 + lat + 2 lon (degrees).</summary>

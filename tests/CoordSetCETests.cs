@@ -78,6 +78,17 @@ namespace Tests
                 Assert.Equal(0, back.ProjModel);
                 Assert.Equal(-99.25, back.SPs.DX);
 
+                // a parameter box that does not parse leaves all of its editor's parameters as they were
+                Find<TextBox>(control, "tbdx").Text = "-50";
+                Find<TextBox>(control, "tbk").Text = "abc";
+                Find<TextBox>(control, "tbna1").Text = "5";
+                Find<TextBox>(control, "tbeA5").Text = "abc";
+                Find<TextBox>(control, "tbDatumNames").Text = "Kept";
+                Assert.True(control.SaveDatumFromUI());
+                back = QUADATIA.CoordSetCE.DatumReader.ReadDatumPar(Path.Combine(dir, "Kept.dam"), ref ok, dir);
+                Assert.Equal(-99.25, back.SPs.DX);
+                Assert.Equal(0, back.PolyFit.N.A1);
+
                 Find<TextBox>(control, "tbDatumNames").Text = "";
                 bool saved = true;
                 Assert.Equal(1, ClosingMessageBoxes(form, () => saved = control.SaveDatumFromUI()));

@@ -972,9 +972,11 @@ namespace QUADATIA.CoordLib
                     sigma = System.Math.Sqrt(sigremp[0, 0]);
                     results = (par.A + par.B * x + par.C * y + par.D * Math.Pow(x, 2) + par.E * Math.Pow(y, 2) + par.F * x * y);
                     break;
-                // This branch and None leave sigma unchanged.
+                // This branch and None leave sigma unchanged. CurveLine is evaluated on the
+                // distance from (X0, Y0), as in the overload without D.
                 case HFixEnum.CurveLine:
-                    results = (par.A + par.B * wx + par.C * wx * wx);
+                    x = Math.Sqrt(x * x + y * y);
+                    results = (par.A + par.B * x + par.C * x * x);
                     break;
             }
 

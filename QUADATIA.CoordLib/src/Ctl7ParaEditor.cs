@@ -50,10 +50,15 @@ namespace QUADATIA.CoordLib
         /// </summary>
         public void SaveFromUI()
         {
-            // Assignments run in this order, so a parse failure leaves the earlier fields of SPs
-            // updated and the rest unchanged. The empty catch gives the caller no sign of this.
+            // Every box is parsed before any field is set, so text that does not parse leaves all
+            // of SPs as it was.
             try
             {
+                foreach (TextBox tb in new TextBox[] { tbdx, tbdy, tbdz, tbrx, tbry, tbrz, tbk })
+                    ADouble(tb.Text);
+                if (showCentre)
+                    foreach (TextBox tb in new TextBox[] { tbx0, tby0, tbz0 })
+                        ADouble(tb.Text);
                 SPs.DX = ADouble(tbdx.Text);
                 SPs.DY = ADouble(tbdy.Text);
                 SPs.DZ = ADouble(tbdz.Text);

@@ -73,9 +73,11 @@ namespace QUADATIA.CoordLib
         {
             try
             {
-                // Fields are written one by one in this order, so if one field fails to parse, the
-                // fields before it are already updated. The failing field and all those after it
-                // keep their old values, and the catch below hides the failure from the caller.
+                // Every box is parsed before any field is set, so text that does not parse leaves
+                // all of PolyFit as it was.
+                foreach (TextBox tb in new TextBox[] { tbnorisource, tbnoritarget, tbnr, tbna1, tbna2, tbna3, tbna4, tbna5,
+                    tbeorisource, tbeoritarget, tber, tbea1, tbea2, tbea3, tbea4, tbeA5 })
+                    ADouble(tb.Text);
                 PolyFit.N.OriRso = ADouble(tbnorisource.Text);
                 PolyFit.N.OriCsni = ADouble(tbnoritarget.Text);
                 PolyFit.N.R = ADouble(tbnr.Text);

@@ -67,6 +67,7 @@ namespace QUADATIA.CoordSetCE
                 double s = (_Ang - d - m / 60.0)*3600;
 
                 _text = strSign + d.ToString("000") + ":" + m.ToString("00") + ":" + s.ToString("00.000000");
+                if(strSign == "-") _Ang = -_Ang;
                 
                 // 反映到Host上去
                 if(_host != null)
@@ -95,8 +96,7 @@ namespace QUADATIA.CoordSetCE
                 if(_Ang < 0)
                 {
                     strSign ="-";
-                    // _Ang is made positive here for formatting and stays positive, though _Rad
-                    // keeps the sign.
+                    // _Ang is made positive here for formatting; its sign is given back after.
                     _Ang = Math.Abs(_Ang);
                 }
                 else
@@ -109,6 +109,7 @@ namespace QUADATIA.CoordSetCE
                 double s = (_Ang - d - m / 60.0)*3600;
 
                 _text = strSign + d.ToString("000") + ":" + m.ToString("00") + ":" + s.ToString("00.000000");
+                if(strSign == "-") _Ang = -_Ang;
                 
                 // 反映到Host上去
                 if(_host != null) _host.Text = _text;
@@ -384,8 +385,9 @@ namespace QUADATIA.CoordSetCE
 
             double d, m, s;
             string[] strS = new string[3];
-            // The sign slot is skipped before splitting into degree, minute and second fields.
-            strS = _text.Substring(1,_text.Length - 1).Split(new char[]{':'});
+            // The sign slot is skipped before splitting into degree, minute and second fields; an
+            // emptied box has no fields.
+            strS = (_text.Length > 0 ? _text.Substring(1,_text.Length - 1) : "").Split(new char[]{':'});
 
             if(strS.Length == 3 && Double.TryParse(strS[0], out d) && Double.TryParse(strS[1], out m) && Double.TryParse(strS[2], out s))
             {

@@ -388,8 +388,8 @@ namespace QUADATIA.CoordSetCE
 
             string[] strSec = new string[3];
             // The final character is the hemisphere mark, so it is removed before the fields are
-            // parsed.
-            string str = _text.Substring(0, _text.Length - 1);
+            // parsed; an emptied box has no fields.
+            string str = _text.Length > 0 ? _text.Substring(0, _text.Length - 1) : "";
             strSec = str.Split(':');
             if (strSec.Length == 3)
             {

@@ -431,8 +431,8 @@ namespace QUADATIA.CoordSetCE
             double d, m, s;
             string[] strS = new string[3];
             // The last character is assumed to be the hemisphere letter and is dropped before
-            // splitting.
-            strS = _text.Substring(0, _text.Length - 1).Split(new char[]{':'});
+            // splitting; an emptied box has no fields.
+            strS = (_text.Length > 0 ? _text.Substring(0, _text.Length - 1) : "").Split(new char[]{':'});
 
             if(strS.Length == 3)
             {
