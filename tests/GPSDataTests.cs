@@ -100,6 +100,7 @@ namespace Tests
                     DateTime t = new DateTime(2024, 3, 10).AddMinutes(15 * k);
                     sw.WriteLine("*  {0,4} {1,2} {2,2} {3,2} {4,2} {5,11:F8}", t.Year, t.Month, t.Day, t.Hour, t.Minute, 0.0);
                     sw.WriteLine("PG07{0,14:F6}{1,14:F6}{2,14:F6}{3,14:F6}", 15000 + 3.0 * k - 0.01 * k * k, -20000 + 2.0 * k, 8000.0, 10.0 + 0.5 * k);
+                    sw.WriteLine("PR07{0,14:F6}{1,14:F6}{2,14:F6}{3,14:F6}", -9000.0, 12000.0, 19000.0, -40.0);
                 }
                 sw.WriteLine("EOF");
             }
@@ -245,6 +246,8 @@ namespace Tests
             Assert.Equal(2.228, Constant.re_t(10, 0.975), 3);
             Assert.Equal(12.706, Constant.re_t(1, 0.975), 3);
             Assert.Equal(-2.228, Constant.re_t(10, 0.025), 3);
+            double f = 0;
+            Assert.Equal(0.025, Constant.t(10, -2.228, ref f), 4);
             Assert.Equal(1.96, Constant.re_norm(0.975), 2);
             Assert.Equal(18.307, Constant.re_chi2(10, 0.95), 2);
             Constant.ChiSquare(10, out double x975, out double x025);

@@ -101,6 +101,7 @@ namespace Tests
             JDtime jd = TimeTrans.CMTime2JDTime(j2000);
             Assert.Equal(2451545, jd.N);
             Assert.Equal(0, jd.sn);
+            Assert.Equal(2451545L * 86400, j2000.GetSeconds());
             GPStime start = TimeTrans.JDTime2GPSTime(TimeTrans.CMTime2JDTime(new UTCtime { Y = 1980, M = 1, D = 6 }));
             Assert.Equal(0, start.wn);
             Assert.Equal(0, start.s);

@@ -299,10 +299,10 @@ namespace SP3Gate
         /// pjd对应的秒计数 （从公元前4708-1-1 12：00到pjd所对应的秒数）
         /// </summary>
         /// <returns></returns>
-        public int GetSeconds()
+        public long GetSeconds()
         {
             // N counts days and sn counts seconds within that day.
-            return N * 24 * 3600 + (int)sn;
+            return (long)N * 24 * 3600 + (int)sn;
         }
         public double ds;  //毫秒数
     };
@@ -384,7 +384,7 @@ namespace SP3Gate
         /// CM时对应的秒计数 （从公元前4708-1-1 12：00到pjd所对应的秒数），精确到毫秒
         /// </summary>
         /// <returns></returns>
-        public int GetSeconds()
+        public long GetSeconds()
         {
             return TimeTrans.CMTime2JDTime(this).GetSeconds();
         }

@@ -625,10 +625,9 @@ namespace GPSData
             // later division by |t| from dividing by zero.
             if (t + 1.0 == 1.0) return 0.5;
             double x = t * t / (nn + t * t);
-            // x = t^2/(nn + t^2) is never negative, so only the else branch below is ever taken,
-            // and the result is 0.5 plus half of B.
+            // Half of B is the area between 0 and |t|: the sign of t decides the side.
             double bb = 0.5 * B(1, nn, x, ref f);
-            if (x < 0.0) bb = 0.5 - bb;
+            if (t < 0.0) bb = 0.5 - bb;
             else bb = 0.5 + bb;
             f = f / Math.Abs(t);
             return bb;

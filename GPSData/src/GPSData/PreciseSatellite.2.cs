@@ -84,7 +84,9 @@ namespace GPSData
                             double dt_miliscond = (dt_second - (int)dt_second) * 1000;
                             dt = new DateTime(int.Parse(readLineOfString.Substring(1, 6).Trim()), int.Parse(readLineOfString.Substring(7, 3).Trim()), int.Parse(readLineOfString.Substring(10, 3).Trim()), int.Parse(readLineOfString.Substring(13, 3).Trim()), int.Parse(readLineOfString.Substring(16, 3).Trim()), (int)dt_second, (int)dt_miliscond);
                         }
-                        else if (readLineOfString.Substring(0, 1) == "P")
+                        // The tables are keyed by the GPS PRN that the callers ask for, so only GPS
+                        // lines (letter G, or none as in SP3-a) are kept.
+                        else if (readLineOfString.Substring(0, 1) == "P" && (readLineOfString[1] == 'G' || readLineOfString[1] == ' '))
                         {
                         // Only two digits are read, and the modulo folds them, for example 37
                         // becomes 2.
