@@ -56,6 +56,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadKeepsDottedNamesAndNoBlocksOfTheFileBefore()
+        {
+            ReadSample();
+            string path = Path.Combine(Path.GetTempPath(), "autodxf-dotted-names.dxf");
+            File.WriteAllText(path, string.Join("\n", "0", "SECTION", "2", "TABLES", "0", "TABLE", "2", "LAYER", "70", "1", "0", "LAYER", "2", "Survey.2", "70", "0", "62", "5", "0", "ENDTAB", "0", "ENDSEC",
+                "0", "SECTION", "2", "ENTITIES", "0", "SOLID", "8", "Survey.2", "10", "1.5", "20", "2.5", "11", "3.0", "21", "2.5", "12", "1.5", "22", "4.0", "13", "3.0", "23", "4.0",
+                "0", "ENDSEC", "0", "EOF") + "\n");
+            DXF dxf = new DXF();
+            dxf.Read(path);
+            Assert.Equal("Survey.2", Assert.Single(dxf.entities.geometrys).layer.name);
+            // the sample's block line (east 90) is not of this file
+            Assert.Equal(new[] { 1.5, 3.0, 2.5, 2.5 }, new[] { dxf.envelope.MinX, dxf.envelope.MaxX, dxf.envelope.MinY, dxf.envelope.MaxY });
+        }
+
+        [Fact]
         public void ReadAndSaveUseDotDecimalsUnderACommaCulture()
         {
             System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;

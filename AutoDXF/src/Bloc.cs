@@ -75,10 +75,10 @@ namespace AutoDXF
                     case "ARC": geometry.Add(Arc.Read(sr)); break;
                     // Three more lines after ENDBLK are consumed before the block is returned.
                     case "ENDBLK": sr.ReadLine(); sr.ReadLine(); sr.ReadLine(); return new Bloc(nom, geometry);
-                    // Any other line causes one line to be skipped and the second word of the next
-                    // line to be taken as the name. Later such lines overwrite it, and a line
-                    // without a space throws.
-                    default: sr.ReadLine(); nom = sr.ReadLine().Split(' ')[1]; break;
+                    // Any other line causes one line to be skipped and the next line, after its
+                    // first space if it has one, to be taken as the name. Later such lines
+                    // overwrite it.
+                    default: sr.ReadLine(); string nameLine = sr.ReadLine(); nom = nameLine.Substring(nameLine.IndexOf(' ') + 1); break;
                 }
             }
         }

@@ -72,18 +72,16 @@ namespace AutoDXF
             string layerName;
             int color;
             string[] parts;
-            // Expected layout: "key layer", two ignored lines, "key x y z", "key radius", one
-            // ignored line, then "key color".
+            // Expected layout, as Save writes it: "key layer", one ignored line, "x value",
+            // "y value", "z value", "key radius", then "key color".
             parts = sr.ReadLine().Split(' ');
             layerName = parts[1];
-            sr.ReadLine(); sr.ReadLine();
-            parts = sr.ReadLine().Split(' ');
-            x = double.Parse(parts[1]);
-            y = double.Parse(parts[2]);
-            z = double.Parse(parts[3]);
+            sr.ReadLine();
+            x = double.Parse(sr.ReadLine().Split(' ')[1]);
+            y = double.Parse(sr.ReadLine().Split(' ')[1]);
+            z = double.Parse(sr.ReadLine().Split(' ')[1]);
             parts = sr.ReadLine().Split(' ');
             radius = double.Parse(parts[1]);
-            sr.ReadLine();
             parts = sr.ReadLine().Split(' ');
             color = int.Parse(parts[1]);
             return new Circle(x, y, z, radius, color, Tables.GetLayerbyName(layerName));

@@ -56,6 +56,8 @@ namespace AutoDXF
         public void Read(string fPath)
         {
             this.fPath = fPath;
+            // The block list is static: a file without a BLOCKS section has none of the last file's.
+            this.blocks = new Blocks(new List<Bloc>());
             StreamReader sr = null;
             if (File.Exists(fPath))
             {
@@ -104,8 +106,8 @@ namespace AutoDXF
                 }
                 sr.Close();
             }
-            // Runs even when the file does not exist, so bounds come from empty or previously
-            // loaded data.
+            // Runs even when the file does not exist, so bounds come from empty blocks and the
+            // previously loaded entities.
             InitBoundingBoxes();
             CreateSpatialIndex();
         }
@@ -126,7 +128,7 @@ namespace AutoDXF
             {
                 geo.InitBoundingBox();
             }
-            // Blocks.blocs is static, so bounding boxes include blocks left from any earlier read.
+            // Blocks.blocs is static; Read empties it before each file.
             foreach (Bloc bloc in Blocks.blocs)
             {
                 foreach (Geometry geo in bloc.geometrys)

@@ -58,10 +58,10 @@ namespace AutoDXF
                     case "LINE": entities.Add(Line.Read(sr)); break;
                     case "INSERT": entities.Add(Insert.Read(sr)); break;
                     case "ARC": entities.Add(Arc.Read(sr)); break;
-                    // A SOLID takes two lines, which are dropped, so no Solid is added.
-                    case "SOLID": sr.ReadLine(); sr.ReadLine(); break;
-                    // Any other type, including TEXT, and a null line at end of stream, ends the
-                    // section after one more line is consumed.
+                    case "SOLID": entities.Add(Solid.Read(sr)); break;
+                    case "TEXT": entities.Add(Text.Read(sr)); break;
+                    // Any other line, and a null line at end of stream, ends the section after one
+                    // more line is consumed.
                     default: sr.ReadLine(); return entities;//en ce cas, on a probablement une section sans entities, et on reviens pour lire encore une fois
                 }
             }

@@ -39,11 +39,13 @@ namespace AutoDXF
             while ((text = sr.ReadLine().Trim().Replace('.',',')) != "0")
             {
                 string lastText = text;
-                text = sr.ReadLine().Trim().Replace('.', ',');
+                // The numbers are read from the value with comma decimals; the names as written.
+                string value = sr.ReadLine().Trim();
+                text = value.Replace('.', ',');
                 switch (lastText.ToUpper())
                 {
                     case "8":
-                        ly = Tables.GetLayerbyName(text);
+                        ly = Tables.GetLayerbyName(value);
                         break;
                     case "10":
                         y = double.Parse(text, NumberStyles.Float, commaFormat);
@@ -52,7 +54,7 @@ namespace AutoDXF
                         x = double.Parse(text, NumberStyles.Float, commaFormat);
                         break;
                     case "2":
-                        name = text;
+                        name = value;
                         break;
                     default:
                         break;

@@ -78,14 +78,14 @@ public class Solid: AutoDXF.Geometry
         while ((line = sr.ReadLine().Trim().Replace('.',',')) != "0")
         {
             string code = line;
-            // The same replacement applies to the value, including layer names, so a layer named
-            // a.b is looked up as a,b.
-            line = sr.ReadLine().Trim().Replace('.',',');
+            // The number is read from the value with comma decimals; the layer name as written.
+            string value = sr.ReadLine().Trim();
+            line = value.Replace('.',',');
 			
             switch (code.ToUpper())
             {
                 case "8":
-                    layer = Tables.GetLayerbyName(line);
+                    layer = Tables.GetLayerbyName(value);
                     break;
 			
                 // Unlike Line, this reader keeps x and y unswapped.

@@ -55,28 +55,26 @@ namespace AutoDXF
             double x1, y1, z1, x2, y2, z2, x3, y3, z3, x4, y4, z4;
             int color;
             string layerName;
-            // Expected layout: "key layer", one ignored line, four lines of "key x y z" in corner
-            // order, one ignored line, then "key color".
+            // Expected layout, as Save writes it: "key layer", then for each corner in order one
+            // ignored line and "x value", "y value", "z value" lines, then "key color".
             string[] parts = sr.ReadLine().Split(' ');
             layerName = parts[1];
             sr.ReadLine();
-            parts = sr.ReadLine().Split(' ');
-            x1 = double.Parse(parts[1]);
-            y1 = double.Parse(parts[2]);
-            z1 = double.Parse(parts[3]);
-            parts = sr.ReadLine().Split(' ');
-            x2 = double.Parse(parts[1]);
-            y2 = double.Parse(parts[2]);
-            z2 = double.Parse(parts[3]);
-            parts = sr.ReadLine().Split(' ');
-            x3 = double.Parse(parts[1]);
-            y3 = double.Parse(parts[2]);
-            z3 = double.Parse(parts[3]);
-            parts = sr.ReadLine().Split(' ');
-            x4 = double.Parse(parts[1]);
-            y4 = double.Parse(parts[2]);
-            z4 = double.Parse(parts[3]);
+            x1 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            y1 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            z1 = double.Parse(sr.ReadLine().Split(' ')[1]);
             sr.ReadLine();
+            x2 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            y2 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            z2 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            sr.ReadLine();
+            x3 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            y3 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            z3 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            sr.ReadLine();
+            x4 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            y4 = double.Parse(sr.ReadLine().Split(' ')[1]);
+            z4 = double.Parse(sr.ReadLine().Split(' ')[1]);
             parts = sr.ReadLine().Split(' ');
             color = int.Parse(parts[1]);
             return new Solid(x1, y1, z1, x2, y2, z2, x3, y3, z3, x4, y4, z4, color, Tables.GetLayerbyName(layerName));

@@ -74,14 +74,13 @@ namespace AutoDXF
 			string tagEnd;
 			Tables tabel = new Tables (new List<Table>());
 			while (true) {
-				// "TABLE" is followed by one ignored line before Table.Read. Any other line means
-				// one more line is skipped, and the line after it must be "ENDSEC" or Read throws.
-				if (sr.ReadLine() == "TABLE") {
+				// "TABLE" is followed by one ignored line before Table.Read. Any other line must be
+				// "ENDSEC", as Save writes it, or Read throws.
+				if ((tagEnd = sr.ReadLine()) == "TABLE") {
 					sr.ReadLine();
 					tabel.Add(Table.Read(sr));
 				} else {
-					sr.ReadLine();
-					if ((tagEnd = sr.ReadLine()) != "ENDSEC") throw new Exception("Probleme de read dans Tables");
+					if (tagEnd != "ENDSEC") throw new Exception("Probleme de read dans Tables");
 					break;
 				}
 			}
