@@ -31,7 +31,9 @@ namespace FtpServer
         public void Dispose()
         {
             System.Threading.Tasks.Task.Run(() => host.StopAsync(CancellationToken.None)).Wait();
-            (services as IDisposable)?.Dispose();
+            // A connection still closing may change its features while the package disposes them.
+            try { (services as IDisposable)?.Dispose(); }
+            catch (InvalidOperationException) { }
         }
 
         /// <summary>FtpServer ROOT PORT: serves until the process is stopped.</summary>
