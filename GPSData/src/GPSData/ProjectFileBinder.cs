@@ -16,11 +16,10 @@ namespace GPSData
     {
         static readonly string[] OwnAssemblies = { "GPSData", "NetAdjust", "QUADATIA.CoordLib", "QUADATIA.CoordSetCE", "MELROTOR", "Algorithm", "BaseObsData", "IonoMultipath", "Graphic" };
         static readonly Type[] Values = { typeof(string), typeof(DateTime), typeof(TimeSpan), typeof(decimal), typeof(Guid) };
-        static readonly Type[] Collections = { typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), typeof(SortedList<,>), typeof(Nullable<>),
-            typeof(EqualityComparer<>).Assembly.GetType("System.Collections.Generic.GenericEqualityComparer`1"), typeof(EqualityComparer<>).Assembly.GetType("System.Collections.Generic.ObjectEqualityComparer`1"),
-            typeof(EqualityComparer<>).Assembly.GetType("System.Collections.Generic.EnumEqualityComparer`1"), typeof(Comparer<>).Assembly.GetType("System.Collections.Generic.GenericComparer`1"),
-            typeof(Comparer<>).Assembly.GetType("System.Collections.Generic.ObjectComparer`1"),
-            typeof(SortedList<,>).GetNestedType("KeyList", BindingFlags.NonPublic), typeof(SortedList<,>).GetNestedType("ValueList", BindingFlags.NonPublic) };
+        static readonly Type[] Collections = new[] { typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), typeof(SortedList<,>), typeof(Nullable<>),
+            typeof(SortedList<,>).GetNestedType("KeyList", BindingFlags.NonPublic), typeof(SortedList<,>).GetNestedType("ValueList", BindingFlags.NonPublic) }
+            .Concat(new[] { "GenericEqualityComparer`1", "ObjectEqualityComparer`1", "EnumEqualityComparer`1", "GenericComparer`1", "ObjectComparer`1" }
+                .Select(name => typeof(List<>).Assembly.GetType("System.Collections.Generic." + name))).ToArray();
 
         public override Type BindToType(string assemblyName, string typeName)
         {
