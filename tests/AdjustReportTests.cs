@@ -99,6 +99,35 @@ public class AdjustReportTests : MelrotorFixture
         Assert.InRange(long.Parse(Regex.Match(row, @"1:(\d+)").Groups[1].Value) * (line.AdjustedLineLength - line.LineLength) / line.AdjustedLineLength, 0.999, 1.001);
     }
 
+    // The WGS84-constrained adjustment's Word report with SIT1 held at its latitude, longitude and height: the known
+    // point's standard deviations stand in the small unit the settings give (here inches), as its header says.
+    [Fact]
+    public void TheWordReportGivesTheKnownPointsDeviationsInTheSmallUnit()
+    {
+        doc.StationList.ForEach(s => s.IsSelected = s.StationName == "SIT1");
+        Call(frmWorkSpace.Instance, "cMenuItemConvertToControl_Click", null, EventArgs.Empty);
+        ControlPoint cp = Assert.Single(Document.AjustMain.ControlPoints);
+        cp.IsSelected = true;
+        cp.WgsCoordType = 1;
+        cp.WGS84ControlStd = new[] { 0.0127, 0.02794, 0.04064 };
+        Call("Adjust", (AdjustType?)AdjustType.WGS84ConstrantAdjust);
+        frmBaselineReportOptions.Instance.config.format = "word";
+        Graphic.Unit.UnitRatio[1] = 0.0254;
+        Graphic.Unit.Unitlable[1] = "in";
+        try
+        {
+            Call("AdjustReport", Document.AjustMain.AdjustResultMa.AdjustResult84Cont, "W");
+        }
+        finally
+        {
+            Graphic.Unit.UnitRatio[1] = 0.001;
+            Graphic.Unit.Unitlable[1] = "mm";
+        }
+        string report = File.ReadAllText(doc.ProInfo.ProMainDirect + "W.doc");
+        Assert.Contains("(in)", report);
+        Assert.All(new[] { " 0.5\\cell", " 1.1\\cell", " 1.6\\cell" }, c => Assert.Contains(c, report));
+    }
+
     // The project report in text, HTML and Word (all sections of frmExportWordOption): the project's lines, its loop and
     // the adjusted network.
     [Fact]

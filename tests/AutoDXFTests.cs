@@ -103,6 +103,8 @@ namespace Tests
                 Envelope a = dxf.entities.geometrys[i].envelope, b = again.entities.geometrys[i].envelope;
                 Assert.Equal(new[] { a.MinX, a.MaxX, a.MinY, a.MaxY }, new[] { b.MinX, b.MaxX, b.MinY, b.MaxY });
             }
+            // the polylines keep their colours (5 and 4 in the sample)
+            Assert.Equal(new[] { 5, 4 }, again.entities.geometrys.Where(g => g is AutoDXF.Polyline || g is LwPolyline).Select(g => g.color));
         }
 
         [Fact]

@@ -89,6 +89,17 @@ namespace Tests
                 Assert.Equal(-99.25, back.SPs.DX);
                 Assert.Equal(0, back.PolyFit.N.A1);
 
+                // a projection row left with text that is no number: the format message, the value and row kept
+                ListView rows = Find<ListView>(control, "listProjection");
+                ListViewItem nf = rows.Items.Cast<ListViewItem>().Single(i => i.Text == "False northing");
+                double northing = control.datumPar.PPs.NF;
+                Find<TabControl>(control, "tabCtrlPar").SelectedTab = (TabPage)rows.Parent;
+                nf.Selected = true;
+                Find<TextBox>(control, "textInput").Text = "abc";
+                Assert.Equal(1, ClosingMessageBoxes(form, () => rows.SelectedIndices.Clear()));
+                Assert.Equal(northing, control.datumPar.PPs.NF);
+                Assert.NotEqual("abc", nf.SubItems[1].Text);
+
                 Find<TextBox>(control, "tbDatumNames").Text = "";
                 bool saved = true;
                 Assert.Equal(1, ClosingMessageBoxes(form, () => saved = control.SaveDatumFromUI()));

@@ -257,8 +257,9 @@ namespace AutoDXF
         }
 
         /// <summary>
-        /// The colour is always written as 1. Vertices are written as VERTEX entities and followed
-        /// by SEQEND, which matches the SEQEND stop in Read(StreamReader).
+        /// The colour is written as read, and not at all when the file had no 62 code. Vertices are
+        /// written as VERTEX entities and followed by SEQEND, which matches the SEQEND stop in
+        /// Read(StreamReader).
         /// </summary>
         public override void Save(StreamWriter sw) // Sauvegarde d'une lwpolyline sous forme dxf
         {
@@ -276,8 +277,11 @@ namespace AutoDXF
             }
             sw.WriteLine("90");
             sw.WriteLine(vertices.Count.ToString());
-            sw.WriteLine("62");
-            sw.WriteLine(1);
+            if (color != int.MaxValue)
+            {
+                sw.WriteLine("62");
+                sw.WriteLine(color.ToString());
+            }
             sw.WriteLine("70");
             sw.WriteLine(flag.ToString());
 

@@ -234,10 +234,12 @@ public class Polyline: AutoDXF.Geometry
             sw.WriteLine("8");
             sw.WriteLine("LayerPolyLine");
         }
-        sw.WriteLine("62");
-
-        // Color is always written as 1, whatever was read.
-        sw.WriteLine(1); // Color
+        // Color is written as read, and not at all when the file had no 62 code.
+        if (color != int.MaxValue)
+        {
+            sw.WriteLine("62");
+            sw.WriteLine(color.ToString()); // Color
+        }
 
         sw.WriteLine("6");
         sw.WriteLine("CONTINUOUS");

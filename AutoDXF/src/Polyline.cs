@@ -13,7 +13,8 @@ namespace AutoDXF
         /// </summary>
         List<Vertex> points;
         /// <summary>
-        /// The flag is stored and saved again, but neither drawing nor the bounding box reads it.
+        /// The flag is stored and saved again; drawing closes the outline when bit 1 is set. The
+        /// bounding box does not read it.
         /// </summary>
         int flag;//checke si on va ferme la polyline
 
@@ -164,11 +165,13 @@ namespace AutoDXF
         {
             if (IsLayerVisible)
             {
-                // The pen passed in is replaced by one in the entity's color. DrawLines draws an
-                // open path, so no segment joins the last vertex to the first.
+                // The pen passed in is replaced by one in the entity's color. A closed polyline
+                // (flag bit 1) also joins the last vertex to the first.
                 pen = new Pen(ColorAcad.GetColor(color));
                 System.Drawing.Point[] tabPoints = Grid2Screen(convertor);
                 g.DrawLines(pen, tabPoints);
+                if ((flag & 1) == 1)
+                    g.DrawLine(pen, tabPoints[tabPoints.Length - 1], tabPoints[0]);
             }
         }
 

@@ -1771,15 +1771,13 @@ namespace MELROTOR
                             {
                                 w.WriteTable(t, iRow, 1, cp.PointName);
                                 w.WriteTable(t, iRow, 2, QUADATIA.CoordLib.Coord.Radian2DMS(3, cp.WGS84GeoPos.b, true, true));
-                                // The millimetre values in this branch are scaled by 1000 directly
-                                // and do not go through Unit.Convert.
-                                w.WriteTable(t, iRow, 3, (cp.WGS84ControlStd[0] * 1000).ToString(precision_mm));
+                                w.WriteTable(t, iRow, 3, Unit.Convert("mm", cp.WGS84ControlStd[0]).ToString(precision_mm));
 
                                 w.WriteTable(t, iRow, 4, QUADATIA.CoordLib.Coord.Radian2DMS(3, cp.WGS84GeoPos.l, true, false));
-                                w.WriteTable(t, iRow, 5, (cp.WGS84ControlStd[1] * 1000).ToString(precision_mm));
+                                w.WriteTable(t, iRow, 5, Unit.Convert("mm", cp.WGS84ControlStd[1]).ToString(precision_mm));
 
                                 w.WriteTable(t, iRow, 6, Unit.Convert("m", cp.WGS84GeoPos.h).ToString("f4"));
-                                w.WriteTable(t, iRow, 7, (cp.WGS84ControlStd[2] * 1000).ToString(precision_mm));
+                                w.WriteTable(t, iRow, 7, Unit.Convert("mm", cp.WGS84ControlStd[2]).ToString(precision_mm));
                             }
                         }
                     }

@@ -1478,8 +1478,8 @@ namespace QUADATIA.CoordSetCE
 
 		/// <summary>
 		/// Commits the open projection editor into PPs. Rows are identified by their label text, so
-		/// the projection resource strings must all differ. Numeric fields that fail to parse
-		/// become 0; the string fields keep the raw text.
+		/// the projection resource strings must all differ. An empty numeric field becomes 0, other
+		/// text that does not parse throws; the string fields keep the raw text.
 		/// </summary>
 		private void listProjection_EnterValue()
 		{
@@ -2553,6 +2553,8 @@ namespace QUADATIA.CoordSetCE
 			}
 			catch
 			{
+                // Only an empty box reads as 0; other text goes up to the caller's format message.
+                if (txt.Trim() != "") throw;
                 return 0;
 			}
 	    }
